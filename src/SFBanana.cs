@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class SFBanana : SFToolBase 
+{
+	private GameObject Player;
+	private bool isActive;
+	private Vector3 startPos;
+	
+	void Update()
+	{
+		if (isActive)
+		{
+			Vector3 pos = Player.transform.position;
+			pos.y = transform.position.y;
+			
+			transform.position = pos;
+			
+			if (Player.transform.position.x - startPos.x > 3f)
+			{
+				Player.SendMessage("ReleaseBeControl");
+				Destroy(gameObject);
+			}
+		}
+	}
+	
+	void OnTriggerEnter2D(Collider2D hit)
+	{
+		if (Player == null && !isActive && hit.gameObject.tag == "Player")
+		{
+			hit.gameObject.GetComponent<SFCharactor>().Slice(15);
+			Player = hit.gameObject;
+			startPos = transform.position;
+			transform.localScale = new Vector3(1,0.2f,0);
+			isActive = true;
+			SoundPlayer.GetSoundPlayer().PlaySliceSound();
+			
+			SFGameManager.Manager().ScareYou();
+		}
+		
+	}
+}

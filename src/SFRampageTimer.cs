@@ -1,0 +1,22 @@
+/*
+ * Once effectTime seconds have passed since Start, sends ReleaseRampage to this object's
+ * components every frame; no receiver is needed.
+ */
+using UnityEngine;
+
+public class SFRampageTimer : MonoBehaviour {
+    float time;
+    public float effectTime = 5.0f;
+    // Use this for initialization
+    void Start () {
+	    time = Time.time;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (Time.time - time > effectTime)
+        {
+            gameObject.SendMessage("ReleaseRampage", SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy melon that the player can bat back with an energy object.
+/// </summary>
+public class SFSimpleWaterMalon : MonoBehaviour {
+
+	private bool beHitBack=false;
+	private int direct=6;
+	// Update is called once per frame
+	void Update () {
+		if (!beHitBack) {
+			EnermyArmo();
+		}
+	}
+	
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if (other.tag=="Player") {
+			other.gameObject.SendMessage("UnderAttack",1);
+			SFEffectCreator.GetSingleTone().GetHitEffect(transform.position);
+			Destroy(gameObject);
+		}
+		// The energy object is consumed on every touch; only the first switches to physics and
+		// launches at velocity (15, 10).
+		if (other.tag=="Energy") {
+			Destroy(other.gameObject);
+			// Once hit back, the melon moves by its rigidbody alone, since Update stops
+			// translating it.
+			if (!beHitBack) {
+				rigidbody2D.isKinematic=false;
+				beHitBack=true;
+				Vector2 v2=new Vector2(15,10);
+				rigidbody2D.velocity=v2;
+			}
+		}
+		// A batted melon deals a fixed 30 to enemies.
+		if (beHitBack && other.tag=="Enermy") {
+			int d=30;
+			other.gameObject.SendMessage("UnderAttack",d);
+			SFEffectCreator.GetSingleTone().GetXiaoYAttackEffect(transform.position);
+			Destroy(gameObject);
+		}
+	}
+	
+	void EnermyArmo()
+	{
+		transform.Translate(Vector3.left*Time.deltaTime*direct,Space.Self);
+		if (Camera.main.transform.position.x-transform.position.x>6) {
+			Destroy(gameObject);
+		}
+	}
+	
+	public void SetDirect(int d)
+	{
+		direct=d;
+	}
+}
