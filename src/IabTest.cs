@@ -11,6 +11,20 @@ public class IabTest : MonoBehaviour {
 	
 	private string Text = string.Empty;
 	
+	void OnEnable(){
+		OpenIABEventManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		OpenIABEventManager.purchaseFailedEvent += purchaseFailedEvent;
+		OpenIABEventManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
+		OpenIABEventManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+	}
+	
+	void OnDisable(){
+		OpenIABEventManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		OpenIABEventManager.purchaseFailedEvent -= purchaseFailedEvent;
+		OpenIABEventManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+		OpenIABEventManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+	}
+	
 	void OnGUI(){
 		if(GUI.Button(new Rect(0,0,150,80),"PayForSixtyDiamond")){
 			OpenIAB.purchaseProduct(Sixty_Diamond,string.Empty);

@@ -336,7 +336,7 @@ public class SFBoss : SFHealth {
             rigidbody2D.AddForce((Vector2.up + Vector2.right) * 800f);
             m_BaseState = BaseState.hitToOver;
             SFGameManager.Manager().KO(m_ID);
-            SFSpriseList.GetSingleTone().GetKoBossWealth();          
+            SFSprizeManager.GetManager().GetKoBossWealth();          
             Destroy(gameObject, 2f);
         }
         Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Enermy"), LayerMask.NameToLayer("Player"), true);

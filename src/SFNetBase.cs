@@ -9,6 +9,7 @@ public class SFNetBase : MonoBehaviour
 
     JsonData jsonData;
     string httpAddress = "http://203.0.113.10:8008";//游戏服务器与游戏功能数据接口地址
+    void Awake() { TextAsset setting = Resources.Load("ServerAddress") as TextAsset; if (setting != null) httpAddress = setting.text.Trim(); }//the shipped setting Resources/ServerAddress.txt, when there is one
     static SFNetBase m_SFNetBase;
     public static long m_WantGameTime;
     public int[] scoreList;

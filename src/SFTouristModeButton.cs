@@ -36,9 +36,9 @@ public class SFTouristModeButton : SFTouchSystem
 				{
 					if(!Tip.activeSelf)
 					{
-						// SFScaleShow is added only when Tip is hidden, so repeated clicks while
+						// SFScaleToShow is added only when Tip is hidden, so repeated clicks while
 						// it is showing do not stack animations.
-						Tip.AddComponent<SFScaleShow>() ;
+						Tip.AddComponent<SFScaleToShow>() ;
 					}
 					Tip.SetActive(true) ;
 					Return.SetActive(true);

@@ -27,6 +27,7 @@ public class WAMarketInstance : MonoBehaviour {
 		{
 			case 4://武器
 				ShowList("Weapon");
+				WepInit.LoadBox(ClientStaticArray.WepOwn.Count, MarketItem.WepChoice, "WepBox");
 				// The first-time sprite change runs only once a matching box is found; until then
 				// it is retried on each switch.
 				if(WepFirst)
@@ -41,6 +42,7 @@ public class WAMarketInstance : MonoBehaviour {
 				break;
 			case 5://装甲
 				ShowList("Armor");
+				ArmInit.LoadBox(ClientStaticArray.ArmOwn.Count, MarketItem.ArmChoice, "ArmBox");
 				if(ArmFirst)
 				{
 					WASpriteChange newChange = ArmInit.GetWASpriteChange("Armbox");

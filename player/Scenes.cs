@@ -1,0 +1,55 @@
+// The scene builders: each makes the objects, components and inspector values that the scripts of
+// that scene find or read (Unity's scene files are not written).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void Register()
+	{
+		Engine.RegisterScene("Login", Login);
+		Engine.RegisterScene("TransitScene", Transit);
+		Engine.RegisterScene("Catoon", Catoon);
+		foreach (string name in new[] { "TrainingBase", "Menu", "Scene", "Run", "Score", "LuckyDraw", "OpenIAB-demo" })
+		{
+			Engine.RegisterScene(name, () => Build.Camera());
+		}
+	}
+
+	/// <summary>
+	/// The first scene: the guest button with its Tip and Return, the sign-in buttons, and the
+	/// objects that parse the shop tables, download the avatars and keep the store's objects.
+	/// </summary>
+	static void Login()
+	{
+		Build.Camera();
+		GameObject guest = Build.Button("Guest", null, 0, -2, 3, 1);
+		guest.AddComponent<SFTouristModeButton>();
+		Build.Button("Tip", guest, -2, 3, 3, 1);
+		Build.Button("Return", guest, 2, 3, 2, 1);
+		GameObject weibo = Build.Button("SignInWeibo", null, -3, -4, 2, 1);
+		weibo.AddComponent<SFLoginIOS>().m_PlatForm = cn.sharesdk.unity3d.PlatformType.PlatformTypeSinaWeibo;
+		GameObject login = Build.Obj("LoginManager");
+		SetWhenLogin swl = login.AddComponent<SetWhenLogin>();
+		swl.ClientInfo = Build.Text("ClientInfo");
+		swl.IDForm = Build.Text("IDForm");
+		login.AddComponent<SetInClient>();
+		login.AddComponent<StartCo>();
+		DontDestroyManager ddm = login.AddComponent<DontDestroyManager>();
+		ddm.EventManager = Build.Prefab("EventManager");
+		ddm.CallBack = Build.Prefab("CallBack");
+	}
+
+	static void Transit()
+	{
+		Build.Camera();
+		Build.Obj("Transit").AddComponent<SFTransiteScene>();
+	}
+
+	/// <summary>
+	/// The new account's cartoon: no script of it is in the game's scripts.
+	/// </summary>
+	static void Catoon()
+	{
+		Build.Camera();
+	}
+}
