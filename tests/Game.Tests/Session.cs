@@ -11,6 +11,7 @@ using Xunit;
 public sealed class Session : IDisposable
 {
 	public readonly GameServer Server;
+	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
 	readonly string dir;
 
 	public Session(bool withServer = true)
@@ -23,11 +24,20 @@ public sealed class Session : IDisposable
 			File.Copy(f, Path.Combine(res, Path.GetFileName(f)));
 		}
 		Server = GameServer.Start(0);
+		Server.Log = l => { lock (log) { log.AppendLine(l); } };
 		File.WriteAllText(Path.Combine(res, "ServerAddress.txt"), "http://127.0.0.1:" + Server.Port);
 		if (!withServer)
 		{
 			Server.Stop();
 		}
+	}
+
+	/// <summary>
+	/// Every request the server answered so far, with its answer.
+	/// </summary>
+	public string Requests
+	{
+		get { lock (log) { return log.ToString(); } }
 	}
 
 	/// <summary>

@@ -1,0 +1,58 @@
+// Starting the game: guest login (first and later launch) and account login against the server.
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void GuestFirstLaunchShowsTipThenSeedsAndGoesToTraining()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play("tap Guest", "show Guest", "tap Guest/Return", "show Guest", "tap Guest", "tap Guest/Tip", "wait 1", "scene", "prefs");
+			string[] shows = o.Split("Guest [");
+			Assert.DoesNotContain("Tip [BoxCollider2D AudioSource SFScaleToShow] (hidden)", shows[1]);
+			Assert.Contains("Tip (hidden)", shows[2]);
+			Assert.Contains("scene TrainingBase", o);
+			Assert.Contains("Coin = 30000", o);
+			Assert.Contains("Diamond = 19", o);
+			Assert.Contains("Heart = 5", o);
+			Assert.Contains("FirstTime = No", o);
+		}
+	}
+
+	[Fact]
+	public void GuestLaterLaunchGoesStraightToMenu()
+	{
+		using (Session s = new Session())
+		{
+			s.Play("tap Guest", "tap Guest/Tip", "wait 1");
+			string o = s.Play("tap Guest", "wait 1", "scene", "prefs");
+			Assert.Contains("scene Menu", o);
+			Assert.Contains("Coin = 30000", o);
+		}
+	}
+
+	[Fact]
+	public void AccountLoginNewThenKnown()
+	{
+		using (Session s = new Session())
+		{
+			string first = s.Play("tap SignInWeibo", "wait 2", "scene");
+			Assert.Contains("scene Catoon", first);
+			string later = s.Play("tap SignInWeibo", "wait 2", "scene");
+			Assert.Contains("scene Menu", later);
+			Assert.Contains("getfriendscore", s.Requests);
+		}
+	}
+
+	[Fact]
+	public void AccountLoginWithServerDownShowsBusyTip()
+	{
+		using (Session s = new Session(false))
+		{
+			string o = s.Play("tap SignInWeibo", "wait 2", "scene", "show");
+			Assert.Contains("scene Login", o);
+			Assert.Contains("ServerBusy(Clone)", o);
+		}
+	}
+}
