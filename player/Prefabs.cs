@@ -13,5 +13,8 @@ public static partial class Prefabs
 			go.AddComponent<IabCallBack>();
 			return go;
 		});
+		RegisterMenu();
+		RegisterRun();
+		RegisterAfterRun();
 	}
 }

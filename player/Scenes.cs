@@ -9,10 +9,14 @@ public static partial class Scenes
 		Engine.RegisterScene("Login", Login);
 		Engine.RegisterScene("TransitScene", Transit);
 		Engine.RegisterScene("Catoon", Catoon);
-		foreach (string name in new[] { "TrainingBase", "Menu", "Scene", "Run", "Score", "LuckyDraw", "OpenIAB-demo" })
-		{
-			Engine.RegisterScene(name, () => Build.Camera());
-		}
+		Engine.RegisterScene("Menu", Menu);
+		Engine.RegisterScene("Scene", Scene);
+		Engine.RegisterScene("Run", Run);
+		Engine.RegisterScene("Score", Score);
+		Engine.RegisterScene("LuckyDraw", LuckyDraw);
+		Engine.RegisterScene("TrainingBase", TrainingBase);
+		Engine.RegisterScene("OpenIAB-demo", OpenIABDemo);
+		Engine.RegisterScene("RockPaperScissors", RockPaperScissors);
 	}
 
 	/// <summary>

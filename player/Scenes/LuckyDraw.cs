@@ -1,0 +1,10 @@
+// The LuckyDraw scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void LuckyDraw()
+	{
+		Build.Camera();
+	}
+}

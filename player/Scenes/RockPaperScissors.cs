@@ -1,0 +1,10 @@
+// The RockPaperScissors scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RockPaperScissors()
+	{
+		Build.Camera();
+	}
+}

@@ -1,0 +1,10 @@
+// The Score scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Score()
+	{
+		Build.Camera();
+	}
+}

@@ -1,0 +1,10 @@
+// The TrainingBase scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void TrainingBase()
+	{
+		Build.Camera();
+	}
+}
