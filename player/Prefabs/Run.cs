@@ -1,9 +1,313 @@
-// The prefabs of the Run part.
+// The prefabs of the run: heroes, their shots and rampages, pets, weapons, armours, vehicles, road
+// pieces, bosses, the intro boss, enemies, hazards, pickups, the HUD's pop-ups and panels.
+using System;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Prefabs
 {
+	/// <summary>
+	/// Width of a road piece from its origin to its end marker (the maker adds 2.54 between pieces,
+	/// so the ground reaches back that far).
+	/// </summary>
+	const float RoadLength = 48;
+
 	static void RegisterRun()
 	{
+		Engine.RegisterPrefabFamily("Prefabs/Charactor/", Hero);
+		Engine.RegisterPrefabFamily("Prefabs/Armmo/", p =>
+		{
+			GameObject go = Build.Obj("Armmo");
+			Build.Box(go, 0.5f, 0.5f, true);
+			go.AddComponent<Armmo>().ArmmoStyle = Armmo.Style.Straight;
+			return go;
+		});
+		Engine.RegisterPrefabFamily("Prefabs/Pat/", Pet);
+		Engine.RegisterPrefabFamily("Weapon/", p => Gear(p, "QLD SFQingLongYanYueDao YQ SFLiangYinQiang SJ SFXuanGuJian KSF SFKaiShanFu SM SFZhangBaSheMao AHHJ SFHeiSeHuaJi YWS SFYuWenShu"));
+		Engine.RegisterPrefabFamily("Armour/", p => Gear(p, "BW SFBaoWenPiYi ZY SFZhaoYunZhanJia DG SFDGZhanJia ZF SFZhangFeiZhanPao YXY SFYeXingYi XSF SFXueShiFu"));
+		Engine.RegisterPrefabFamily("Prefabs/Transportation/", Vehicle);
+		Engine.RegisterPrefabFamily("Scene/", Road);
+		Engine.RegisterPrefabFamily("prefabs/Boss/", Boss);
+		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
+		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
+		Engine.RegisterPrefab("Prefabs/Tool/FlySprizeBox", () => Thing<SFRecoverHealth>("FlySprizeBox", 1, true));
+		foreach (string t in Things.Split(' '))
+		{
+			Engine.RegisterPrefab(t, () => Thing(t));
+		}
+		Engine.RegisterPrefab("Prefabs/UI/PopNum", () => Build.Label("PopNum", null).gameObject);
+		Engine.RegisterPrefab("Prefabs/UI/BreakFreeBar", () =>
+		{
+			GameObject go = Build.Obj("BreakFreeBar");
+			go.AddComponent<SFBreakFree>();
+			Build.Obj("Bar", go);
+			return go;
+		});
+		Engine.RegisterPrefab("Prefabs/UI/BuyDiamond", () => Build.Obj("BuyDiamond"));
+	}
+
+	/// <summary>
+	/// A hero: Prefabs/Charactor/&lt;nick&gt;/&lt;nick&gt;&lt;outfit&gt;, its class by nick (ZY and ZF with their
+	/// rampage), the feet and hand points, the face, the voice; it fires Prefabs/Armmo/&lt;nick&gt;.
+	/// </summary>
+	static GameObject Hero(string path)
+	{
+		string nick = path.Split('/')[2];
+		GameObject go = Build.Obj(nick);
+		go.tag = "Player";
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<Animator>();
+		go.AddComponent<AnimatorClips>().table = "Attack 0.25 Run";
+		Body(go, 1, false, true);
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SFVoiceBase>();
+		Type type = nick == "ZY" ? typeof(SFZhaoYun) : nick == "ZF" ? typeof(SFZhangFei) : typeof(SFCharactor);
+		SFCharactor hero = (SFCharactor)go.AddComponent(type);
+		hero.ArmmoName = nick;
+		if (nick != "XY")
+		{
+			GameObject rampage = Build.Obj("Rampage");
+			Build.Box(rampage, 3, 3, true);
+			rampage.AddComponent(nick == "ZY" ? typeof(SFZhaoYunRampage) : typeof(SFZhangFeiRampage));
+			hero.m_Rampage = rampage;
+		}
+		Build.Obj("groundCheck", go, 0, -0.7f);
+		Build.Obj("attackPos", go, 0.6f, 0);
+		GameObject face = Build.Obj("Face", go);
+		face.AddComponent<SpriteRenderer>();
+		face.AddComponent<SFFaceController>();
+		return go;
+	}
+
+	/// <summary>
+	/// A pet: Prefabs/Pat/&lt;nick&gt; with its class, the GroundCheck and the Mode sprite (no nick: no
+	/// pet, the blank the engine gives for a missing prefab).
+	/// </summary>
+	static GameObject Pet(string path)
+	{
+		string nick = path.Substring("Prefabs/Pat/".Length);
+		if (nick == "")
+		{
+			return null;
+		}
+		GameObject go = Build.Obj(nick);
+		go.AddComponent<Animator>();
+		Body(go, 0.8f, false, true);
+		Build.Obj("GroundCheck", go, 0, -0.5f);
+		Build.Obj("Mode", go).AddComponent<SpriteRenderer>();
+		Fill(go.AddComponent(Game("SF" + nick)));
+		return go;
+	}
+
+	/// <summary>
+	/// A weapon or an armour: its class from the "nick class ..." table.
+	/// </summary>
+	static GameObject Gear(string path, string table)
+	{
+		string nick = path.Substring(path.IndexOf('/') + 1);
+		string[] t = table.Split(' ');
+		if (nick == "")
+		{
+			return null;
+		}
+		GameObject go = Build.Obj(nick);
+		go.AddComponent(Game(t[Array.IndexOf(t, nick) + 1]));
+		return go;
+	}
+
+	/// <summary>
+	/// A vehicle: the cloud leaves the UFO helper behind when it is gone; the rocket flies longer.
+	/// </summary>
+	static GameObject Vehicle(string path)
+	{
+		if (path.EndsWith("/"))
+		{
+			return null;
+		}
+		GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
+		Build.Box(go, 1.5f, 0.5f, true);
+		SFTransportation t = go.AddComponent<SFTransportation>();
+		t.offset = new Vector3(0, -0.3f, 0);
+		if (go.name == "Rocket")
+		{
+			t.flyTime = 15;
+		}
+		else
+		{
+			t.AfterFlyObj = Build.Prefab("Prefabs/Tool/UFO");
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt;: solid ground on the Ground layer from 2.54
+	/// before its origin to its end marker FinalLand, and on it what the tier holds: start: an enemy
+	/// and a heart; normal: an enemy, spikes, a banana; difficult: the capturing flower, a shield
+	/// enemy, spikes; boss: bare ground.
+	/// </summary>
+	static GameObject Road(string path)
+	{
+		string tier = path.Split('/')[2];
+		GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
+		SFRoad road = go.AddComponent<SFRoad>();
+		road.FinalLand = Build.Obj("FinalLand", go, RoadLength, 0).transform;
+		GameObject ground = Build.Obj("Ground", go, (RoadLength - 2.54f) / 2, -0.5f);
+		ground.layer = LayerMask.NameToLayer("Ground");
+		Build.Box(ground, RoadLength + 2.54f, 1);
+		string[] things = tier == "start" ? new[] { "Prefabs/Enemy 16", "Prefabs/Tool/Heart 30" }
+			: tier == "normal" ? new[] { "Prefabs/Enemy 10", "Prefabs/Hazard/Tine 24", "Prefabs/Tool/Banana 36" }
+			: tier == "difficult" ? new[] { "Prefabs/Hazard/Flower 12", "Prefabs/Enemy 26", "Prefabs/Hazard/Tine 38" }
+			: new string[0];
+		foreach (string t in things)
+		{
+			string[] w = t.Split(' ');
+			Thing(w[0]).transform.parent = go.transform;
+			go.transform.GetChild(go.transform.childCount - 1).localPosition = new Vector3(float.Parse(w[1]), 0.5f, 0);
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// What the road pieces carry, each also a prefab of its own.
+	/// </summary>
+	const string Things = "Prefabs/Enemy Prefabs/Hazard/Tine Prefabs/Hazard/Flower Prefabs/Tool/Banana Prefabs/Tool/Heart";
+
+	static GameObject Thing(string path)
+	{
+		switch (path)
+		{
+			case "Prefabs/Enemy":
+				return Enemy(SFEnermy.Type.Normal);
+			case "Prefabs/Hazard/Tine":
+				return Thing<Tine>("Tine", 1, false);
+			case "Prefabs/Hazard/Flower":
+				GameObject go = Thing<SFFlower>("Flower", 1, true);
+				go.AddComponent<Animator>();
+				Build.Obj("MouthPos", go, 0, 1);
+				return go;
+			case "Prefabs/Tool/Banana":
+				return Thing<SFBanana>("Banana", 1, true);
+			default:
+				return Thing<SFRecoverHealth>("Heart", 1, true);
+		}
+	}
+
+	static Type Game(string name)
+	{
+		return typeof(SFCharactor).Assembly.GetType(name);
+	}
+
+	/// <summary>
+	/// An enemy: a solid body on the Enermy layer with its attack point in front (to its left).
+	/// </summary>
+	static GameObject Enemy(SFEnermy.Type type)
+	{
+		GameObject go = Build.Obj("Enemy");
+		go.AddComponent<Animator>();
+		go.AddComponent<SFEnermy>().m_Type = type;
+		Body(go, 1, false, true);
+		Build.Obj("attackPos", go, -0.55f, 0);
+		return go;
+	}
+
+	/// <summary>
+	/// A boss prefabs/Boss/&lt;name&gt;: its class by name, the points its skills use, face and voice.
+	/// </summary>
+	static GameObject Boss(string path)
+	{
+		string name = path.Substring(path.LastIndexOf('/') + 1);
+		string[] t = "NW SFNightWalker Robot SFBossRobot ICE SFBossIce Mummy SFBossMummy LvBu SFBossLvBu DongZhuo SFBossDZ".Split(' ');
+		GameObject go = Build.Obj(name);
+		go.AddComponent<Animator>();
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SFVoiceBase>();
+		Body(go, 1.5f, false, true);
+		SFBoss boss = (SFBoss)go.AddComponent(Game(t[Array.IndexOf(t, name) + 1]));
+		boss.health = 3000;
+		boss.m_ID = Array.IndexOf(t, name) / 2 + 1;
+		Fill(boss);
+		foreach (string n in new[] { "groundCheck", "attackPos", "RemoteAttackPos", "CannonPos" })
+		{
+			Build.Obj(n, go, n == "groundCheck" ? 0 : -0.8f, n == "groundCheck" ? -1 : 0);
+		}
+		Build.Obj("Face", go).AddComponent<SpriteRenderer>().gameObject.AddComponent<SFFaceController>();
+		return go;
+	}
+
+	/// <summary>
+	/// The intro boss that runs ahead at the start: face, voice, its small life bar.
+	/// </summary>
+	static GameObject IntroBoss()
+	{
+		GameObject go = Build.Obj("DZGameStart");
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SFVoiceBase>();
+		Fill(go.AddComponent<SFDZStartAnim>());
+		Build.Obj("Face", go).AddComponent<SpriteRenderer>().gameObject.AddComponent<SFFaceController>();
+		Build.Obj("Bar", Build.Obj("LifeBar", go, 0, 1.5f)).transform.parent.gameObject.AddComponent<SFLifeBar>();
+		return go;
+	}
+
+	/// <summary>
+	/// A thing on the road with its script: a sprite and a box; a solid one (a hazard) on the Enermy
+	/// layer, so the hero passes it while he is hurt.
+	/// </summary>
+	static GameObject Thing<T>(string name, float size, bool trigger) where T : Component
+	{
+		GameObject go = Build.Obj(name);
+		go.AddComponent<SpriteRenderer>();
+		Build.Box(go, size, size, trigger);
+		go.layer = trigger ? 0 : LayerMask.NameToLayer("Enermy");
+		go.AddComponent<T>();
+		return go;
+	}
+
+	/// <summary>
+	/// A box collider and, when asked, a rigid body.
+	/// </summary>
+	static Collider2D Body(GameObject go, float size, bool trigger, bool rigid)
+	{
+		if (rigid)
+		{
+			go.AddComponent<Rigidbody2D>();
+		}
+		return Build.Box(go, size, size, trigger);
+	}
+
+	/// <summary>
+	/// Gives every GameObject field a script left empty (the skills' shots and effects) a blank
+	/// object named after the field, as art the run does not draw.
+	/// </summary>
+	static void Fill(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields())
+		{
+			if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
+			{
+				f.SetValue(c, Build.Prefab("Effect/" + f.Name));
+			}
+			else if (f.FieldType == typeof(GameObject[]) && f.GetValue(c) == null)
+			{
+				f.SetValue(c, new[] { Build.Prefab("Effect/" + f.Name) });
+			}
+		}
+	}
+}
+
+/// <summary>
+/// The animator controller's transitions of a prefab ("state seconds next ..."), given to its
+/// Animator when the clone wakes (the clip table is the controller asset's, which clones share).
+/// </summary>
+public class AnimatorClips : MonoBehaviour
+{
+	public string table;
+
+	void Awake()
+	{
+		string[] t = table.Split(' ');
+		for (int i = 0; i + 2 < t.Length; i += 3)
+		{
+			GetComponent<Animator>().SetClip(t[i], float.Parse(t[i + 1], System.Globalization.CultureInfo.InvariantCulture), t[i + 2]);
+		}
 	}
 }
