@@ -78,6 +78,7 @@ public class SFDZStartAnim : SFHealth
                 Instantiate(DarWind, transform.position, transform.rotation);
                 SFMvHelp.MeiNv().PlayAudio();
                 SFGameManager.Manager().SetFinalBossHealth(health);
+                FindObjectOfType<SFPlayerController>().ActiveStopButton();
                 Destroy(gameObject);
             }
         }
@@ -88,6 +89,7 @@ public class SFDZStartAnim : SFHealth
             Instantiate(DarWind, transform.position, transform.rotation);
             SFMvHelp.MeiNv().PlayAudio();
             SFGameManager.Manager().SetFinalBossHealth(health);
+            FindObjectOfType<SFPlayerController>().ActiveStopButton();
             Destroy(gameObject);
         }
     }

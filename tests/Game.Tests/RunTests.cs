@@ -47,4 +47,45 @@ public class RunTests
 			Assert.Contains("Dark [SpriteRenderer SFFadeOut]", o);
 		}
 	}
+
+	[Fact]
+	public void StopButtonPausesResumesAndEndsTheRun()
+	{
+		using (Session s = new Session())
+		{
+			string o = Run(s, "wait 8", "show Controller/ButtonStop", "tap Controller/ButtonStop", "show StopPanel", "show Main Camera", "wait 1", "show Main Camera",
+				"tap StopPanel/resume", "wait 1", "show Main Camera", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene");
+			Assert.Contains("ButtonStop [BoxCollider2D]", o);
+			Assert.Contains("StopPanel [SFStopPanel]", o);
+			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
+			Assert.True(Pos(o, "Main Camera", 2)[0] > Pos(o, "Main Camera", 1)[0] + 5);
+			Assert.Contains("scene Score", o);
+		}
+	}
+
+	[Fact]
+	public void DeadHeroRevivesForDiamondsSavedToTheServer()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play("tap SignInWeibo", "wait 2", "load Scene", "wait 30", "show ReviveMenu", "tap ReviveMenu/Revive", "wait 3", "show ReviveMenu", "show GameManager/Life", "show XY(Clone)");
+			Assert.Contains("ReviveMenu [SFRevieManue]", o);
+			Assert.Contains("ReviveMenu (hidden)", o);
+			Assert.Contains("Heart2 []", o);
+			Assert.Contains("buydiamond?key=", s.Requests);
+			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
+		}
+	}
+
+	[Fact]
+	public void GuestWithoutDiamondsGetsTheShopThenGivesUp()
+	{
+		using (Session s = new Session())
+		{
+			string o = Run(s, "wait 30", "tap ReviveMenu/Revive", "show BuyDiamond(Clone)", "show ReviveMenu", "tap ReviveMenu/GiveUp", "wait 0.5", "scene");
+			Assert.Contains("BuyDiamond(Clone)", o);
+			Assert.Contains("ReviveMenu [SFRevieManue]", o);
+			Assert.Contains("scene Score", o);
+		}
+	}
 }
