@@ -3,7 +3,7 @@
  * which AttackButtonClick sets. The chosen list's scroll view is shown and the other two hidden.
  * Its MarketViewInit then grows the grid from the prefab (ChaBox, PetBox, VehBox) to one box per
  * entry of the market's price table, and marks the box of the current choice. With the heroes, the
- * outfit boxes of the chosen hero are made too (ClothBox), if an outfit view is given;
+ * outfit boxes of the chosen hero are made and marked too (ClothBox), if an outfit view is given;
  * ClothMarketInit then refreshes their names and prices.
  */
 using UnityEngine;
@@ -40,6 +40,7 @@ public class MarketInstance : MonoBehaviour {
 				{
 					int t = int.Parse(ClientStaticArray.ClothNum[MarketItem.ChaChoice-1].ToString());
 					ClothInit.LoadBox(t, MarketItem.ClothChoice, "ClothBox");
+					ClothInit.InitCheck(MarketItem.ClothChoice);
 				}
 				break;
 			case 1://宠物

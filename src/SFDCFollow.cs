@@ -28,7 +28,10 @@ public class SFDCFollow : MonoBehaviour {
         Run();
 	}
 
-	void Update () {
+    /// <summary>
+    /// In LateUpdate, so she takes the place the hero has after his move of this frame.
+    /// </summary>
+	void LateUpdate () {
         // Once the hero is over she stops where she is and cries.
         if (m_Charactor.m_state == SFCharactor.State.Over)
         {

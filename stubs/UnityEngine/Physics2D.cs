@@ -94,7 +94,7 @@ namespace UnityEngine
 		// One physics step: move the bodies, then send Enter/Stay/Exit for the contacts.
 		internal static void Simulate(float dt)
 		{
-			List<Shape> shapes = Gather();
+			List<Shape> shapes = Gather(true);
 			foreach (Rigidbody2D body in Bodies())
 			{
 				Move(body, shapes, dt);
@@ -125,8 +125,8 @@ namespace UnityEngine
 			}
 		}
 
-		// Every enabled collider on an active object, in creation order.
-		static List<Shape> Gather()
+		// Every enabled collider on an active object, in creation order (with its body when asked).
+		static List<Shape> Gather(bool bodies = false)
 		{
 			List<Shape> list = new List<Shape>();
 			foreach (GameObject go in Engine.AllObjects)
@@ -139,7 +139,7 @@ namespace UnityEngine
 				{
 					if (c != null && c.enabled)
 					{
-						Shape s = new Shape { collider = c, gameObject = go, body = c.attachedRigidbody, layer = go.layer };
+						Shape s = new Shape { collider = c, gameObject = go, body = bodies ? c.attachedRigidbody : null, layer = go.layer };
 						s.Refresh();
 						list.Add(s);
 					}
@@ -314,10 +314,15 @@ namespace UnityEngine
 			for (int i = 0; i < shapes.Count; i++)
 			{
 				Shape a = shapes[i];
-				for (int j = i + 1; j < shapes.Count; j++)
+				if (a.body == null)
+				{
+					continue;
+				}
+				for (int j = 0; j < shapes.Count; j++)
 				{
 					Shape b = shapes[j];
-					if (a.body == null && b.body == null || a.body == b.body && a.body != null || ignored[a.layer, b.layer])
+					// Pairs of two bodies are taken once, from the first of them.
+					if (b.body != null && (j <= i || b.body == a.body) || ignored[a.layer, b.layer])
 					{
 						continue;
 					}
