@@ -238,6 +238,8 @@ namespace UnityEngine
 			behaviours.Clear();
 			cameras.Clear();
 			starting.Clear();
+			Physics2D.Reset();
+			GUI.Reset();
 			coroutines.Clear();
 			timers.Clear();
 			destroys.Clear();

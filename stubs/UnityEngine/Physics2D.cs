@@ -106,11 +106,10 @@ namespace UnityEngine
 			SendContacts(shapes);
 		}
 
-		// One collider as seen by this step: its object, layer, body and world box.
+		// One collider as seen by this step: its layer, body and world box.
 		class Shape
 		{
 			public Collider2D collider;
-			public GameObject gameObject;
 			public Rigidbody2D body;
 			public int layer;
 			public Vector2 min;
@@ -139,7 +138,7 @@ namespace UnityEngine
 				{
 					if (c != null && c.enabled)
 					{
-						Shape s = new Shape { collider = c, gameObject = go, body = bodies ? c.attachedRigidbody : null, layer = go.layer };
+						Shape s = new Shape { collider = c, body = bodies ? c.attachedRigidbody : null, layer = go.layer };
 						s.Refresh();
 						list.Add(s);
 					}
