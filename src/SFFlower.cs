@@ -77,6 +77,7 @@ public class SFFlower : SFCapturer
 	public override void PlayerFail()
 	{
 		Player.SendMessage("Over");
+		isAttacking = false;
 		Destroy(this);
 	}
 	

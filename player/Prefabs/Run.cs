@@ -142,8 +142,8 @@ public static partial class Prefabs
 	/// <summary>
 	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt;: solid ground on the Ground layer from 2.54
 	/// before its origin to its end marker FinalLand, and on it what the tier holds: start: an enemy
-	/// and a heart; normal: an enemy, spikes, a banana; difficult: the capturing flower, a shield
-	/// enemy, spikes; boss: bare ground.
+	/// and a heart; normal: a banana, spikes, the capturing flower; difficult: an enemy, the flower,
+	/// spikes; boss: bare ground.
 	/// </summary>
 	static GameObject Road(string path)
 	{
@@ -155,8 +155,8 @@ public static partial class Prefabs
 		ground.layer = LayerMask.NameToLayer("Ground");
 		Build.Box(ground, RoadLength + 2.54f, 1);
 		string[] things = tier == "start" ? new[] { "Prefabs/Enemy 16", "Prefabs/Tool/Heart 30" }
-			: tier == "normal" ? new[] { "Prefabs/Enemy 10", "Prefabs/Hazard/Tine 24", "Prefabs/Tool/Banana 36" }
-			: tier == "difficult" ? new[] { "Prefabs/Hazard/Flower 12", "Prefabs/Enemy 26", "Prefabs/Hazard/Tine 38" }
+			: tier == "normal" ? new[] { "Prefabs/Tool/Banana 10", "Prefabs/Hazard/Tine 24", "Prefabs/Hazard/Flower 38" }
+			: tier == "difficult" ? new[] { "Prefabs/Enemy 10", "Prefabs/Hazard/Flower 24", "Prefabs/Hazard/Tine 38" }
 			: new string[0];
 		foreach (string t in things)
 		{

@@ -1,5 +1,6 @@
 // The run (scene "Scene"): running, jumping, shooting and rampaging; pause; death and revive.
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -86,6 +87,30 @@ public class RunTests
 			Assert.Contains("BuyDiamond(Clone)", o);
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Contains("scene Score", o);
+		}
+	}
+
+	[Fact]
+	public void EnemiesAndSpikesHurtHeartsHealBananaSlidesFlowerCaptures()
+	{
+		using (Session s = new Session())
+		{
+			string[] taps = new string[14];
+			System.Array.Fill(taps, "tap 800 300");
+			string o = Run(s, new[] { "wait 10", "show GameManager/Life", "wait 2", "show GameManager/Life", "wait 2", "show Banana", "wait 1.5", "show Banana", "wait 2.2", "show GameManager/Life",
+				"wait 1.6", "show BreakFreeBar(Clone)" }.Concat(taps).Concat(new[] { "wait 1", "show Main Camera" }).ToArray());
+			string[] hearts = o.Split("Life [SFLife]");
+			Assert.Contains("Heart2 (hidden)", hearts[1]);
+			Assert.Contains("Heart2 []", hearts[2]);
+			Assert.Contains("Heart2 (hidden)", hearts[3]);
+			Assert.Contains("Banana [", o);
+			Assert.Contains("error: no object Banana", o);
+			Assert.Contains("BreakFreeBar(Clone)", o);
+			Assert.True(Pos(o, "Main Camera")[0] > 140);
+			// Once more without tapping: the flower ends the run, and the hero stays dead.
+			o = s.Play("tap Guest", "wait 1", "load Scene", "wait 22", "show ReviveMenu", "show Main Camera", "wait 1", "show Main Camera");
+			Assert.Contains("ReviveMenu [SFRevieManue]", o);
+			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
 		}
 	}
 }
