@@ -223,7 +223,7 @@ public static partial class Prefabs
 		go.AddComponent<SFVoiceBase>();
 		Body(go, 1.5f, false, true);
 		SFBoss boss = (SFBoss)go.AddComponent(Game(t[Array.IndexOf(t, name) + 1]));
-		boss.health = 3000;
+		boss.health = 40;
 		boss.m_ID = Array.IndexOf(t, name) / 2 + 1;
 		Fill(boss);
 		foreach (string n in new[] { "groundCheck", "attackPos", "RemoteAttackPos", "CannonPos" })

@@ -1,4 +1,5 @@
 // The run (scene "Scene"): running, jumping, shooting and rampaging; pause; death and revive.
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -73,7 +74,7 @@ public class RunTests
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Contains("ReviveMenu (hidden)", o);
 			Assert.Contains("Heart2 []", o);
-			Assert.Contains("buydiamond?key=", s.Requests);
+			Assert.Contains("buydiamond?key=50123001&count=261", s.Requests);
 			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
 		}
 	}
@@ -111,6 +112,38 @@ public class RunTests
 			o = s.Play("tap Guest", "wait 1", "load Scene", "wait 22", "show ReviveMenu", "show Main Camera", "wait 1", "show Main Camera");
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
+		}
+	}
+
+	/// <summary>
+	/// Repeats a few commands n times.
+	/// </summary>
+	static IEnumerable<string> Times(int n, params string[] commands)
+	{
+		return Enumerable.Repeat(commands, n).SelectMany(c => c);
+	}
+
+	[Fact]
+	public void BossAppearsFightsIsKnockedOutAndPortalLeadsToNextTheme()
+	{
+		using (Session s = new Session())
+		{
+			// An account (diamonds for revives) runs on, jumping and shooting, to the boss distance,
+			// then stays on the ground shooting until the boss is down.
+			string o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
+				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
+				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
+				.Concat(Times(100, "tap ReviveMenu/Revive", "wait 0.2"))
+				.Concat(new[] { "show SpaceTimeDoor(Clone)", "show BossLifeBar", "show BGCandy(Clone)", "show DistBar" }).ToArray());
+			Assert.Contains("NW(Clone) [", o);
+			Assert.Contains("\nBoss [SpriteRenderer", o);
+			Assert.Contains("BossLifeBar [SFBossLifeBar]", o);
+			Assert.Contains("SpaceTimeDoor(Clone)", o);
+			Assert.Contains("BossLifeBar (hidden)", o);
+			Assert.Contains("BGCandy(Clone)", o);
+			Assert.Contains("DistBar [SFDistBar]", o);
+			// The prize is bought for the account: the first login's two gifts, then the prize.
+			Assert.Equal(3, Regex.Matches(s.Requests, "api/buy\\?").Count);
 		}
 	}
 }
