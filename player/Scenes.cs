@@ -11,7 +11,6 @@ public static partial class Scenes
 		Engine.RegisterScene("Catoon", Catoon);
 		Engine.RegisterScene("Menu", Menu);
 		Engine.RegisterScene("Scene", Scene);
-		Engine.RegisterScene("SceneBossTest", SceneBossTest);
 		Engine.RegisterScene("Run", Run);
 		Engine.RegisterScene("Score", Score);
 		Engine.RegisterScene("LuckyDraw", LuckyDraw);

@@ -6,30 +6,13 @@ public static partial class Scenes
 {
 	static void Scene()
 	{
-		RunScene(false);
-	}
-
-	/// <summary>
-	/// The run in the maker's boss test mode (the developers' test: the first theme's boss at once
-	/// on boss ground), a scene no script loads.
-	/// </summary>
-	static void SceneBossTest()
-	{
-		RunScene(true);
-	}
-
-	static void RunScene(bool bossTest)
-	{
 		GameObject cam = Build.Camera();
 		cam.AddComponent<SFCamera>();
 		RunHud(cam);
 		GameObject manager = Build.Obj("GameManager", cam, 0, 0);
 		manager.transform.position = Vector3.zero;
 		manager.AddComponent<SFGameManager>();
-		SFTestSceneMaker maker = manager.AddComponent<SFTestSceneMaker>();
-		maker.FlySprizeBox = Build.Prefab("Prefabs/Tool/FlySprizeBox");
-		maker.bossTestMode = bossTest;
-		maker.theme = "Countryside";
+		manager.AddComponent<SFTestSceneMaker>().FlySprizeBox = Build.Prefab("Prefabs/Tool/FlySprizeBox");
 		GameObject life = Build.Obj("Life", manager, -6, 4);
 		life.AddComponent<SFLife>();
 		for (int i = 0; i < 3; i++)
