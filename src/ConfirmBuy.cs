@@ -138,7 +138,7 @@ public class ConfirmBuy : MonoBehaviour {
 			{
 				MyTreasure.mDiamond=MyTreasure.mDiamond-(int.Parse(fee));
 				diam.SetText(MyTreasure.mDiamond.ToString());
-				ic.IncreaseSpirit(int.Parse(fee));
+				ic.IncreaseSpirit(sp);
 				if(!SFPlayerDataManager.isTouristMode()) {
 					SFTipeManager.GetManager().GetFeedSuccessTip (new Vector3(0, 0, 0));
 				} else {
@@ -201,9 +201,15 @@ public class ConfirmBuy : MonoBehaviour {
 				if(!SFPlayerDataManager.isTouristMode()) {
 					StartCoroutine(SFNetBase.GetManager().BuyGold(MyTreasure.mCoin));
 				} else {
-					SFLocalBase.GetSingle().SetCoin(int.Parse(many));
+					SFLocalBase.GetSingle().SetCoin(MyTreasure.mCoin);
 				}
 				break;
+			}
+			if(SFPlayerDataManager.isTouristMode()) {
+				SFLocalBase.GetSingle().SetDiamond(MyTreasure.mDiamond);
+				SFLocalBase.GetSingle().SetHeart(MyTreasure.mHeart);
+			} else if(who == "HeartBox") {
+				StartCoroutine(SFNetBase.GetManager().SubmitDiamonToServer(MyTreasure.mDiamond));
 			}
 		}
 	}
@@ -293,7 +299,7 @@ public class ConfirmBuy : MonoBehaviour {
 				if(market.Equals("CharacterMarket"))
 				{
 					if(!SFPlayerDataManager.isTouristMode()) {
-						StartCoroutine(SFNetBase.GetManager().Buy("general", "gold", MyTreasure.mDiamond, int.Parse(GPI.GetNo()), GetComponent<ConfirmBuy>(), -1));
+						StartCoroutine(SFNetBase.GetManager().Buy("general", "gold", MyTreasure.mCoin, int.Parse(GPI.GetNo()), GetComponent<ConfirmBuy>(), -1));
 					} else {
 						SFLocalBase.GetSingle().BuyAHero(int.Parse(GPI.GetNo()));
 						this.BuyHeroComplete();
@@ -302,7 +308,7 @@ public class ConfirmBuy : MonoBehaviour {
 				else if(market.Equals("PetMarket"))
 				{
 					if(!SFPlayerDataManager.isTouristMode()) {
-						StartCoroutine(SFNetBase.GetManager().Buy("pet", "gold", MyTreasure.mDiamond, int.Parse(GPI.GetNo()), GetComponent<ConfirmBuy>(), -1));
+						StartCoroutine(SFNetBase.GetManager().Buy("pet", "gold", MyTreasure.mCoin, int.Parse(GPI.GetNo()), GetComponent<ConfirmBuy>(), -1));
 					} else {
 						SFLocalBase.GetSingle().BuyAPet(int.Parse(GPI.GetNo()));
 						this.BuyPetComplete();
@@ -312,7 +318,7 @@ public class ConfirmBuy : MonoBehaviour {
 				else if(market.Equals("ClothMarket"))
 				{
 					if(!SFPlayerDataManager.isTouristMode()) {
-						StartCoroutine(SFNetBase.GetManager().Buy("generalProp", "gold", MyTreasure.mDiamond, int.Parse("4"+MarketItem.ChaChoice+(int.Parse(GCPI.GetNo())-1)), GetComponent<ConfirmBuy>(), 0));
+						StartCoroutine(SFNetBase.GetManager().Buy("generalProp", "gold", MyTreasure.mCoin, int.Parse("4"+MarketItem.ChaChoice+(int.Parse(GCPI.GetNo())-1)), GetComponent<ConfirmBuy>(), 0));
 					} else {
 						SFLocalBase.GetSingle().BuyACloth(MarketItem.ChaChoice, int.Parse(GCPI.GetNo()));
 						this.BuyClothComplete();
@@ -321,7 +327,7 @@ public class ConfirmBuy : MonoBehaviour {
 				else if(market.Equals("VehicleMarket"))
 				{
 					if(!SFPlayerDataManager.isTouristMode()) {
-						StartCoroutine(SFNetBase.GetManager().Buy("generalProp", "gold", MyTreasure.mDiamond, int.Parse("3"+GPI.GetNo()), GetComponent<ConfirmBuy>(), 3));
+						StartCoroutine(SFNetBase.GetManager().Buy("generalProp", "gold", MyTreasure.mCoin, int.Parse("3"+GPI.GetNo()), GetComponent<ConfirmBuy>(), 3));
 					} else {
 						SFLocalBase.GetSingle().BuyAAirplane(int.Parse(GPI.GetNo()));
 						this.BuyViticalComplete();

@@ -257,12 +257,11 @@ public class SFLocalBase : MonoBehaviour
 
 	public int[] GetHeroLevelList()
 	{
+		int[] IDList = null;
 		string str = heroLevelList();
 		if (!string.IsNullOrEmpty(str))
 		{
 			string[] strs = str.Split(new char[]{','});
-			// Shares IDList with GetHeroList, so each call replaces the array the other one
-			// returned.
 			IDList = new int[strs.Length];
 			for (int j = 0; j < IDList.Length; j++)
 			{
