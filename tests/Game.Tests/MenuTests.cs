@@ -1,0 +1,250 @@
+// The Menu: choosing and buying heroes, pets, vehicles, outfits, weapons and armour, the hero
+// upgrade, feeding a pet, the supply shop, the daily reward, the hearts and the panels, played by
+// a guest and by a signed-in account.
+using System.Net.Http;
+using Xunit;
+
+public class MenuTests
+{
+	static readonly System.Collections.Generic.HashSet<Session> guests = new System.Collections.Generic.HashSet<Session>();
+
+	/// <summary>
+	/// A guest at the Menu: the first launch (once a session) takes the guest tip, each later one
+	/// logs in and plays the commands.
+	/// </summary>
+	static string Guest(Session s, params string[] commands)
+	{
+		if (guests.Add(s))
+		{
+			s.Play("tap Guest", "tap Guest/Tip", "wait 1");
+		}
+		return s.Play(Join(new[] { "tap Guest", "wait 1" }, commands));
+	}
+
+	/// <summary>
+	/// An account at the Menu: the first sign-in (once a session) makes the account, each later one
+	/// logs in and plays the commands.
+	/// </summary>
+	static string Account(Session s, params string[] commands)
+	{
+		if (!s.Requests.Contains("login?"))
+		{
+			s.Play("tap SignInWeibo", "wait 2");
+		}
+		return s.Play(Join(new[] { "tap SignInWeibo", "wait 2" }, commands));
+	}
+
+	static string[] Join(string[] a, string[] b)
+	{
+		string[] r = new string[a.Length + b.Length];
+		a.CopyTo(r, 0);
+		b.CopyTo(r, a.Length);
+		return r;
+	}
+
+	/// <summary>
+	/// The account's side kept by the server, changed as a run or the lucky draw would change it.
+	/// </summary>
+	static void Server(Session s, string call)
+	{
+		using (HttpClient http = new HttpClient())
+		{
+			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/" + call + "&key=50123001").Wait();
+		}
+	}
+
+	static string Buy(string box, string confirm = "ConfirmButton")
+	{
+		return "tap " + box + "/Buy\ntap " + confirm + "\nwait 0.5";
+	}
+
+	static string[] Lines(params string[] commands)
+	{
+		return string.Join("\n", commands).Split('\n');
+	}
+
+	[Fact]
+	public void GuestChoosesPetAndItComesBack()
+	{
+		using (Session s = new Session())
+		{
+			Guest(s, Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1"), Buy("PetMarket/Box2"), "tap PetMarket/Box1", "wait 0.5"));
+			string o = Guest(s, "tap PetButton", "wait 1", "show Info", "show PetScrollView/Checkmark", "prefs");
+			Assert.Contains("TitleName [UILabel] text=\"Cat\"", o);
+			Assert.Contains("Checkmark [] pos=(-3.5, 0.5)", o);
+			Assert.Contains("local_Pet_ID = 1", o);
+		}
+	}
+
+	[Fact]
+	public void AccountChoosesWeaponAndArmourAndTheyComeBack()
+	{
+		using (Session s = new Session())
+		{
+			Account(s);
+			foreach (string prop in new[] { "21&generalPropType=2", "23&generalPropType=2", "11&generalPropType=1" })
+			{
+				Server(s, "buy?type=generalProp&payType=gold&surplus=30000&count=1&goodsId=" + prop);
+			}
+			string first = Account(s, "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "tap WeaponGrid/HGrid1/Box2", "show WAIntroduction",
+				"tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "prefs");
+			Assert.Contains("text=\"Every hit adds 2 energy; every 50th hit heals one life.\"", first);
+			Assert.Contains("50123001WeaponID = 3", first);
+			Assert.Contains("50123001ArmorID = 1", first);
+			string later = Account(s, "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponScrollView/Checkmark", "show WAIntroduction");
+			Assert.Contains("Checkmark [] pos=(2.5, 0.5)", later);
+			Assert.Contains("every 50th hit", later);
+		}
+	}
+
+	[Fact]
+	public void AccountBuysHeroWithCoinsAndOutfitWithDiamonds()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, Lines("tap ChaButton", "wait 1", Buy("CharacterMarket/Box2"), "show CharacterMarket/Box2/Buy/Price",
+				"show PurchaseSucess(Clone)", Buy("ClothMarket/Box2", "DiamondButton"), "show ClothMarket/Box2/Buy/Price", "show coinnum", "show diamnum"));
+			Assert.Contains("Price [UILabel] text=\"Upgrade\"", o);
+			Assert.Contains("PurchaseSucess(Clone) [SFDisperse]", o);
+			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", o);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", o);
+			string later = Account(s, "show coinnum", "show diamnum", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", later);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", later);
+			Assert.Contains("text=\"Upgrade\"", later);
+		}
+	}
+
+	[Fact]
+	public void GuestBuysVehicleAndHeroThenUpgradesTheFirstHero()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, Lines("tap VehicleButton", "wait 1", Buy("VehicleMarket/Box1"), "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
+				"tap ChaButton", "wait 1", Buy("CharacterMarket/Box2"), "prefs"));
+			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
+			Assert.Contains("AirList = 1", o);
+			Assert.Contains("HeroList = 2", o);
+			Assert.Contains("Coin = 4000", o);
+			string later = Guest(s, "tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
+				"show RaisePanel/RaiseButton/Price", "show coinnum", "prefs");
+			Assert.Contains("LV [UILabel] text=\"LV.0\"", later);
+			Assert.Contains("LV [UILabel] text=\"LV.1\"", later);
+			Assert.Contains("Price [UILabel] text=\"800\"", later);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"3800\"", later);
+			Assert.Contains("HeroLevelList = 1,0,0", later);
+		}
+	}
+
+	[Fact]
+	public void AccountUpgradeIsSentToTheServer()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, "tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "tap RaisePanel/RaiseButton", "show LV", "show coinnum");
+			Assert.Contains("LV [UILabel] text=\"LV.1\"", o);
+			Assert.Contains("text=\"29800\"", o);
+			Assert.Contains("generallevelup?key=50123001&generalId=1&cost=200&type=gold -> {\"errno\":0", s.Requests);
+		}
+	}
+
+	[Fact]
+	public void AccountFeedsPetWithCoinsThenDiamonds()
+	{
+		using (Session s = new Session())
+		{
+			Account(s, Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1")));
+			Server(s, "gameend?petId=1&petExperience=0&petPower=40&score=0");
+			string o = Account(s, Lines("tap PetButton", "wait 1", "show PetMarket/Box1/Spirit", "tap PetMarket/Box1/Buy", "wait 1", Buy("FoodGrid/Box1"),
+				"show PetMarket/Box1/Spirit", "show coinnum", Buy("FoodGrid/Box3", "DiamondButton"), "show PetMarket/Box1/Spirit", "wait 1", "show FoodContainer"));
+			Assert.Contains("SpiritLabel [UILabel] text=\"40/100\"", o);
+			Assert.Contains("SpiritLabel [UILabel] text=\"60/100\"", o);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"26500\"", o);
+			Assert.Contains("SpiritLabel [UILabel] text=\"100/100\"", o);
+			Assert.Contains("FoodContainer (hidden)", o);
+			Assert.Contains("addpetpower?key=50123001&petId=1&power=60", s.Requests);
+		}
+	}
+
+	[Fact]
+	public void SupplyShopSellsHeartsToGuestAndCoinsToAccount()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, "tap ShopButton", "wait 1", "tap heart", "wait 0.5", "show SupplyContainer/Title", "tap 5D8", "tap DiamondButton", "prefs");
+			Assert.Contains("text=\"Peach Store\"", o);
+			Assert.Contains("Heart = 10", o);
+			Assert.Contains("Diamond = 11", o);
+			Account(s, "tap ShopButton", "wait 1", "tap coin", "wait 0.5", "tap 20000D30", "tap DiamondButton", "wait 0.5");
+			string later = Account(s, "show coinnum", "show diamnum");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"50000\"", later);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"250\"", later);
+		}
+	}
+
+	[Fact]
+	public void NotEnoughDiamondsLeadsToTheDiamondShop()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, Lines("tap ChaButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
+				"show SupplyContainer", "show MarketContainer", "show diamnum"));
+			Assert.Contains("text=\"Diamonds are not enough,would you like to buy some?\"", o);
+			Assert.Contains("HeartView (hidden)", o);
+			Assert.Contains("  DiamondView []", o);
+			Assert.Contains("MarketContainer (hidden)", o);
+			Assert.Contains("text=\"19\"", o);
+		}
+	}
+
+	[Fact]
+	public void DailyRewardIsTakenOnceADay()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, "show cell1", "tap GetButton", "show LoginReward", "prefs");
+			Assert.Contains("cell1 [UITexture] texture=CellChange", o);
+			Assert.Contains("UI (hidden)", o);
+			Assert.Contains("Coin = 32500", o);
+			Assert.Contains("Times = 2", o);
+			Assert.Contains("UI (hidden)", Guest(s, "show LoginReward"));
+		}
+	}
+
+	[Fact]
+	public void StartSpendsHeartsUntilNoneAreLeft()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, Lines("tap StartButton", "wait 1", "scene", "prefs", "load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1",
+				"load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1",
+				"scene", "show heartnum", "show SupplyLabel", "show HeartTimer"));
+			Assert.Contains("scene Scene", o);
+			Assert.Contains("Heart = 4", o);
+			Assert.Contains("scene Menu", o);
+			Assert.Contains("heartnum [UILabel mTreasure] text=\"0\"", o);
+			Assert.Contains("text=\"No enough peach,go to the shop?\"", o);
+			Assert.Matches("HeartTimer \\[UILabel\\] text=\"0[12]:[0-5][0-9]\"", o);
+		}
+	}
+
+	[Fact]
+	public void PanelsOpenAndClose()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, "tap ChaButton", "wait 1", "show AttackModebutton", "show ChaButton/New", "tap CharacterMarket/Box3", "show TitleName",
+				"tap CharacterMarket/Box2/Buy", "wait 0.5", "show CoinConfirmWin", "tap CancelButton", "wait 0.5", "show CoinConfirmWin",
+				"tap MarketBack", "wait 1", "show AttackModebutton", "show MarketContainer");
+			string[] shows = o.Split("AttackModebutton");
+			Assert.Contains(" (hidden) [TweenScale]", shows[1]);
+			Assert.Contains("New (hidden)", o);
+			Assert.Contains("TitleName [UILabel] text=\"Zhang Fei\"", o);
+			Assert.Contains("CoinConfirmWin [TweenScale]", o);
+			Assert.Contains("CoinConfirmWin (hidden)", o);
+			Assert.StartsWith(" [TweenScale]", shows[2]);
+			Assert.Contains("MarketContainer (hidden)", o);
+		}
+	}
+}
