@@ -1,5 +1,5 @@
 // The prefabs of the Menu part: the market boxes (ChaBox, PetBox, VehBox, ClothBox), the weapon and
-// armour tiles (WepBox, ArmBox) and their rows (HGrid), the food boxes (Foodbox) and the tips.
+// armour tiles (WepBox, ArmBox) and their rows (HGrid), the food boxes (Foodbox) and the menu tips.
 using UnityEngine;
 
 public static partial class Prefabs
@@ -26,13 +26,16 @@ public static partial class Prefabs
 			BuyButton<FoodBuyBtn>(go);
 			return go;
 		});
-		// A tip fades out through SFDisperse, which reads the SpriteRenderers under it.
-		Engine.RegisterPrefabFamily("Tip/", path =>
+		// The menu's tips fade out through SFDisperse, which reads the SpriteRenderers under them.
+		foreach (string tip in new[] { "PurchaseSucess", "FeedSuccess", "LevelUp" })
 		{
-			GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
-			Build.Obj("Sprite", go).AddComponent<SpriteRenderer>();
-			return go;
-		});
+			Engine.RegisterPrefab("Tip/" + tip, () =>
+			{
+				GameObject go = Build.Obj(tip);
+				Build.Obj("Sprite", go).AddComponent<SpriteRenderer>();
+				return go;
+			});
+		}
 	}
 
 	/// <summary>
