@@ -16,5 +16,6 @@ public static partial class Prefabs
 		RegisterMenu();
 		RegisterRun();
 		RegisterAfterRun();
+		RegisterSocial();
 	}
 }
