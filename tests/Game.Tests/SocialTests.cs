@@ -1,0 +1,208 @@
+// The Menu's social part played through the player: the friends ranking, follow us, diamonds from
+// the store, the store test screens, the props list and rock-paper-scissors.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using OnePF;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+	static readonly string[] Friends = { "50123002", "50123003", "50123004", "50123005" };
+
+	static void Get(GameServer server, string call)
+	{
+		using (HttpClient http = new HttpClient())
+		{
+			http.GetStringAsync("http://127.0.0.1:" + server.Port + "/game/bbSG/api/" + call).Wait();
+		}
+	}
+
+	/// <summary>
+	/// Signs the account in once (its first login ends in the cartoon), and gives it and its
+	/// friends best scores on the server; the next launch's sign-in reaches the Menu.
+	/// </summary>
+	static void Account(Session s)
+	{
+		s.Play("tap SignInWeibo", "wait 2");
+		int[] best = { 42000, 17000, 88000, 5000 };
+		for (int i = 0; i < Friends.Length; i++)
+		{
+			Get(s.Server, "login?key=" + Friends[i] + "&account=");
+			Get(s.Server, "gameend?key=" + Friends[i] + "&petId=0&score=" + best[i]);
+		}
+		Get(s.Server, "gameend?key=50123001&petId=0&score=30000");
+	}
+
+	/// <summary>
+	/// A guest's second launch reaches the Menu (the first goes through training).
+	/// </summary>
+	static string Guest(Session s, params string[] commands)
+	{
+		s.Play("tap Guest", "tap Guest/Tip", "wait 1");
+		string[] all = new string[commands.Length + 2];
+		all[0] = "tap Guest";
+		all[1] = "wait 1";
+		commands.CopyTo(all, 2);
+		return s.Play(all);
+	}
+
+	static void InOrder(string o, params string[] parts)
+	{
+		int at = 0;
+		foreach (string p in parts)
+		{
+			int i = o.IndexOf(p, at, StringComparison.Ordinal);
+			Assert.True(i >= 0, "missing in order: " + p);
+			at = i + p.Length;
+		}
+	}
+
+	[Fact]
+	public void FriendsRankingSortsMarksMeAndPagesBothTabs()
+	{
+		using (Session s = new Session())
+		{
+			Account(s);
+			string[] o = s.Play("tap SignInWeibo", "wait 3", "show WeiboPanelInfo", "scene", "tap NextPage", "show WeiboPanelInfo/RankRow1", "scene",
+				"tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow3", "scene", "tap NextPage", "show WorldPanelInfo/RankRow1", "scene",
+				"tap LastPage", "tap LastPage", "show WorldPanelInfo/RankRow1", "scene", "tap WeiboButton", "show Ranking").Split("scene Menu");
+			InOrder(o[0], "Plum Dash", "88000", "Blue Finch", "42000", "RankRow3 [UISprite] sprite=ButtonTouch", "Kite Runner", "30000",
+				"RankRow4 [UISprite] sprite=矩形", "Moss Hopper", "17000", "Sun Skipper", "5000", "RankRow6 (hidden)");
+			Assert.Contains("Plum Dash", o[1]);
+			InOrder(o[2], "sprite=ButtonTouch", "text=\"13\"", "Kite Runner", "30000");
+			InOrder(o[3], "text=\"11\"", "Runner11");
+			InOrder(o[4], "text=\"1\"", "Runner1\"", "90000");
+			InOrder(o[5], "WeiboList [", "Plum Dash", "WorldList (hidden)");
+		}
+	}
+
+	[Fact]
+	public void FollowUsWhenSignedInFollowsAndThanks()
+	{
+		using (Session s = new Session())
+		{
+			Account(s);
+			string o = s.Play("tap SignInWeibo", "wait 3", "tap FollowUS", "show");
+			// One thanks on the click, one on the follow's answer.
+			Assert.Equal(2, Regex.Matches(o, @"Thanks\(Clone\)").Count);
+		}
+	}
+
+	[Fact]
+	public void GuestCannotPageAndFollowStopsAtTheNativeCall()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, "tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow1", "tap FollowUS", "show", "tap FollowUS", "show");
+			InOrder(o, "text=\"1\"", "Runner1\"");
+			// Signed in, then the iOS follow call is missing here: no thanks that time; the next
+			// click finds the sign-in and follows through the plug-in.
+			string[] taps = o.Split("DllNotFoundException");
+			Assert.Equal(2, taps.Length);
+			string[] shows = taps[1].Split("Main Camera [");
+			Assert.DoesNotContain("Thanks(Clone)", shows[1]);
+			Assert.Equal(2, Regex.Matches(shows[2], @"Thanks\(Clone\)").Count);
+		}
+	}
+
+	[Fact]
+	public void DiamondButtonsReachTheStoreWhichAnswersUnpaid()
+	{
+		using (Session s = new Session())
+		{
+			Account(s);
+			string o = s.Play("tap SignInWeibo", "wait 3", "tap BuyDiamond60", "tap BuyDiamond300", "wait 1", "show");
+			Assert.Contains("purchaseFailedEvent: -1005 User canceled: Sixty_Diamond not paid", o);
+			Assert.Contains("purchaseFailedEvent: -1005 User canceled: ThreeHundred_Diamond not paid", o);
+			Assert.DoesNotContain("buydiamond", s.Requests);
+			Assert.DoesNotContain("PurchaseSucess", o);
+			Assert.Single(Regex.Matches(o, @"CallBack\(Clone\)"));
+			Assert.Single(Regex.Matches(o, @"EventManager\(Clone\)"));
+		}
+	}
+
+	/// <summary>
+	/// A paid purchase, which the store stand-in never gives: the test raises it in this process
+	/// on the game's own Login scene, after the diamond button's request.
+	/// </summary>
+	[Fact]
+	public void PaidPurchaseCreditsTheDiamondsThroughTheServer()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		GameServer server = GameServer.Start(0);
+		System.Text.StringBuilder log = new System.Text.StringBuilder();
+		server.Log = l => { lock (log) { log.AppendLine(l); } };
+		try
+		{
+			foreach (string f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources")))
+			{
+				File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+			}
+			File.WriteAllText(Path.Combine(dir, "ServerAddress.txt"), "http://127.0.0.1:" + server.Port);
+			Get(server, "login?key=70000001&account=");
+			Engine.Reset();
+			Engine.ResourcesPath = dir;
+			Scenes.Register();
+			Prefabs.Register();
+			Engine.LoadScene("Login");
+			Engine.Step();
+			MyInfo.MyId = "70000001";
+			int before = MyTreasure.mDiamond;
+			SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
+			OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+			Engine.Run(0.5f);
+			Assert.Contains("buydiamond?key=70000001&count=" + (before + 60), log.ToString());
+			Assert.Equal(before + 60, MyTreasure.mDiamond);
+			Assert.NotNull(Engine.Find("PurchaseSucess(Clone)"));
+		}
+		finally
+		{
+			Engine.Reset();
+			server.Stop();
+			Directory.Delete(dir, true);
+		}
+	}
+
+	[Fact]
+	public void StoreTestScreenBuysShowsTheAnswerAndGoesBack()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play("load OpenIAB-demo", "gui PayForSixtyDiamond", "tap Buy60", "gui LoadBackLevel", "scene");
+			// IabTest's handler (no error code) heard both purchases: NewPay's and OpenIABForTest's.
+			Assert.Equal(2, Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid").Count);
+			Assert.Equal(2, Regex.Matches(o, "purchaseFailedEvent: -1005").Count);
+			Assert.Contains("scene OpenIAB-demo", o);
+		}
+	}
+
+	[Fact]
+	public void PropsListShowsItsRows()
+	{
+		using (Session s = new Session())
+		{
+			string o = Guest(s, "show PropList");
+			InOrder(o, "Prop1 [UILabel PropFuntion] text=\"Magnet\"", "Coin1 [UILabel PropPrice] text=\"500$\"", "Texture1 [UITexture PropTexture] texture=1",
+				"text=\"Shield\"", "text=\"800$\"", "texture=2", "text=\"Boom\"", "text=\"1200$\"", "texture=3");
+		}
+	}
+
+	[Fact]
+	public void RockPaperScissorsCountsDownAndJudges()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play("load RockPaperScissors", "tap MySide/Harmer", "wait 3", "show MySide/MyResult", "wait 4", "show");
+			Assert.Contains("MyResult [UILabel] text=\"\"", o);
+			int other = int.Parse(Regex.Match(o, "对手出：(-?\\d)").Groups[1].Value);
+			string[] mine = { "Lost", "Win", "Draw" }, theirs = { "Win", "Lost", "Draw" };
+			Assert.Contains("MyResult [UILabel] text=\"" + mine[other + 1] + "\"", o);
+			Assert.Contains("OtherResult [UILabel] text=\"" + theirs[other + 1] + "\"", o);
+			Assert.Contains("OtherSquare [] pos=(" + other * 3 + ", 2)", o);
+		}
+	}
+}
