@@ -172,10 +172,10 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Play("load OpenIAB-demo", "gui PayForSixtyDiamond", "tap Buy60", "gui LoadBackLevel", "scene");
-			// IabTest's handler (no error code) heard both purchases: NewPay's and OpenIABForTest's.
-			Assert.Equal(2, Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid").Count);
-			Assert.Equal(2, Regex.Matches(o, "purchaseFailedEvent: -1005").Count);
+			string o = s.Play("load OpenIAB-demo", "gui PayForSixtyDiamond", "tap Buy60", "gui LoadBackLevel", "scene", "gui PayForSixtyDiamond");
+			// IabTest's handler (no error code) hears each purchase once, the one left behind unhooked.
+			Assert.Equal(3, Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid").Count);
+			Assert.Equal(3, Regex.Matches(o, "purchaseFailedEvent: -1005").Count);
 			Assert.Contains("scene OpenIAB-demo", o);
 		}
 	}
