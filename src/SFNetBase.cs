@@ -214,7 +214,7 @@ public class SFNetBase : MonoBehaviour
         int totalDiamond = d_Num + MyTreasure.mDiamond;
         if(SFPlayerDataManager.isTouristMode())
         {
-            PlayerPrefs.SetInt("Tourist_Diamond", totalDiamond);
+            MyTreasure.mDiamond = totalDiamond; SFLocalBase.GetSingle().SetDiamond(totalDiamond);
         }else
         {
             StartCoroutine(SubmitDiamonToServer(totalDiamond));

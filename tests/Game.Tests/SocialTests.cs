@@ -144,6 +144,8 @@ public class SocialTests
 			}
 			File.WriteAllText(Path.Combine(dir, "ServerAddress.txt"), "http://127.0.0.1:" + server.Port);
 			Get(server, "login?key=70000001&account=");
+			Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(dir, "prefs.json"));
+			PlayerPrefs.Reload();
 			Engine.Reset();
 			Engine.ResourcesPath = dir;
 			Scenes.Register();
@@ -158,9 +160,17 @@ public class SocialTests
 			Assert.Contains("buydiamond?key=70000001&count=" + (before + 60), log.ToString());
 			Assert.Equal(before + 60, MyTreasure.mDiamond);
 			Assert.NotNull(Engine.Find("PurchaseSucess(Clone)"));
+			// A guest's diamonds are kept on the device.
+			SFPlayerDataManager.TouristMode();
+			SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
+			OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+			Assert.Equal(before + 120, MyTreasure.mDiamond);
+			Assert.Equal(before + 120, PlayerPrefs.GetInt("Diamond"));
 		}
 		finally
 		{
+			Environment.SetEnvironmentVariable("GAME_PREFS", null);
+			PlayerPrefs.Reload();
 			Engine.Reset();
 			server.Stop();
 			Directory.Delete(dir, true);
