@@ -27,6 +27,11 @@ public static class Device
 				int cut = rest.LastIndexOf(' ');
 				Hold(rest.Substring(0, cut), Number(rest.Substring(cut + 1)));
 				break;
+			case "swipe":
+				int dy = rest.LastIndexOf(' ');
+				int dx = rest.LastIndexOf(' ', dy - 1);
+				Swipe(rest.Substring(0, dx), Number(rest.Substring(dx + 1, dy - dx - 1)), Number(rest.Substring(dy + 1)));
+				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				Engine.Step();
@@ -133,6 +138,26 @@ public static class Device
 		{
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		}
+		Engine.Step();
+		Input.ClearTouch();
+		Engine.Step();
+	}
+
+	/// <summary>
+	/// A touch down at the point, moved by (dx, dy) screen pixels over ten frames, then up.
+	/// </summary>
+	public static void Swipe(string target, float dx, float dy)
+	{
+		GameObject go;
+		Vector2 p = Point(target, out go);
+		Input.SetTouch(p, TouchPhase.Began);
+		Engine.Step();
+		for (int i = 1; i <= 10; i++)
+		{
+			Input.SetTouch(p + new Vector2(dx, dy) * (i / 10f), TouchPhase.Moved);
+			Engine.Step();
+		}
+		Input.SetTouch(p + new Vector2(dx, dy), TouchPhase.Ended);
 		Engine.Step();
 		Input.ClearTouch();
 		Engine.Step();
