@@ -112,7 +112,11 @@ public class LuckDrawClick : MonoBehaviour
 			Debug.Log(Timer.ToString());
 			// Once the paid-draw count reaches the prize's DrawTimer the prize is guaranteed, and
 			// Success resets the count to zero.
-			if(Timer==grandPrix.DrawTimer)
+			if(LuckdrawManager.GetSingle().LuckCheckWhetherExist(grandPrix.Type,grandPrix.Detail))
+			{
+				Fail();
+			}
+			else if(Timer==grandPrix.DrawTimer)
 			{
 				success=true;
 				Success(grandPrix.Type,grandPrix.Detail);

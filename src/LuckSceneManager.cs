@@ -114,8 +114,8 @@ public class LuckSceneManager : MonoBehaviour
 		grandPrix [3].Type = "weapon";
 		grandPrix [3].Detail = "SJ";		
 		grandPrix [3].DrawTimer = 20; 
-		grandPrix [4].Type = "armor";
-		grandPrix [4].Detail = "BW";		
+		grandPrix [4].Type = "weapon";
+		grandPrix [4].Detail = "SM";		
 		grandPrix [4].DrawTimer = 20; 
 		grandPrix [5].Type = "armor";
 		grandPrix [5].Detail = "ZY";		
@@ -126,9 +126,6 @@ public class LuckSceneManager : MonoBehaviour
 		grandPrix [7].Type = "weapon";
 		grandPrix [7].Detail = "KSF";
 		grandPrix [7].DrawTimer = 20; 
-		grandPrix [8].Type = "weapon";
-		grandPrix [8].Detail = "SM";		
-		grandPrix [8].DrawTimer = 20; 
 		grandPrix [8].Type = "armor";
 		grandPrix [8].Detail = "ZF";
 		grandPrix [8].DrawTimer = 20; 
