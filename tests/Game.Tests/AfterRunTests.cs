@@ -1,0 +1,137 @@
+// After the run: the Score screen and its save, the lucky draw, and the training base of a first
+// guest login.
+using System.Net.Http;
+using Xunit;
+
+public class AfterRunTests
+{
+	const string Account = "50123001";
+	static readonly string[] GuestFirst = { "tap Guest", "tap Guest/Tip", "wait 1" };
+	static readonly string[] GuestLater = { "tap Guest", "wait 1" };
+	static readonly string[] SignIn = { "tap SignInWeibo", "wait 2" };
+
+	static string[] Then(string[] first, params string[] more)
+	{
+		string[] all = new string[first.Length + more.Length];
+		first.CopyTo(all, 0);
+		more.CopyTo(all, first.Length);
+		return all;
+	}
+
+	/// <summary>
+	/// Sets the account's diamonds on the server, as a purchase elsewhere would have left them.
+	/// </summary>
+	static void Diamonds(Session s, int count)
+	{
+		using (HttpClient http = new HttpClient())
+		{
+			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/buydiamond?key=" + Account + "&count=" + count).Wait();
+		}
+	}
+
+	[Fact]
+	public void GuestScoreShowsTheRunAndSavesLocally()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play(Then(GuestFirst, "load Score", "show ScoreManager", "prefs"));
+			Assert.Contains("Score [UILabel SFLabel] text=\"0\"", o);
+			Assert.Contains("Hightest [UILabel SFLabel] text=\"0\"", o);
+			Assert.Contains("NewRecord (hidden)", o);
+			Assert.Contains("PetSpiritList = 100,100,100,100,100,100", o);
+			Assert.Contains("Diamond = 19", o);
+		}
+	}
+
+	[Fact]
+	public void GuestWithoutDiamondsGetsTheConfirmWindowThenGoesBack()
+	{
+		using (Session s = new Session())
+		{
+			s.Play(GuestFirst);
+			string o = s.Play(Then(GuestLater, "load Score", "tap SkipLevel", "scene", "tap LuckDraw", "tap TimesDraw", "show ConnConfirmWin", "tap BackToMenu", "scene",
+				"wait 0.5", "tap ConnConfirmWin/Cancel", "wait 1", "show LuckScene", "tap BackToMenu", "scene", "prefs"));
+			Assert.Contains("scene LuckyDraw", o);
+			string[] part = o.Split("scene ");
+			Assert.DoesNotContain("ConnConfirmWin (hidden)", part[1]);
+			Assert.StartsWith("LuckyDraw", part[2]);
+			Assert.Contains("ConnConfirmWin (hidden)", part[2]);
+			Assert.Contains("Fail (hidden)", part[2]);
+			Assert.StartsWith("Menu", part[3]);
+			Assert.Contains("Diamond = 19", o);
+		}
+	}
+
+	[Fact]
+	public void AccountDrawsTheGrandPrizeThenASmallOne()
+	{
+		using (Session s = new Session())
+		{
+			s.Play(SignIn);
+			Diamonds(s, 700);
+			string o = s.Play(Then(SignIn, "load LuckyDraw", "show GrandPrixName", "tap TimesDraw", "show LuckScene/Tip", "wait 5.5", "show GrandPrixName",
+				"tap LuckDraw", "show LuckScene/Tip", "show LuckScene/Fail", "wait 5.5", "tap BackToMenu", "scene"));
+			Assert.Contains("GrandPrixName [UILabel] text=\"Green Dragon Blade\"", o);
+			Assert.Contains("Tip [] pos", o);
+			Assert.Contains("GrandPrixName [UILabel] text=\"Silver Spear\"", o);
+			Assert.Matches("Tip \\[\\] pos|Text \\[UILabel\\] text=\"\\+ \\d+\"", o.Substring(o.IndexOf("Silver Spear")));
+			Assert.Contains("scene Menu", o);
+			string r = s.Requests;
+			Assert.Contains("buydiamond?key=" + Account + "&count=120", r);
+			Assert.Contains("goodsId=21&generalPropType=2", r);
+			Assert.Contains("buydiamond?key=" + Account + "&count=90", r);
+			s.Play(SignIn);
+			Assert.Contains("\"generalPropId\":21", s.Requests.Substring(r.Length));
+		}
+	}
+
+	[Fact]
+	public void EveryGrandPrizeOnceThenOnlySmallRewards()
+	{
+		using (Session s = new Session())
+		{
+			s.Play(SignIn);
+			Diamonds(s, 11 * 580 + 30);
+			string[] draws = new string[22];
+			for (int i = 0; i < 11; i++)
+			{
+				draws[2 * i] = "tap TimesDraw";
+				draws[2 * i + 1] = "wait 5.5";
+			}
+			s.Play(Then(Then(SignIn, "load LuckyDraw"), draws));
+			string r = s.Requests;
+			string o = s.Play(Then(SignIn, "load LuckyDraw", "tap LuckDraw", "show LuckScene"));
+			foreach (int id in new[] { 21, 22, 23, 24, 25, 26 })
+			{
+				Assert.Contains("goodsId=" + id + "&generalPropType=2", r);
+			}
+			foreach (int id in new[] { 11, 12, 13, 14, 15 })
+			{
+				Assert.Contains("goodsId=" + id + "&generalPropType=1", r);
+			}
+			string last = o.Substring(o.LastIndexOf("LuckScene ["));
+			Assert.Contains("Tip (hidden)", last);
+			Assert.Matches("Text \\[UILabel\\] text=\"\\+ \\d+\"", last);
+		}
+	}
+
+	[Fact]
+	public void TrainingWaitsForEachTapBeatsTheDummyAndGoesToMenu()
+	{
+		using (Session s = new Session())
+		{
+			string o = s.Play(Then(GuestFirst, "scene", "wait 4", "show Main Camera/Training", "show Main Camera/PointOut(Clone)", "wait 2", "show Main Camera/Training",
+				"tap Main Camera/Training/ButtonAttack", "wait 4", "tap Main Camera/Training/ButtonJump", "wait 3.5", "tap Main Camera/Training/ButtonBoom", "wait 4",
+				"show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 1", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150",
+				"show Main Camera/Pass(Clone)", "show GameManager/Life", "wait 3", "scene"));
+			Assert.Contains("scene TrainingBase", o);
+			string[] training = o.Split("Training [SFTrainingBase] ");
+			Assert.Equal(training[1].Substring(0, 12), training[2].Substring(0, 12));
+			Assert.Contains("PointOut(Clone) [] pos=(" + training[1].Split("ButtonAttack [BoxCollider2D] pos=(")[1].Split(')')[0] + ")", o);
+			Assert.Contains("Shade [] pos", o);
+			Assert.Contains("Pass(Clone) [] pos", o);
+			Assert.Contains("Heart0 [] pos", o);
+			Assert.EndsWith("scene Menu", o.Trim());
+		}
+	}
+}
