@@ -115,13 +115,17 @@ public class AfterRunTests
 		}
 	}
 
+	/// <summary>
+	/// Paused at each lesson until its button is tapped (the user also jumps over the soldier the
+	/// shot may only wound), then four swipes beat the dummy and the pass leads to the Menu.
+	/// </summary>
 	[Fact]
 	public void TrainingWaitsForEachTapBeatsTheDummyAndGoesToMenu()
 	{
 		using (Session s = new Session())
 		{
 			string o = s.Play(Then(GuestFirst, "scene", "wait 4", "show Main Camera/Training", "show Main Camera/PointOut(Clone)", "wait 2", "show Main Camera/Training",
-				"tap Main Camera/Training/ButtonAttack", "wait 4", "tap Main Camera/Training/ButtonJump", "wait 3.5", "tap Main Camera/Training/ButtonBoom", "wait 4",
+				"tap Main Camera/Training/ButtonAttack", "tap 800 300", "wait 4", "tap Main Camera/Training/ButtonJump", "wait 3.5", "tap Main Camera/Training/ButtonBoom", "wait 4",
 				"show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 1", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150",
 				"show Main Camera/Pass(Clone)", "show GameManager/Life", "wait 3", "scene"));
 			Assert.Contains("scene TrainingBase", o);
