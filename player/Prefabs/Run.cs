@@ -44,6 +44,15 @@ public static partial class Prefabs
 			return go;
 		});
 		Engine.RegisterPrefab("Prefabs/UI/BuyDiamond", () => Build.Obj("BuyDiamond"));
+		// The spear's bolt flies on by its body.
+		Engine.RegisterPrefab("Effect/ElectricityBolt", () =>
+		{
+			GameObject go = Build.Obj("ElectricityBolt");
+			go.AddComponent<Rigidbody2D>().gravityScale = 0;
+			return go;
+		});
+		// The run's tips (pop-ups over the hero, the pet's hunger, the swipe hint) fade by their sprite.
+		Engine.RegisterPrefabFamily("Tip/", p => Build.Obj(p.Substring(4)).AddComponent<SpriteRenderer>().gameObject);
 	}
 
 	/// <summary>
@@ -92,6 +101,7 @@ public static partial class Prefabs
 		}
 		GameObject go = Build.Obj(nick);
 		go.AddComponent<Animator>();
+		go.AddComponent<AudioSource>();
 		Body(go, 0.8f, false, true);
 		Build.Obj("GroundCheck", go, 0, -0.5f);
 		Build.Obj("Mode", go).AddComponent<SpriteRenderer>();

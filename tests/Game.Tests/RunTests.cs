@@ -146,4 +146,65 @@ public class RunTests
 			Assert.Equal(3, Regex.Matches(s.Requests, "api/buy\\?").Count);
 		}
 	}
+
+	/// <summary>
+	/// A new account (its first sign-in, then one more launch playing the commands), with the
+	/// lucky draw's spear (22) and golden armour (13) on the server.
+	/// </summary>
+	static string Account(Session s, params string[] commands)
+	{
+		s.Play("tap SignInWeibo", "wait 2");
+		using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+		{
+			foreach (string prop in new[] { "22&generalPropType=2", "13&generalPropType=1" })
+			{
+				http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/buy?type=generalProp&payType=gold&surplus=30000&count=1&key=50123001&goodsId=" + prop).Wait();
+			}
+		}
+		return s.Play(new[] { "tap SignInWeibo", "wait 2" }.Concat(commands).ToArray());
+	}
+
+	/// <summary>
+	/// Buys the first two of a market (coins, then the second's price) and chooses the first.
+	/// </summary>
+	static string[] BuyTwo(string button, string market, string second)
+	{
+		return new[] { "tap " + button, "wait 1", "tap " + market + "/Box1/Buy", "tap ConfirmButton", "wait 0.5", "tap " + market + "/Box2/Buy", "tap " + second, "wait 0.5",
+			"tap " + market + "/Box1", "wait 0.5", "tap MarketBack", "wait 1" };
+	}
+
+	[Fact]
+	public void PetWeaponAndArmourApplyTheirEffects()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, BuyTwo("PetButton", "PetMarket", "ConfirmButton").Concat(new[] { "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1",
+				"tap WeaponGrid/HGrid1/Box1", "tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1",
+				"tap StartButton", "wait 2.6", "show PopNum(Clone)", "show Cat(Clone)", "wait 6" }).Concat(Times(12, "tap 100 300", "wait 0.1"))
+				.Concat(new[] { "show ElectricityBolt(Clone)", "wait 8" }).Concat(Times(10, "show PopNum(Clone)", "wait 0.3")).ToArray());
+			// The armour answers the first enemy's blow with extra attack, the spear's first hit
+			// sends its bolt, the cat's skill (30 s after the launch) adds 25 attack.
+			Assert.Matches("PopNum\\(Clone\\) \\[UILabel\\] text=\"ATK\\+(6[89]|[78][0-9]|9[0-7])\"", o);
+			Assert.Contains("Cat(Clone) [Animator AudioSource Rigidbody2D BoxCollider2D SFCat]", o);
+			Assert.Contains("ElectricityBolt(Clone) [Rigidbody2D]", o);
+			Assert.Contains("text=\"ATK+25\"", o);
+		}
+	}
+
+	[Fact]
+	public void CloudCarriesTheHeroThenItsUfoRevivesHim()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, BuyTwo("VehicleButton", "VehicleMarket", "DiamondButton").Concat(new[] { "tap StartButton", "wait 1", "show XY(Clone)",
+				"wait 10", "show UFO(Clone)", "wait 30", "show UFO(Clone)" }).ToArray());
+			Assert.Contains("SFCharactor SFDriveCloud]", o);
+			Assert.Contains("  Cloud(Clone) [BoxCollider2D SFTransportation]", o);
+			Assert.True(Pos(o, "XY(Clone)")[1] > 1);
+			Assert.Contains("UFO(Clone) [SpriteRenderer BoxCollider2D SFUFO]", o);
+			Assert.Contains("error: no object UFO(Clone)", o);
+			// 280 diamonds, 40 for the rocket, 19 for the revive.
+			Assert.Contains("buydiamond?key=50123001&count=221", s.Requests);
+		}
+	}
 }
