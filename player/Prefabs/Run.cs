@@ -27,6 +27,7 @@ public static partial class Prefabs
 		Engine.RegisterPrefabFamily("Armour/", p => Gear(p, "BW SFBaoWenPiYi ZY SFZhaoYunZhanJia DG SFDGZhanJia ZF SFZhangFeiZhanPao YXY SFYeXingYi XSF SFXueShiFu"));
 		Engine.RegisterPrefabFamily("Prefabs/Transportation/", Vehicle);
 		Engine.RegisterPrefabFamily("Scene/", Road);
+		Engine.RegisterPrefabFamily("Run/", Road);
 		Engine.RegisterPrefabFamily("prefabs/Boss/", Boss);
 		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
 		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
@@ -150,14 +151,16 @@ public static partial class Prefabs
 	}
 
 	/// <summary>
-	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt;: solid ground on the Ground layer from 2.54
+	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt; (or the endless run's Run/&lt;theme&gt;/&lt;i&gt;,
+	/// as the normal tier): solid ground on the Ground layer from 2.54
 	/// before its origin to its end marker FinalLand, and on it what the tier holds: start: an enemy
 	/// and a heart; normal: a banana, spikes, the capturing flower; difficult: an enemy, the flower,
 	/// spikes; boss: bare ground.
 	/// </summary>
 	static GameObject Road(string path)
 	{
-		string tier = path.Split('/')[2];
+		string[] parts = path.Split('/');
+		string tier = parts.Length > 3 ? parts[2] : "normal";
 		GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
 		SFRoad road = go.AddComponent<SFRoad>();
 		road.FinalLand = Build.Obj("FinalLand", go, RoadLength, 0).transform;

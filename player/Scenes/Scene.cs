@@ -6,13 +6,20 @@ public static partial class Scenes
 {
 	static void Scene()
 	{
+		RunManager().AddComponent<SFTestSceneMaker>().FlySprizeBox = Build.Prefab("Prefabs/Tool/FlySprizeBox");
+	}
+
+	/// <summary>
+	/// The camera with what the run keeps on it, and the game manager (still to get its maker).
+	/// </summary>
+	static GameObject RunManager()
+	{
 		GameObject cam = Build.Camera();
 		cam.AddComponent<SFCamera>();
 		RunHud(cam);
 		GameObject manager = Build.Obj("GameManager", cam, 0, 0);
 		manager.transform.position = Vector3.zero;
 		manager.AddComponent<SFGameManager>();
-		manager.AddComponent<SFTestSceneMaker>().FlySprizeBox = Build.Prefab("Prefabs/Tool/FlySprizeBox");
 		GameObject life = Build.Obj("Life", manager, -6, 4);
 		life.AddComponent<SFLife>();
 		for (int i = 0; i < 3; i++)
@@ -21,6 +28,7 @@ public static partial class Scenes
 		}
 		Build.Obj("Effects").AddComponent<SFEffectCreator>();
 		Build.Obj("Loader").AddComponent<SFLoader>();
+		return manager;
 	}
 
 	/// <summary>

@@ -56,12 +56,14 @@ public class RunTests
 		using (Session s = new Session())
 		{
 			string o = Run(s, "wait 8", "show Controller/ButtonStop", "tap Controller/ButtonStop", "show StopPanel", "show Main Camera", "wait 1", "show Main Camera",
-				"tap StopPanel/resume", "wait 1", "show Main Camera", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene");
+				"tap StopPanel/resume", "wait 1", "show Main Camera", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene", "show ScoreManager");
 			Assert.Contains("ButtonStop [BoxCollider2D]", o);
 			Assert.Contains("StopPanel [SFStopPanel]", o);
 			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
 			Assert.True(Pos(o, "Main Camera", 2)[0] > Pos(o, "Main Camera", 1)[0] + 5);
 			Assert.Contains("scene Score", o);
+			// The score of the distance run so far.
+			Assert.Matches("Score \\[UILabel SFLabel\\] text=\"[1-9][0-9]{3}\"", o);
 		}
 	}
 
@@ -205,6 +207,19 @@ public class RunTests
 			Assert.Contains("error: no object UFO(Clone)", o);
 			// 280 diamonds, 40 for the rocket, 19 for the revive.
 			Assert.Contains("buydiamond?key=50123001&count=221", s.Requests);
+		}
+	}
+
+	[Fact]
+	public void AfterTheLastBossTheRunGoesOnInRun()
+	{
+		using (Session s = new Session())
+		{
+			string o = Run(s, "load Run", "wait 3", "scene", "show 0(Clone)", "show Main Camera", "show XY(Clone)");
+			Assert.Contains("scene Run", o);
+			Assert.Contains("0(Clone) [SFRoad]", o);
+			Assert.True(Pos(o, "Main Camera")[0] > 20);
+			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
 		}
 	}
 }
