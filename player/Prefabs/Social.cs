@@ -1,19 +1,15 @@
-// The prefabs of the Menu's social part: the thanks and purchase tips, faded out by their sprite.
+// The prefabs of the Menu's social part: the thanks tip, faded out by its sprite.
 using UnityEngine;
 
 public static partial class Prefabs
 {
 	static void RegisterSocial()
 	{
-		foreach (string tip in new[] { "Thanks", "PurchaseSucess" })
+		Engine.RegisterPrefab("Tip/Thanks", () =>
 		{
-			string name = tip;
-			Engine.RegisterPrefab("Tip/" + tip, () =>
-			{
-				GameObject go = Build.Obj(name);
-				go.AddComponent<SpriteRenderer>();
-				return go;
-			});
-		}
+			GameObject go = Build.Obj("Thanks");
+			go.AddComponent<SpriteRenderer>();
+			return go;
+		});
 	}
 }
