@@ -26,9 +26,10 @@ public class StartTests
 		using (Session s = new Session())
 		{
 			s.Play("tap Guest", "tap Guest/Tip", "wait 1");
-			string o = s.Play("tap Guest", "wait 1", "scene", "prefs");
+			string o = s.Play("tap Guest", "wait 1", "scene", "show coinnum", "show heartnum");
 			Assert.Contains("scene Menu", o);
-			Assert.Contains("Coin = 30000", o);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", o);
+			Assert.Contains("heartnum [UILabel mTreasure] text=\"5\"", o);
 		}
 	}
 
@@ -39,8 +40,10 @@ public class StartTests
 		{
 			string first = s.Play("tap SignInWeibo", "wait 2", "scene");
 			Assert.Contains("scene Catoon", first);
-			string later = s.Play("tap SignInWeibo", "wait 2", "scene");
+			string later = s.Play("tap SignInWeibo", "wait 2", "scene", "show coinnum", "show diamnum");
 			Assert.Contains("scene Menu", later);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", later);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"280\"", later);
 			Assert.Contains("getfriendscore", s.Requests);
 		}
 	}
