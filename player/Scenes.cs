@@ -16,6 +16,7 @@ public static partial class Scenes
 		Engine.RegisterScene("LuckyDraw", LuckyDraw);
 		Engine.RegisterScene("TrainingBase", TrainingBase);
 		Engine.RegisterScene("OpenIAB-demo", OpenIABDemo);
+		Engine.RegisterScene("IabTest", IabTestScreen);
 		Engine.RegisterScene("RockPaperScissors", RockPaperScissors);
 	}
 

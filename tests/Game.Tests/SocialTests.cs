@@ -182,9 +182,9 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Play("load OpenIAB-demo", "gui PayForSixtyDiamond", "tap Buy60", "gui LoadBackLevel", "scene", "gui PayForSixtyDiamond");
-			// IabTest's handler (no error code) hears each purchase once, the one left behind unhooked.
-			Assert.Equal(3, Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid").Count);
+			string o = s.Play("load IabTest", "gui PayForSixtyDiamond", "gui LoadBackLevel", "scene", "gui PayForSixtyDiamond", "tap Buy60");
+			// IabTest's handler (no error code) hears the purchase made on its screen, and is unhooked once it is gone.
+			Assert.Single(Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid"));
 			Assert.Equal(3, Regex.Matches(o, "purchaseFailedEvent: -1005").Count);
 			Assert.Contains("scene OpenIAB-demo", o);
 		}
