@@ -201,7 +201,7 @@ public class ConfirmBuy : MonoBehaviour {
 				if(!SFPlayerDataManager.isTouristMode()) {
 					StartCoroutine(SFNetBase.GetManager().BuyGold(MyTreasure.mCoin));
 				} else {
-					SFLocalBase.GetSingle().SetCoin(MyTreasure.mCoin);
+					SFLocalBase.GetSingle().SetCoin(int.Parse(many));
 				}
 				break;
 			}

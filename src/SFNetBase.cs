@@ -330,6 +330,7 @@ public class SFNetBase : MonoBehaviour
         if (!SFPlayerDataManager.isTouristMode())
         {
             PlayerPrefs.SetInt(MyInfo.MyId + "ChoseHeroID", heroID);
+            PlayerPrefs.SetInt(MyInfo.MyId + "ClothID", 1);
         }else
         {
             SFLocalBase.GetSingle().SetChoseHeroID(heroID);

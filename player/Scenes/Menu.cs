@@ -40,7 +40,7 @@ public static partial class Scenes
 		reward.AddComponent<SFLoginReward>();
 		MenuSocial();
 		// Closed last: a child made under a container of scale 0 would get scale 0 too.
-		foreach (GameObject c in new[] { market, equip, supply, tank })
+		foreach (GameObject c in new[] { market, equip, supply, tank, GameObject.Find("ClothScrollView") })
 		{
 			c.transform.localScale = Vector3.zero;
 		}
@@ -129,7 +129,10 @@ public static partial class Scenes
 		mi.PetScrollView = inits[1].gameObject;
 		mi.VehScrollView = inits[2].gameObject;
 		mi.ClothScrollView = inits[3].gameObject;
-		Build.Obj("ClothButton", market).AddComponent<ClothMarketInit>().ClothScrollView = mi.ClothScrollView;
+		// The outfits of the chosen hero open from their button, which names and prices them.
+		GameObject cloth = Build.Obj("ClothButton", market);
+		cloth.AddComponent<ClothMarketInit>().ClothScrollView = mi.ClothScrollView;
+		Scale(cloth, mi.ClothScrollView, Vector3.zero, Vector3.one);
 		PlayChaAnim anim = GameObject.Find("ShowChaAnim").AddComponent<PlayChaAnim>();
 		anim.CharacterView = mi.ChaScrollView;
 		Back("MarketBack", market);

@@ -98,21 +98,26 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void AccountBuysHeroWithCoinsAndOutfitWithDiamonds()
+	public void AccountBuysOutfitWithDiamondsAndHeroWithCoins()
 	{
 		using (Session s = new Session())
 		{
-			string o = Account(s, Lines("tap ChaButton", "wait 1", Buy("CharacterMarket/Box2"), "show CharacterMarket/Box2/Buy/Price",
-				"show PurchaseSucess(Clone)", Buy("ClothMarket/Box2", "DiamondButton"), "show ClothMarket/Box2/Buy/Price", "show coinnum", "show diamnum"));
-			Assert.Contains("Price [UILabel] text=\"Upgrade\"", o);
-			Assert.Contains("PurchaseSucess(Clone) [SFDisperse]", o);
+			string o = Account(s, Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"),
+				"show ClothMarket/Box2/Buy/Price", "show PurchaseSucess(Clone)", "tap ClothMarket/Box2", Buy("CharacterMarket/Box2"),
+				"show CharacterMarket/Box2/Buy/Price", "show coinnum", "show diamnum", "tap CharacterMarket/Box1", "tap CharacterMarket/Box2", "prefs"));
 			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
+			Assert.Contains("PurchaseSucess(Clone) [SFDisperse]", o);
+			Assert.Contains("Price [UILabel] text=\"Upgrade\"", o);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", o);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", o);
+			// A new hero wears its own outfit: the outfit chosen for the first one is not carried over.
+			Assert.Contains("50123001ChoseHeroID = 2", o);
+			Assert.Contains("50123001ClothID = 1", o);
 			string later = Account(s, "show coinnum", "show diamnum", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price");
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", later);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", later);
 			Assert.Contains("text=\"Upgrade\"", later);
+			Assert.Contains("goodsId=411&generalPropType=0", s.Requests);
 		}
 	}
 
@@ -168,7 +173,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SupplyShopSellsHeartsToGuestAndCoinsToAccount()
+	public void SupplyShopSellsHeartsForDiamonds()
 	{
 		using (Session s = new Session())
 		{
@@ -176,10 +181,10 @@ public class MenuTests
 			Assert.Contains("text=\"Peach Store\"", o);
 			Assert.Contains("Heart = 10", o);
 			Assert.Contains("Diamond = 11", o);
-			Account(s, "tap ShopButton", "wait 1", "tap coin", "wait 0.5", "tap 20000D30", "tap DiamondButton", "wait 0.5");
-			string later = Account(s, "show coinnum", "show diamnum");
-			Assert.Contains("coinnum [UILabel mTreasure] text=\"50000\"", later);
-			Assert.Contains("diamnum [UILabel mTreasure] text=\"250\"", later);
+			Account(s, "tap ShopButton", "wait 1", "tap heart", "wait 0.5", "tap 5D8", "tap DiamondButton", "wait 0.5");
+			string later = Account(s, "show diamnum", "show heartnum");
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"272\"", later);
+			Assert.Contains("heartnum [UILabel mTreasure] text=\"10\"", later);
 		}
 	}
 
@@ -188,7 +193,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, Lines("tap ChaButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
+			string o = Guest(s, Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
 				"show SupplyContainer", "show MarketContainer", "show diamnum"));
 			Assert.Contains("text=\"Diamonds are not enough,would you like to buy some?\"", o);
 			Assert.Contains("HeartView (hidden)", o);
