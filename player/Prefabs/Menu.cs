@@ -26,13 +26,14 @@ public static partial class Prefabs
 			BuyButton<FoodBuyBtn>(go);
 			return go;
 		});
-		// The menu's tips fade out through SFDisperse, which reads the SpriteRenderers under them.
-		foreach (string tip in new[] { "PurchaseSucess", "FeedSuccess", "LevelUp" })
+		// The feeding and upgrade tips fade out through SFDisperse, which reads their SpriteRenderer
+		// (the purchase tip is the social part's).
+		foreach (string tip in new[] { "FeedSuccess", "LevelUp" })
 		{
 			Engine.RegisterPrefab("Tip/" + tip, () =>
 			{
 				GameObject go = Build.Obj(tip);
-				Build.Obj("Sprite", go).AddComponent<SpriteRenderer>();
+				go.AddComponent<SpriteRenderer>();
 				return go;
 			});
 		}

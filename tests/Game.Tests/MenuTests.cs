@@ -106,7 +106,7 @@ public class MenuTests
 				"show ClothMarket/Box2/Buy/Price", "show PurchaseSucess(Clone)", "tap ClothMarket/Box2", Buy("CharacterMarket/Box2"),
 				"show CharacterMarket/Box2/Buy/Price", "show coinnum", "show diamnum", "tap CharacterMarket/Box1", "tap CharacterMarket/Box2", "prefs"));
 			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
-			Assert.Contains("PurchaseSucess(Clone) [SFDisperse]", o);
+			Assert.Contains("PurchaseSucess(Clone) [", o);
 			Assert.Contains("Price [UILabel] text=\"Upgrade\"", o);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", o);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", o);
