@@ -79,6 +79,8 @@ public static partial class Scenes
 		}
 		loadout.AddComponent<StaticPic>();
 		loadout.AddComponent<ShowCharacter>().ChaPic = loadout.transform.FindChild("CharacterPic");
+		// The player's best, which ShowCharacter shows again when the loadout is tapped.
+		Build.Label("MyScore", attack).gameObject.AddComponent<GuestModeSetMyScore>();
 		GameObject show = Build.Obj("ShowChaAnim");
 		show.AddComponent<SpriteRenderer>();
 		show.AddComponent<Animator>();

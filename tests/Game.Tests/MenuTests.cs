@@ -252,4 +252,20 @@ public class MenuTests
 			Assert.Contains("MarketContainer (hidden)", o);
 		}
 	}
+
+	[Fact]
+	public void PrizeFromTheLuckyDrawIsMarkedNew()
+	{
+		using (Session s = new Session())
+		{
+			Account(s);
+			Server(s, "buydiamond?count=700");
+			string o = Account(s, "load LuckyDraw", "tap TimesDraw", "wait 5.5", "tap BackToMenu", "wait 2", "show NewMarks", "show ChaButton/New",
+				"tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponGrid");
+			Assert.Contains("  WepNew []", o);
+			Assert.Contains("ArmNew (hidden)", o);
+			Assert.Contains("New (hidden)", o);
+			Assert.Contains("    Box1 [WASpriteChange WAMarketItemClick]", o);
+		}
+	}
 }
