@@ -52,8 +52,6 @@ public static partial class Prefabs
 			go.AddComponent<Rigidbody2D>().gravityScale = 0;
 			return go;
 		});
-		// The run's tips (pop-ups over the hero, the pet's hunger, the swipe hint) fade by their sprite.
-		Engine.RegisterPrefabFamily("Tip/", p => Build.Obj(p.Substring(4)).AddComponent<SpriteRenderer>().gameObject);
 	}
 
 	/// <summary>
