@@ -32,10 +32,6 @@ public static partial class Prefabs
 		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
 		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
 		Engine.RegisterPrefab("Prefabs/Tool/FlySprizeBox", () => Thing<SFRecoverHealth>("FlySprizeBox", 1, true));
-		foreach (string t in Things.Split(' '))
-		{
-			Engine.RegisterPrefab(t, () => Thing(t));
-		}
 		Engine.RegisterPrefab("Prefabs/UI/PopNum", () => Build.Label("PopNum", null).gameObject);
 		Engine.RegisterPrefab("Prefabs/UI/BreakFreeBar", () =>
 		{
@@ -109,23 +105,24 @@ public static partial class Prefabs
 	}
 
 	/// <summary>
-	/// A weapon or an armour: its class from the "nick class ..." table.
+	/// A weapon or an armour: its class from the "nick class ..." table (none chosen: a blank).
 	/// </summary>
 	static GameObject Gear(string path, string table)
 	{
 		string nick = path.Substring(path.IndexOf('/') + 1);
-		string[] t = table.Split(' ');
 		if (nick == "")
 		{
 			return null;
 		}
+		string[] t = table.Split(' ');
 		GameObject go = Build.Obj(nick);
 		go.AddComponent(Game(t[Array.IndexOf(t, nick) + 1]));
 		return go;
 	}
 
 	/// <summary>
-	/// A vehicle: the cloud leaves the UFO helper behind when it is gone; the rocket flies longer.
+	/// A vehicle: the cloud leaves the UFO helper behind when it is gone; the rocket flies longer
+	/// (none chosen: a blank).
 	/// </summary>
 	static GameObject Vehicle(string path)
 	{
@@ -150,8 +147,8 @@ public static partial class Prefabs
 
 	/// <summary>
 	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt; (or the endless run's Run/&lt;theme&gt;/&lt;i&gt;,
-	/// as the normal tier): solid ground on the Ground layer from 2.54
-	/// before its origin to its end marker FinalLand, and on it what the tier holds: start: an enemy
+	/// as the normal tier): solid ground on the Ground layer from 2.54 before its origin to its end
+	/// marker FinalLand, and on it what the tier holds: start: an enemy
 	/// and a heart; normal: a banana, spikes, the capturing flower; difficult: an enemy, the flower,
 	/// spikes; boss: bare ground.
 	/// </summary>
@@ -165,41 +162,38 @@ public static partial class Prefabs
 		GameObject ground = Build.Obj("Ground", go, (RoadLength - 2.54f) / 2, -0.5f);
 		ground.layer = LayerMask.NameToLayer("Ground");
 		Build.Box(ground, RoadLength + 2.54f, 1);
-		string[] things = tier == "start" ? new[] { "Prefabs/Enemy 16", "Prefabs/Tool/Heart 30" }
-			: tier == "normal" ? new[] { "Prefabs/Tool/Banana 10", "Prefabs/Hazard/Tine 24", "Prefabs/Hazard/Flower 38" }
-			: tier == "difficult" ? new[] { "Prefabs/Enemy 10", "Prefabs/Hazard/Flower 24", "Prefabs/Hazard/Tine 38" }
-			: new string[0];
-		foreach (string t in things)
+		string things = tier == "start" ? "Enemy 16 Heart 30" : tier == "normal" ? "Banana 10 Tine 24 Flower 38"
+			: tier == "difficult" ? "Enemy 10 Flower 24 Tine 38" : "";
+		string[] w = things.Split(' ');
+		for (int i = 0; i + 1 < w.Length; i += 2)
 		{
-			string[] w = t.Split(' ');
-			Thing(w[0]).transform.parent = go.transform;
-			go.transform.GetChild(go.transform.childCount - 1).localPosition = new Vector3(float.Parse(w[1]), 0.5f, 0);
+			GameObject thing = Thing(w[i]);
+			thing.transform.parent = go.transform;
+			thing.transform.localPosition = new Vector3(float.Parse(w[i + 1]), 0.5f, 0);
 		}
 		return go;
 	}
 
 	/// <summary>
-	/// What the road pieces carry, each also a prefab of its own.
+	/// What a road piece carries, by name.
 	/// </summary>
-	const string Things = "Prefabs/Enemy Prefabs/Hazard/Tine Prefabs/Hazard/Flower Prefabs/Tool/Banana Prefabs/Tool/Heart";
-
-	static GameObject Thing(string path)
+	static GameObject Thing(string name)
 	{
-		switch (path)
+		switch (name)
 		{
-			case "Prefabs/Enemy":
-				return Enemy(SFEnermy.Type.Normal);
-			case "Prefabs/Hazard/Tine":
-				return Thing<Tine>("Tine", 1, false);
-			case "Prefabs/Hazard/Flower":
-				GameObject go = Thing<SFFlower>("Flower", 1, true);
+			case "Enemy":
+				return Enemy();
+			case "Tine":
+				return Thing<Tine>(name, 1, false);
+			case "Flower":
+				GameObject go = Thing<SFFlower>(name, 1, true);
 				go.AddComponent<Animator>();
 				Build.Obj("MouthPos", go, 0, 1);
 				return go;
-			case "Prefabs/Tool/Banana":
-				return Thing<SFBanana>("Banana", 1, true);
+			case "Banana":
+				return Thing<SFBanana>(name, 1, true);
 			default:
-				return Thing<SFRecoverHealth>("Heart", 1, true);
+				return Thing<SFRecoverHealth>(name, 1, true);
 		}
 	}
 
@@ -211,18 +205,19 @@ public static partial class Prefabs
 	/// <summary>
 	/// An enemy: a solid body on the Enermy layer with its attack point in front (to its left).
 	/// </summary>
-	static GameObject Enemy(SFEnermy.Type type)
+	static GameObject Enemy()
 	{
 		GameObject go = Build.Obj("Enemy");
 		go.AddComponent<Animator>();
-		go.AddComponent<SFEnermy>().m_Type = type;
+		go.AddComponent<SFEnermy>();
 		Body(go, 1, false, true);
 		Build.Obj("attackPos", go, -0.55f, 0);
 		return go;
 	}
 
 	/// <summary>
-	/// A boss prefabs/Boss/&lt;name&gt;: its class by name, the points its skills use, face and voice.
+	/// A boss prefabs/Boss/&lt;name&gt;: its class by name (its id the theme's place), the points its
+	/// skills use, face and voice; the shots and effects its skills make are blanks.
 	/// </summary>
 	static GameObject Boss(string path)
 	{
@@ -234,6 +229,7 @@ public static partial class Prefabs
 		go.AddComponent<SFVoiceBase>();
 		Body(go, 1.5f, false, true);
 		SFBoss boss = (SFBoss)go.AddComponent(Game(t[Array.IndexOf(t, name) + 1]));
+		// A short fight: the script adds 2000 for each boss already down.
 		boss.health = 40;
 		boss.m_ID = Array.IndexOf(t, name) / 2 + 1;
 		Fill(boss);
