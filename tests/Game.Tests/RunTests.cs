@@ -1,4 +1,5 @@
-// The run (scene "Scene"): running, jumping, shooting and rampaging; pause; death and revive.
+// The run (scene "Scene"): running, jumping, shooting and rampaging; enemies, hazards, pickups and
+// the flower; pets, weapons, armour and vehicles; the boss; pause; death and revive; the Run scene.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -14,10 +15,7 @@ public class RunTests
 
 	static string Run(Session s, params string[] commands)
 	{
-		string[] all = new string[Guest.Length + commands.Length];
-		Guest.CopyTo(all, 0);
-		commands.CopyTo(all, Guest.Length);
-		return s.Play(all);
+		return s.Play(Guest.Concat(commands).ToArray());
 	}
 
 	/// <summary>
@@ -35,15 +33,15 @@ public class RunTests
 		using (Session s = new Session())
 		{
 			string o = Run(s, "wait 1.2", "show Main Camera", "tap 100 300", "wait 0.25", "tap 100 300", "wait 0.5", "show Enemy", "show PopNum(Clone)",
-				"show XY(Clone)", "tap 800 300", "show XY(Clone)", "wait 0.1", "tap 800 300", "wait 0.2", "show XY(Clone)",
+				"show XY(Clone)", "tap 800 300", "show XY(Clone)", "wait 1.4", "show XY(Clone)", "tap 800 300", "wait 0.3", "show XY(Clone)",
 				"show Controller/ButtonBoom", "tap Controller/ButtonBoom", "show Controller/ButtonBoom", "show Dark");
 			Assert.DoesNotContain("Exception", o);
 			Assert.True(Pos(o, "Main Camera")[0] > 8);
 			Assert.True(Pos(o, "Enemy")[1] > 2);
 			Assert.Contains("PopNum(Clone) [UILabel] text=\"9\"", o);
-			float ground = Pos(o, "XY(Clone)")[1];
-			float jump = Pos(o, "XY(Clone)", 1)[1];
-			Assert.True(jump > ground && Pos(o, "XY(Clone)", 2)[1] > jump + 1);
+			// A jump leaves the ground; falling from it, the second tap rises again (double jump).
+			Assert.True(Pos(o, "XY(Clone)", 1)[1] > Pos(o, "XY(Clone)")[1]);
+			Assert.True(Pos(o, "XY(Clone)", 3)[1] > Pos(o, "XY(Clone)", 2)[1] + 1);
 			Assert.Contains("  Light [] ", o);
 			Assert.Contains("  Light (hidden) [] ", o);
 			Assert.Contains("Dark [SpriteRenderer SFFadeOut]", o);
