@@ -1,6 +1,7 @@
 // After the run: the Score screen and its save, the lucky draw, and the training base of a first
 // guest login.
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class AfterRunTests
@@ -29,17 +30,49 @@ public class AfterRunTests
 		}
 	}
 
+	/// <summary>
+	/// A run of about nine seconds from the Menu's start button, ended from the pause panel.
+	/// </summary>
+	static readonly string[] RunToScore = { "tap StartButton", "wait 9", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene", "show ScoreManager" };
+
 	[Fact]
-	public void GuestScoreShowsTheRunAndSavesLocally()
+	public void GuestRunEndsOnScoreWithNewRecordSavedLocally()
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Play(Then(GuestFirst, "load Score", "show ScoreManager", "prefs"));
-			Assert.Contains("Score [UILabel SFLabel] text=\"0\"", o);
+			s.Play(GuestFirst);
+			string o = s.Play(Then(Then(GuestLater, RunToScore), "prefs"));
+			Assert.Contains("scene Score", o);
+			string score = Regex.Match(o, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
+			Assert.NotEqual("0", score);
+			Assert.Matches("Dist \\[UILabel SFLabel\\] text=\"[1-9]", o);
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"0\"", o);
-			Assert.Contains("NewRecord (hidden)", o);
-			Assert.Contains("PetSpiritList = 100,100,100,100,100,100", o);
-			Assert.Contains("Diamond = 19", o);
+			Assert.Contains("NewRecord [] pos", o);
+			Assert.Contains("\nScore = " + score, o);
+			Assert.Contains("Heart = 4", o);
+		}
+	}
+
+	/// <summary>
+	/// An account with a chosen pet: the run's end reports the pet's lost spirit and gained
+	/// experience and the score to the server, and saves the gold; the same score again is no record.
+	/// </summary>
+	[Fact]
+	public void AccountScoreReportsPetAndGoldAndMarksOnlyABetterScore()
+	{
+		using (Session s = new Session())
+		{
+			s.Play(SignIn);
+			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5"));
+			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5"));
+			string first = s.Play(Then(SignIn, RunToScore));
+			string second = s.Play(Then(SignIn, RunToScore));
+			string score = Regex.Match(first, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
+			Assert.Contains("NewRecord [] pos", first);
+			Assert.Contains("Hightest [UILabel SFLabel] text=\"" + score + "\"", second);
+			Assert.Contains("NewRecord (hidden)", second);
+			Assert.Matches("gameend\\?key=50123001&petId=1&petExperience=[1-9]\\d*&petPower=9[12]&.*&score=" + score, s.Requests);
+			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=27000", s.Requests);
 		}
 	}
 
@@ -70,12 +103,15 @@ public class AfterRunTests
 			s.Play(SignIn);
 			Diamonds(s, 700);
 			string o = s.Play(Then(SignIn, "load LuckyDraw", "show GrandPrixName", "tap TimesDraw", "show LuckScene/Tip", "wait 5.5", "show GrandPrixName",
-				"tap LuckDraw", "show LuckScene/Tip", "show LuckScene/Fail", "wait 5.5", "tap BackToMenu", "scene"));
+				"tap LuckDraw", "show LuckScene/Tip", "show LuckScene/Fail", "wait 5.5", "tap BackToMenu", "scene", "show NewMarks", "tap EquipButton", "wait 1",
+				"tap WeaponFrame", "wait 1", "show WeaponGrid"));
 			Assert.Contains("GrandPrixName [UILabel] text=\"Green Dragon Blade\"", o);
 			Assert.Contains("Tip [] pos", o);
 			Assert.Contains("GrandPrixName [UILabel] text=\"Silver Spear\"", o);
 			Assert.Matches("Tip \\[\\] pos|Text \\[UILabel\\] text=\"\\+ \\d+\"", o.Substring(o.IndexOf("Silver Spear")));
 			Assert.Contains("scene Menu", o);
+			Assert.Contains("WepNew [] pos", o);
+			Assert.Contains("Box1 [WASpriteChange WAMarketItemClick]", o);
 			string r = s.Requests;
 			Assert.Contains("buydiamond?key=" + Account + "&count=120", r);
 			Assert.Contains("goodsId=21&generalPropType=2", r);
