@@ -152,6 +152,13 @@ public class SFCharactor : MonoBehaviour {
 			TraceTheCamera();
 			MoveToRight();
 			StateController();
+			// Falling onto an enemy (the feet probe on the Enermy layer) stomps its head and bounces.
+			hit = Physics2D.Linecast(transform.position, groundCheck.position, 1 << LayerMask.NameToLayer("Enermy"));
+			if(hit.transform != null && rigidbody2D.velocity.y < 0f)
+			{
+				hit.transform.SendMessage("ImStepOnYourHead", SendMessageOptions.DontRequireReceiver);
+				Jump();
+			}
 
 			if(isUnderAttack)
 			{

@@ -128,16 +128,24 @@ public class RunTests
 	{
 		using (Session s = new Session())
 		{
+			// A guest's jump timed to fall on the second enemy: the stomp kills it (the first, run past,
+			// stays) and bounces the hero up again.
+			string o = Run(s, "wait 6.65", "tap 800 300", "wait 2.5", "show XY(Clone)", "wait 1", "show");
+			Assert.True(Pos(o, "XY(Clone)")[1] > 0);
+			Assert.Single(Regex.Matches(o, "  Enemy \\["));
 			// An account (diamonds for revives) runs on, jumping and shooting, to the boss distance,
-			// then stays on the ground shooting until the boss is down.
-			string o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
+			// then hops until it lands on the boss's head: show time, when each swipe across the boss
+			// hits it, until it is down.
+			o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
 				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
 				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
-				.Concat(Times(100, "tap ReviveMenu/Revive", "wait 0.2"))
-				.Concat(new[] { "show SpaceTimeDoor(Clone)", "show BossLifeBar", "show BGCandy(Clone)", "show DistBar" }).ToArray());
+				.Concat(Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
+				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar" }).ToArray());
 			Assert.Contains("NW(Clone) [", o);
 			Assert.Contains("\nBoss [SpriteRenderer", o);
 			Assert.Contains("BossLifeBar [SFBossLifeBar]", o);
+			Assert.Contains("\nShowTime [SpriteRenderer", o);
+			Assert.Contains("PopNum(Clone) [UILabel] text=\"2 HIT\"", o);
 			Assert.Contains("SpaceTimeDoor(Clone)", o);
 			Assert.Contains("BossLifeBar (hidden)", o);
 			Assert.Contains("BGCandy(Clone)", o);
