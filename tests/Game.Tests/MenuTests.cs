@@ -1,58 +1,10 @@
 // The Menu: choosing and buying heroes, pets, vehicles, outfits, weapons and armour, the hero
 // upgrade, feeding a pet, the supply shop, the daily reward, the hearts and the panels, played by
 // a guest and by a signed-in account.
-using System.Net.Http;
 using Xunit;
 
 public class MenuTests
 {
-	static readonly System.Collections.Generic.HashSet<Session> guests = new System.Collections.Generic.HashSet<Session>();
-
-	/// <summary>
-	/// A guest at the Menu: the first launch (once a session) takes the guest tip, each later one
-	/// logs in and plays the commands.
-	/// </summary>
-	static string Guest(Session s, params string[] commands)
-	{
-		if (guests.Add(s))
-		{
-			s.Play("tap Guest", "tap Guest/Tip", "wait 1");
-		}
-		return s.Play(Join(new[] { "tap Guest", "wait 1" }, commands));
-	}
-
-	/// <summary>
-	/// An account at the Menu: the first sign-in (once a session) makes the account, each later one
-	/// logs in and plays the commands.
-	/// </summary>
-	static string Account(Session s, params string[] commands)
-	{
-		if (!s.Requests.Contains("login?"))
-		{
-			s.Play("tap SignInWeibo", "wait 2");
-		}
-		return s.Play(Join(new[] { "tap SignInWeibo", "wait 2" }, commands));
-	}
-
-	static string[] Join(string[] a, string[] b)
-	{
-		string[] r = new string[a.Length + b.Length];
-		a.CopyTo(r, 0);
-		b.CopyTo(r, a.Length);
-		return r;
-	}
-
-	/// <summary>
-	/// The account's side kept by the server, changed as a run or the lucky draw would change it.
-	/// </summary>
-	static void Server(Session s, string call)
-	{
-		using (HttpClient http = new HttpClient())
-		{
-			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/" + call + "&key=50123001").Wait();
-		}
-	}
-
 	static string Buy(string box, string confirm = "ConfirmButton")
 	{
 		return "tap " + box + "/Buy\ntap " + confirm + "\nwait 0.5";
@@ -68,8 +20,8 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			Guest(s, Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1"), Buy("PetMarket/Box2"), "tap PetMarket/Box1", "wait 0.5"));
-			string o = Guest(s, "tap PetButton", "wait 1", "show Info", "show PetScrollView/Checkmark", "prefs");
+			s.Guest(Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1"), Buy("PetMarket/Box2"), "tap PetMarket/Box1", "wait 0.5"));
+			string o = s.Guest("tap PetButton", "wait 1", "show Info", "show PetScrollView/Checkmark", "prefs");
 			Assert.Contains("TitleName [UILabel] text=\"Cat\"", o);
 			Assert.Contains("Checkmark [] pos=(-3.5, 0.5)", o);
 			Assert.Contains("local_Pet_ID = 1", o);
@@ -81,17 +33,17 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s);
+			s.Play(Session.SignIn);
 			foreach (string prop in new[] { "21&generalPropType=2", "23&generalPropType=2", "11&generalPropType=1" })
 			{
-				Server(s, "buy?type=generalProp&payType=gold&surplus=30000&count=1&goodsId=" + prop);
+				s.Api("buy?type=generalProp&payType=gold&surplus=30000&count=1&goodsId=" + prop);
 			}
-			string first = Account(s, "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "tap WeaponGrid/HGrid1/Box2", "show WAIntroduction",
+			string first = s.Account("tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "tap WeaponGrid/HGrid1/Box2", "show WAIntroduction",
 				"tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "prefs");
 			Assert.Contains("text=\"Every hit adds 2 energy; every 50th hit heals one life.\"", first);
 			Assert.Contains("50123001WeaponID = 3", first);
 			Assert.Contains("50123001ArmorID = 1", first);
-			string later = Account(s, "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponScrollView/Checkmark", "show WAIntroduction");
+			string later = s.Account("tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponScrollView/Checkmark", "show WAIntroduction");
 			Assert.Contains("Checkmark [] pos=(2.5, 0.5)", later);
 			Assert.Contains("every 50th hit", later);
 		}
@@ -102,7 +54,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Account(s, Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"),
+			string o = s.Account(Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"),
 				"show ClothMarket/Box2/Buy/Price", "show PurchaseSucess(Clone)", "tap ClothMarket/Box2", Buy("CharacterMarket/Box2"),
 				"show CharacterMarket/Box2/Buy/Price", "show coinnum", "show diamnum", "tap CharacterMarket/Box1", "tap CharacterMarket/Box2", "prefs"));
 			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
@@ -113,7 +65,7 @@ public class MenuTests
 			// A new hero wears its own outfit: the outfit chosen for the first one is not carried over.
 			Assert.Contains("50123001ChoseHeroID = 2", o);
 			Assert.Contains("50123001ClothID = 1", o);
-			string later = Account(s, "show coinnum", "show diamnum", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price");
+			string later = s.Account("show coinnum", "show diamnum", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price");
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", later);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", later);
 			Assert.Contains("text=\"Upgrade\"", later);
@@ -126,13 +78,13 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, Lines("tap VehicleButton", "wait 1", Buy("VehicleMarket/Box1"), "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
+			string o = s.Guest(Lines("tap VehicleButton", "wait 1", Buy("VehicleMarket/Box1"), "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
 				"tap ChaButton", "wait 1", Buy("CharacterMarket/Box2"), "prefs"));
 			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
 			Assert.Contains("AirList = 1", o);
 			Assert.Contains("HeroList = 2", o);
 			Assert.Contains("Coin = 4000", o);
-			string later = Guest(s, "tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
+			string later = s.Guest("tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
 				"show RaisePanel/RaiseButton/Price", "show coinnum", "prefs");
 			Assert.Contains("LV [UILabel] text=\"LV.0\"", later);
 			Assert.Contains("LV [UILabel] text=\"LV.1\"", later);
@@ -147,7 +99,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Account(s, "tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "tap RaisePanel/RaiseButton", "show LV", "show coinnum");
+			string o = s.Account("tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "tap RaisePanel/RaiseButton", "show LV", "show coinnum");
 			Assert.Contains("LV [UILabel] text=\"LV.1\"", o);
 			Assert.Contains("text=\"29800\"", o);
 			Assert.Contains("generallevelup?key=50123001&generalId=1&cost=200&type=gold -> {\"errno\":0", s.Requests);
@@ -159,9 +111,9 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s, Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1")));
-			Server(s, "gameend?petId=1&petExperience=0&petPower=40&score=0");
-			string o = Account(s, Lines("tap PetButton", "wait 1", "show PetMarket/Box1/Spirit", "tap PetMarket/Box1/Buy", "wait 1", Buy("FoodGrid/Box1"),
+			s.Account(Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1")));
+			s.Api("gameend?petId=1&petExperience=0&petPower=40&score=0");
+			string o = s.Account(Lines("tap PetButton", "wait 1", "show PetMarket/Box1/Spirit", "tap PetMarket/Box1/Buy", "wait 1", Buy("FoodGrid/Box1"),
 				"show PetMarket/Box1/Spirit", "show coinnum", Buy("FoodGrid/Box3", "DiamondButton"), "show PetMarket/Box1/Spirit", "wait 1", "show FoodContainer"));
 			Assert.Contains("SpiritLabel [UILabel] text=\"40/100\"", o);
 			Assert.Contains("SpiritLabel [UILabel] text=\"60/100\"", o);
@@ -177,12 +129,12 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, "tap ShopButton", "wait 1", "tap heart", "wait 0.5", "show SupplyContainer/Title", "tap 5D8", "tap DiamondButton", "prefs");
+			string o = s.Guest("tap ShopButton", "wait 1", "tap heart", "wait 0.5", "show SupplyContainer/Title", "tap 5D8", "tap DiamondButton", "prefs");
 			Assert.Contains("text=\"Peach Store\"", o);
 			Assert.Contains("Heart = 10", o);
 			Assert.Contains("Diamond = 11", o);
-			Account(s, "tap ShopButton", "wait 1", "tap heart", "wait 0.5", "tap 5D8", "tap DiamondButton", "wait 0.5");
-			string later = Account(s, "show diamnum", "show heartnum");
+			s.Account("tap ShopButton", "wait 1", "tap heart", "wait 0.5", "tap 5D8", "tap DiamondButton", "wait 0.5");
+			string later = s.Account("show diamnum", "show heartnum");
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"272\"", later);
 			Assert.Contains("heartnum [UILabel mTreasure] text=\"10\"", later);
 		}
@@ -193,7 +145,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
+			string o = s.Guest(Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
 				"show SupplyContainer", "show MarketContainer", "show diamnum"));
 			Assert.Contains("text=\"Diamonds are not enough,would you like to buy some?\"", o);
 			Assert.Contains("HeartView (hidden)", o);
@@ -208,12 +160,12 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, "show cell1", "tap GetButton", "show LoginReward", "prefs");
+			string o = s.Guest("show cell1", "tap GetButton", "show LoginReward", "prefs");
 			Assert.Contains("cell1 [UITexture] texture=CellChange", o);
 			Assert.Contains("UI (hidden)", o);
 			Assert.Contains("Coin = 32500", o);
 			Assert.Contains("Times = 2", o);
-			Assert.Contains("UI (hidden)", Guest(s, "show LoginReward"));
+			Assert.Contains("UI (hidden)", s.Guest("show LoginReward"));
 		}
 	}
 
@@ -222,7 +174,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, Lines("tap StartButton", "wait 1", "scene", "prefs", "load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1",
+			string o = s.Guest(Lines("tap StartButton", "wait 1", "scene", "prefs", "load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1",
 				"load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1", "load Menu", "tap StartButton", "wait 1",
 				"scene", "show heartnum", "show SupplyLabel", "show HeartTimer"));
 			Assert.Contains("scene Scene", o);
@@ -239,7 +191,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, "tap ChaButton", "wait 1", "show AttackModebutton", "show ChaButton/New", "tap CharacterMarket/Box3", "show TitleName",
+			string o = s.Guest("tap ChaButton", "wait 1", "show AttackModebutton", "show ChaButton/New", "tap CharacterMarket/Box3", "show TitleName",
 				"tap CharacterMarket/Box2/Buy", "wait 0.5", "show CoinConfirmWin", "tap CancelButton", "wait 0.5", "show CoinConfirmWin",
 				"tap MarketBack", "wait 1", "show AttackModebutton", "show MarketContainer");
 			string[] shows = o.Split("AttackModebutton");
@@ -258,9 +210,9 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s);
-			Server(s, "buydiamond?count=700");
-			string o = Account(s, "load LuckyDraw", "tap TimesDraw", "wait 5.5", "tap BackToMenu", "wait 2", "show NewMarks", "show ChaButton/New",
+			s.Play(Session.SignIn);
+			s.Api("buydiamond?count=700");
+			string o = s.Account("load LuckyDraw", "tap TimesDraw", "wait 5.5", "tap BackToMenu", "wait 2", "show NewMarks", "show ChaButton/New",
 				"tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponGrid");
 			Assert.Contains("  WepNew []", o);
 			Assert.Contains("ArmNew (hidden)", o);

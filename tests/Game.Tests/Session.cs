@@ -4,12 +4,18 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Http;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public sealed class Session : IDisposable
 {
+	/// <summary>
+	/// The device's account (stubs/ShareSDK/account.json) and its sign-in.
+	/// </summary>
+	public const string Me = "50123001";
+	public static readonly string[] SignIn = { "tap SignInWeibo", "wait 2" };
 	public readonly GameServer Server;
 	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
 	readonly string dir;
@@ -33,6 +39,19 @@ public sealed class Session : IDisposable
 	}
 
 	/// <summary>
+	/// The launches' Resources folder and PlayerPrefs file.
+	/// </summary>
+	public string Resources
+	{
+		get { return Path.Combine(dir, "Resources"); }
+	}
+
+	public string Prefs
+	{
+		get { return Path.Combine(dir, "PlayerPrefs.json"); }
+	}
+
+	/// <summary>
 	/// Every request the server answered so far, with its answer.
 	/// </summary>
 	public string Requests
@@ -53,8 +72,8 @@ public sealed class Session : IDisposable
 			UseShellExecute = false,
 			WorkingDirectory = dir,
 		};
-		psi.Environment["GAME_PREFS"] = Path.Combine(dir, "PlayerPrefs.json");
-		psi.Environment["GAME_RESOURCES"] = Path.Combine(dir, "Resources");
+		psi.Environment["GAME_PREFS"] = Prefs;
+		psi.Environment["GAME_RESOURCES"] = Resources;
 		using (Process p = Process.Start(psi))
 		{
 			System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
@@ -71,6 +90,56 @@ public sealed class Session : IDisposable
 			}
 			return output.Result + err.Result;
 		}
+	}
+
+	/// <summary>
+	/// A guest at the Menu: the session's first guest launch seeds the device and ends in
+	/// training; then one launch logs in again and plays the commands.
+	/// </summary>
+	public string Guest(params string[] commands)
+	{
+		if (!File.Exists(Prefs) || !File.ReadAllText(Prefs).Contains("\"FirstTime\""))
+		{
+			Play("tap Guest", "tap Guest/Tip", "wait 1");
+		}
+		return Play(Then(new[] { "tap Guest", "wait 1" }, commands));
+	}
+
+	/// <summary>
+	/// The account at the Menu: its first sign-in (once a server) makes it and ends in the
+	/// cartoon; then one launch signs in again and plays the commands.
+	/// </summary>
+	public string Account(params string[] commands)
+	{
+		if (!Requests.Contains("login?key=" + Me + "&"))
+		{
+			Play(SignIn);
+		}
+		return Play(Then(SignIn, commands));
+	}
+
+	/// <summary>
+	/// Changes an account's side on the server as the game's own call would (e.g. a run's end).
+	/// </summary>
+	public static void Api(GameServer server, string call, string key = Me)
+	{
+		using (HttpClient http = new HttpClient())
+		{
+			http.GetStringAsync("http://127.0.0.1:" + server.Port + "/game/bbSG/api/" + call + "&key=" + key).Wait();
+		}
+	}
+
+	public void Api(string call, string key = Me)
+	{
+		Api(Server, call, key);
+	}
+
+	public static string[] Then(string[] first, params string[] more)
+	{
+		string[] all = new string[first.Length + more.Length];
+		first.CopyTo(all, 0);
+		more.CopyTo(all, first.Length);
+		return all;
 	}
 
 	public void Dispose()

@@ -1,8 +1,6 @@
 // The Menu's social part played through the player: the friends ranking, follow us, diamonds from
 // the store, the store test screens, the props list and rock-paper-scissors.
 using System;
-using System.IO;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using OnePF;
 using UnityEngine;
@@ -12,41 +10,20 @@ public class SocialTests
 {
 	static readonly string[] Friends = { "50123002", "50123003", "50123004", "50123005" };
 
-	static void Get(GameServer server, string call)
-	{
-		using (HttpClient http = new HttpClient())
-		{
-			http.GetStringAsync("http://127.0.0.1:" + server.Port + "/game/bbSG/api/" + call).Wait();
-		}
-	}
-
 	/// <summary>
 	/// Signs the account in once (its first login ends in the cartoon), and gives it and its
 	/// friends best scores on the server; the next launch's sign-in reaches the Menu.
 	/// </summary>
-	static void Account(Session s)
+	static void Ranked(Session s)
 	{
-		s.Play("tap SignInWeibo", "wait 2");
+		s.Play(Session.SignIn);
 		int[] best = { 42000, 17000, 88000, 5000 };
 		for (int i = 0; i < Friends.Length; i++)
 		{
-			Get(s.Server, "login?key=" + Friends[i] + "&account=");
-			Get(s.Server, "gameend?key=" + Friends[i] + "&petId=0&score=" + best[i]);
+			s.Api("login?account=", Friends[i]);
+			s.Api("gameend?petId=0&score=" + best[i], Friends[i]);
 		}
-		Get(s.Server, "gameend?key=50123001&petId=0&score=30000");
-	}
-
-	/// <summary>
-	/// A guest's second launch reaches the Menu (the first goes through training).
-	/// </summary>
-	static string Guest(Session s, params string[] commands)
-	{
-		s.Play("tap Guest", "tap Guest/Tip", "wait 1");
-		string[] all = new string[commands.Length + 2];
-		all[0] = "tap Guest";
-		all[1] = "wait 1";
-		commands.CopyTo(all, 2);
-		return s.Play(all);
+		s.Api("gameend?petId=0&score=30000");
 	}
 
 	static void InOrder(string o, params string[] parts)
@@ -65,8 +42,8 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s);
-			string[] o = s.Play("tap SignInWeibo", "wait 3", "show WeiboPanelInfo", "scene", "tap NextPage", "show WeiboPanelInfo/RankRow1", "scene",
+			Ranked(s);
+			string[] o = s.Account("wait 1", "show WeiboPanelInfo", "scene", "tap NextPage", "show WeiboPanelInfo/RankRow1", "scene",
 				"tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow3", "scene", "tap NextPage", "show WorldPanelInfo/RankRow1", "scene",
 				"tap LastPage", "tap LastPage", "show WorldPanelInfo/RankRow1", "scene", "tap WeiboButton", "show Ranking").Split("scene Menu");
 			InOrder(o[0], "Plum Dash", "88000", "Blue Finch", "42000", "RankRow3 [UISprite] sprite=ButtonTouch", "Kite Runner", "30000",
@@ -84,8 +61,8 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s);
-			string o = s.Play("tap SignInWeibo", "wait 3", "tap FollowUS", "show");
+			Ranked(s);
+			string o = s.Account("wait 1", "tap FollowUS", "show");
 			// One thanks on the click, one on the follow's answer.
 			Assert.Equal(2, Regex.Matches(o, @"Thanks\(Clone\)").Count);
 		}
@@ -96,7 +73,7 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, "tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow1", "tap FollowUS", "show", "tap FollowUS", "show");
+			string o = s.Guest("tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow1", "tap FollowUS", "show", "tap FollowUS", "show");
 			InOrder(o, "text=\"1\"", "Runner1\"");
 			// Signed in, then the iOS follow call is missing here: no thanks that time; the next
 			// click finds the sign-in and follows through the plug-in.
@@ -113,8 +90,8 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			Account(s);
-			string o = s.Play("tap SignInWeibo", "wait 3", "tap BuyDiamond60", "tap BuyDiamond300", "wait 1", "show");
+			Ranked(s);
+			string o = s.Account("wait 1", "tap BuyDiamond60", "tap BuyDiamond300", "wait 1", "show");
 			Assert.Contains("purchaseFailedEvent: -1005 User canceled: Sixty_Diamond not paid", o);
 			Assert.Contains("purchaseFailedEvent: -1005 User canceled: ThreeHundred_Diamond not paid", o);
 			Assert.DoesNotContain("buydiamond", s.Requests);
@@ -131,49 +108,40 @@ public class SocialTests
 	[Fact]
 	public void PaidPurchaseCreditsTheDiamondsThroughTheServer()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		GameServer server = GameServer.Start(0);
-		System.Text.StringBuilder log = new System.Text.StringBuilder();
-		server.Log = l => { lock (log) { log.AppendLine(l); } };
-		try
+		using (Session s = new Session())
 		{
-			foreach (string f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources")))
+			try
 			{
-				File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+				s.Api("login?account=", "70000001");
+				Environment.SetEnvironmentVariable("GAME_PREFS", s.Prefs);
+				PlayerPrefs.Reload();
+				Engine.Reset();
+				Engine.ResourcesPath = s.Resources;
+				Scenes.Register();
+				Prefabs.Register();
+				Engine.LoadScene("Login");
+				Engine.Step();
+				MyInfo.MyId = "70000001";
+				int before = MyTreasure.mDiamond;
+				SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
+				OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+				Engine.Run(0.5f);
+				Assert.Contains("buydiamond?key=70000001&count=" + (before + 60), s.Requests);
+				Assert.Equal(before + 60, MyTreasure.mDiamond);
+				Assert.NotNull(Engine.Find("PurchaseSucess(Clone)"));
+				// A guest's diamonds are kept on the device.
+				SFPlayerDataManager.TouristMode();
+				SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
+				OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+				Assert.Equal(before + 120, MyTreasure.mDiamond);
+				Assert.Equal(before + 120, PlayerPrefs.GetInt("Diamond"));
 			}
-			File.WriteAllText(Path.Combine(dir, "ServerAddress.txt"), "http://127.0.0.1:" + server.Port);
-			Get(server, "login?key=70000001&account=");
-			Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(dir, "prefs.json"));
-			PlayerPrefs.Reload();
-			Engine.Reset();
-			Engine.ResourcesPath = dir;
-			Scenes.Register();
-			Prefabs.Register();
-			Engine.LoadScene("Login");
-			Engine.Step();
-			MyInfo.MyId = "70000001";
-			int before = MyTreasure.mDiamond;
-			SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
-			OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
-			Engine.Run(0.5f);
-			Assert.Contains("buydiamond?key=70000001&count=" + (before + 60), log.ToString());
-			Assert.Equal(before + 60, MyTreasure.mDiamond);
-			Assert.NotNull(Engine.Find("PurchaseSucess(Clone)"));
-			// A guest's diamonds are kept on the device.
-			SFPlayerDataManager.TouristMode();
-			SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
-			OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
-			Assert.Equal(before + 120, MyTreasure.mDiamond);
-			Assert.Equal(before + 120, PlayerPrefs.GetInt("Diamond"));
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_PREFS", null);
-			PlayerPrefs.Reload();
-			Engine.Reset();
-			server.Stop();
-			Directory.Delete(dir, true);
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_PREFS", null);
+				PlayerPrefs.Reload();
+				Engine.Reset();
+			}
 		}
 	}
 
@@ -195,7 +163,7 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Guest(s, "show PropList");
+			string o = s.Guest("show PropList");
 			InOrder(o, "Prop1 [UILabel PropFuntion] text=\"Magnet\"", "Coin1 [UILabel PropPrice] text=\"500$\"", "Texture1 [UITexture PropTexture] texture=1",
 				"text=\"Shield\"", "text=\"800$\"", "texture=2", "text=\"Boom\"", "text=\"1200$\"", "texture=3");
 		}

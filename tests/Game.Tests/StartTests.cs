@@ -25,8 +25,7 @@ public class StartTests
 	{
 		using (Session s = new Session())
 		{
-			s.Play("tap Guest", "tap Guest/Tip", "wait 1");
-			string o = s.Play("tap Guest", "wait 1", "scene", "show coinnum", "show heartnum");
+			string o = s.Guest("scene", "show coinnum", "show heartnum");
 			Assert.Contains("scene Menu", o);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", o);
 			Assert.Contains("heartnum [UILabel mTreasure] text=\"5\"", o);
@@ -38,9 +37,9 @@ public class StartTests
 	{
 		using (Session s = new Session())
 		{
-			string first = s.Play("tap SignInWeibo", "wait 2", "scene");
+			string first = s.Play(Session.Then(Session.SignIn, "scene"));
 			Assert.Contains("scene Catoon", first);
-			string later = s.Play("tap SignInWeibo", "wait 2", "scene", "show coinnum", "show diamnum");
+			string later = s.Account("scene", "show coinnum", "show diamnum");
 			Assert.Contains("scene Menu", later);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", later);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"280\"", later);
@@ -53,7 +52,7 @@ public class StartTests
 	{
 		using (Session s = new Session(false))
 		{
-			string o = s.Play("tap SignInWeibo", "wait 2", "scene", "show");
+			string o = s.Play(Session.Then(Session.SignIn, "scene", "show"));
 			Assert.Contains("scene Login", o);
 			Assert.Contains("ServerBusy(Clone)", o);
 		}
