@@ -84,8 +84,12 @@ public class MenuTests
 			Assert.Contains("AirList = 1", o);
 			Assert.Contains("HeroList = 2", o);
 			Assert.Contains("Coin = 4000", o);
-			string later = s.Guest("tap ChaButton", "wait 1", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
+			// What the guest owns comes back from the device (SFLocalBase) on the next launch.
+			string later = s.Guest("tap VehicleButton", "wait 1", "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
+				"tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
 				"show RaisePanel/RaiseButton/Price", "show coinnum", "prefs");
+			Assert.Contains("Price [UILabel] text=\"OWN\"", later);
+			Assert.Contains("Price [UILabel] text=\"Upgrade\"", later);
 			Assert.Contains("LV [UILabel] text=\"LV.0\"", later);
 			Assert.Contains("LV [UILabel] text=\"LV.1\"", later);
 			Assert.Contains("Price [UILabel] text=\"800\"", later);

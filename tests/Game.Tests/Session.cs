@@ -125,7 +125,7 @@ public sealed class Session : IDisposable
 	{
 		using (HttpClient http = new HttpClient())
 		{
-			http.GetStringAsync("http://127.0.0.1:" + server.Port + "/game/bbSG/api/" + call + "&key=" + key).Wait();
+			Assert.Contains("\"errno\":0", http.GetStringAsync("http://127.0.0.1:" + server.Port + "/game/bbSG/api/" + call + "&key=" + key).Result);
 		}
 	}
 
