@@ -1,5 +1,6 @@
 // Rules the Start, Menu and Social jobs rest on: what a known account gets back from the server at
-// login, the coins check before a purchase or an upgrade, and the friends ranking's fallback scores.
+// login, the coins check before a purchase or an upgrade, the friends ranking's fallback scores,
+// and a guest's and an account's goods kept apart on one device.
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -93,6 +94,31 @@ public class RulesTests
 			Assert.All(scores.Skip(1).Take(3), v => Assert.InRange(v, 10000, 49999));
 			Assert.Equal(scores.OrderByDescending(v => v), scores);
 			Assert.Contains("RankRow5 [UISprite] sprite=ButtonTouch", o);
+		}
+	}
+
+	/// <summary>
+	/// One device, two purses: a guest's coins and goods are kept on the device (SFLocalBase), an
+	/// account's on the server (SetWhenLogin), and neither sees the other's.
+	/// </summary>
+	[Fact]
+	public void GuestAndAccountOnOneDeviceKeepTheirOwnGoods()
+	{
+		using (Session s = new Session())
+		{
+			s.Guest("tap VehicleButton", "wait 1", "tap VehicleMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5");
+			string account = s.Account("show coinnum", "tap VehicleButton", "wait 1", "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
+				"tap PetButton", "wait 1", "tap PetMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5", "show coinnum");
+			string guest = s.Guest("show coinnum", "tap PetButton", "wait 1", "show PetMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
+				"tap VehicleButton", "wait 1", "show VehicleMarket/Box1/Buy/Price");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", account);
+			Assert.Contains("Price [UILabel] text=\"6000\"", account);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"27000\"", account);
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"24000\"", guest);
+			Assert.Contains("Price [UILabel] text=\"3000\"", guest);
+			Assert.Contains("Price [UILabel] text=\"OWN\"", guest);
+			Assert.Contains("type=pet&key=" + Session.Me, s.Requests);
+			Assert.DoesNotContain("goodsId=31", s.Requests);
 		}
 	}
 }
