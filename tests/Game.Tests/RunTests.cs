@@ -1,4 +1,6 @@
-// The run (scene "Scene"): running, jumping, shooting and rampaging; pause; death and revive.
+// The run (scene "Scene"): running, jumping, shooting and rampaging; enemies, hazards, pickups and
+// the flower; pets, weapons, armour and vehicles; the boss; pause; death and revive; the Run scene.
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,10 +15,7 @@ public class RunTests
 
 	static string Run(Session s, params string[] commands)
 	{
-		string[] all = new string[Guest.Length + commands.Length];
-		Guest.CopyTo(all, 0);
-		commands.CopyTo(all, Guest.Length);
-		return s.Play(all);
+		return s.Play(Guest.Concat(commands).ToArray());
 	}
 
 	/// <summary>
@@ -34,15 +33,15 @@ public class RunTests
 		using (Session s = new Session())
 		{
 			string o = Run(s, "wait 1.2", "show Main Camera", "tap 100 300", "wait 0.25", "tap 100 300", "wait 0.5", "show Enemy", "show PopNum(Clone)",
-				"show XY(Clone)", "tap 800 300", "show XY(Clone)", "wait 0.1", "tap 800 300", "wait 0.2", "show XY(Clone)",
+				"show XY(Clone)", "tap 800 300", "show XY(Clone)", "wait 1.4", "show XY(Clone)", "tap 800 300", "wait 0.3", "show XY(Clone)",
 				"show Controller/ButtonBoom", "tap Controller/ButtonBoom", "show Controller/ButtonBoom", "show Dark");
 			Assert.DoesNotContain("Exception", o);
 			Assert.True(Pos(o, "Main Camera")[0] > 8);
 			Assert.True(Pos(o, "Enemy")[1] > 2);
 			Assert.Contains("PopNum(Clone) [UILabel] text=\"9\"", o);
-			float ground = Pos(o, "XY(Clone)")[1];
-			float jump = Pos(o, "XY(Clone)", 1)[1];
-			Assert.True(jump > ground && Pos(o, "XY(Clone)", 2)[1] > jump + 1);
+			// A jump leaves the ground; falling from it, the second tap rises again (double jump).
+			Assert.True(Pos(o, "XY(Clone)", 1)[1] > Pos(o, "XY(Clone)")[1]);
+			Assert.True(Pos(o, "XY(Clone)", 3)[1] > Pos(o, "XY(Clone)", 2)[1] + 1);
 			Assert.Contains("  Light [] ", o);
 			Assert.Contains("  Light (hidden) [] ", o);
 			Assert.Contains("Dark [SpriteRenderer SFFadeOut]", o);
@@ -55,12 +54,14 @@ public class RunTests
 		using (Session s = new Session())
 		{
 			string o = Run(s, "wait 8", "show Controller/ButtonStop", "tap Controller/ButtonStop", "show StopPanel", "show Main Camera", "wait 1", "show Main Camera",
-				"tap StopPanel/resume", "wait 1", "show Main Camera", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene");
+				"tap StopPanel/resume", "wait 1", "show Main Camera", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene", "show ScoreManager");
 			Assert.Contains("ButtonStop [BoxCollider2D]", o);
 			Assert.Contains("StopPanel [SFStopPanel]", o);
 			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
 			Assert.True(Pos(o, "Main Camera", 2)[0] > Pos(o, "Main Camera", 1)[0] + 5);
 			Assert.Contains("scene Score", o);
+			// The score of the distance run so far.
+			Assert.Matches("Score \\[UILabel SFLabel\\] text=\"[1-9][0-9]{3}\"", o);
 		}
 	}
 
@@ -73,7 +74,7 @@ public class RunTests
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Contains("ReviveMenu (hidden)", o);
 			Assert.Contains("Heart2 []", o);
-			Assert.Contains("buydiamond?key=", s.Requests);
+			Assert.Contains("buydiamond?key=50123001&count=261", s.Requests);
 			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
 		}
 	}
@@ -111,6 +112,112 @@ public class RunTests
 			o = s.Play("tap Guest", "wait 1", "load Scene", "wait 22", "show ReviveMenu", "show Main Camera", "wait 1", "show Main Camera");
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
+		}
+	}
+
+	/// <summary>
+	/// Repeats a few commands n times.
+	/// </summary>
+	static IEnumerable<string> Times(int n, params string[] commands)
+	{
+		return Enumerable.Repeat(commands, n).SelectMany(c => c);
+	}
+
+	[Fact]
+	public void BossAppearsFightsIsKnockedOutAndPortalLeadsToNextTheme()
+	{
+		using (Session s = new Session())
+		{
+			// An account (diamonds for revives) runs on, jumping and shooting, to the boss distance,
+			// then stays on the ground shooting until the boss is down.
+			string o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
+				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
+				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
+				.Concat(Times(100, "tap ReviveMenu/Revive", "wait 0.2"))
+				.Concat(new[] { "show SpaceTimeDoor(Clone)", "show BossLifeBar", "show BGCandy(Clone)", "show DistBar" }).ToArray());
+			Assert.Contains("NW(Clone) [", o);
+			Assert.Contains("\nBoss [SpriteRenderer", o);
+			Assert.Contains("BossLifeBar [SFBossLifeBar]", o);
+			Assert.Contains("SpaceTimeDoor(Clone)", o);
+			Assert.Contains("BossLifeBar (hidden)", o);
+			Assert.Contains("BGCandy(Clone)", o);
+			Assert.Contains("DistBar [SFDistBar]", o);
+			// The prize is bought for the account: the first login's two gifts, then the prize.
+			Assert.Equal(3, Regex.Matches(s.Requests, "api/buy\\?").Count);
+		}
+	}
+
+	/// <summary>
+	/// A new account (its first sign-in, then one more launch playing the commands), with the
+	/// lucky draw's spear (22) and golden armour (13) on the server.
+	/// </summary>
+	static string Account(Session s, params string[] commands)
+	{
+		s.Play("tap SignInWeibo", "wait 2");
+		using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+		{
+			foreach (string prop in new[] { "22&generalPropType=2", "13&generalPropType=1" })
+			{
+				http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/buy?type=generalProp&payType=gold&surplus=30000&count=1&key=50123001&goodsId=" + prop).Wait();
+			}
+		}
+		return s.Play(new[] { "tap SignInWeibo", "wait 2" }.Concat(commands).ToArray());
+	}
+
+	/// <summary>
+	/// Buys the first two of a market (coins, then the second's price) and chooses the first.
+	/// </summary>
+	static string[] BuyTwo(string button, string market, string second)
+	{
+		return new[] { "tap " + button, "wait 1", "tap " + market + "/Box1/Buy", "tap ConfirmButton", "wait 0.5", "tap " + market + "/Box2/Buy", "tap " + second, "wait 0.5",
+			"tap " + market + "/Box1", "wait 0.5", "tap MarketBack", "wait 1" };
+	}
+
+	[Fact]
+	public void PetWeaponAndArmourApplyTheirEffects()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, BuyTwo("PetButton", "PetMarket", "ConfirmButton").Concat(new[] { "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1",
+				"tap WeaponGrid/HGrid1/Box1", "tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1",
+				"tap StartButton", "wait 2.6", "show PopNum(Clone)", "show Cat(Clone)", "wait 6" }).Concat(Times(12, "tap 100 300", "wait 0.1"))
+				.Concat(new[] { "show ElectricityBolt(Clone)", "wait 8" }).Concat(Times(10, "show PopNum(Clone)", "wait 0.3")).ToArray());
+			// The armour answers the first enemy's blow with extra attack, the spear's first hit
+			// sends its bolt, the cat's skill (30 s after the launch) adds 25 attack.
+			Assert.Matches("PopNum\\(Clone\\) \\[UILabel\\] text=\"ATK\\+(6[89]|[78][0-9]|9[0-7])\"", o);
+			Assert.Contains("Cat(Clone) [Animator AudioSource Rigidbody2D BoxCollider2D SFCat]", o);
+			Assert.Contains("ElectricityBolt(Clone) [Rigidbody2D]", o);
+			Assert.Contains("text=\"ATK+25\"", o);
+		}
+	}
+
+	[Fact]
+	public void CloudCarriesTheHeroThenItsUfoRevivesHim()
+	{
+		using (Session s = new Session())
+		{
+			string o = Account(s, BuyTwo("VehicleButton", "VehicleMarket", "DiamondButton").Concat(new[] { "tap StartButton", "wait 1", "show XY(Clone)",
+				"wait 10", "show UFO(Clone)", "wait 30", "show UFO(Clone)" }).ToArray());
+			Assert.Contains("SFCharactor SFDriveCloud]", o);
+			Assert.Contains("  Cloud(Clone) [BoxCollider2D SFTransportation]", o);
+			Assert.True(Pos(o, "XY(Clone)")[1] > 1);
+			Assert.Contains("UFO(Clone) [SpriteRenderer BoxCollider2D SFUFO]", o);
+			Assert.Contains("error: no object UFO(Clone)", o);
+			// 280 diamonds, 40 for the rocket, 19 for the revive.
+			Assert.Contains("buydiamond?key=50123001&count=221", s.Requests);
+		}
+	}
+
+	[Fact]
+	public void AfterTheLastBossTheRunGoesOnInRun()
+	{
+		using (Session s = new Session())
+		{
+			string o = Run(s, "load Run", "wait 3", "scene", "show 0(Clone)", "show Main Camera", "show XY(Clone)");
+			Assert.Contains("scene Run", o);
+			Assert.Contains("0(Clone) [SFRoad]", o);
+			Assert.True(Pos(o, "Main Camera")[0] > 20);
+			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
 		}
 	}
 }
