@@ -13,9 +13,15 @@ public static partial class Prefabs
 			go.AddComponent<IabCallBack>();
 			return go;
 		});
+		// The notices fade out through SFDisperse, which reads their SpriteRenderer.
+		Engine.RegisterPrefabFamily("Tip/", path =>
+		{
+			GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
+			go.AddComponent<SpriteRenderer>();
+			return go;
+		});
 		RegisterMenu();
 		RegisterRun();
 		RegisterAfterRun();
-		RegisterSocial();
 	}
 }

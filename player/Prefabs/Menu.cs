@@ -26,17 +26,6 @@ public static partial class Prefabs
 			BuyButton<FoodBuyBtn>(go);
 			return go;
 		});
-		// The feeding and upgrade tips fade out through SFDisperse, which reads their SpriteRenderer
-		// (the purchase tip is the social part's).
-		foreach (string tip in new[] { "FeedSuccess", "LevelUp" })
-		{
-			Engine.RegisterPrefab("Tip/" + tip, () =>
-			{
-				GameObject go = Build.Obj(tip);
-				go.AddComponent<SpriteRenderer>();
-				return go;
-			});
-		}
 	}
 
 	/// <summary>

@@ -52,7 +52,7 @@ public class StartTests
 	{
 		using (Session s = new Session(false))
 		{
-			string o = s.Play(Session.Then(Session.SignIn, "scene", "show"));
+			string o = s.Play("tap SignInWeibo", "wait 0.5", "scene", "show");
 			Assert.Contains("scene Login", o);
 			Assert.Contains("ServerBusy(Clone)", o);
 		}
