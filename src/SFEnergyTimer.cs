@@ -61,11 +61,6 @@ public class SFEnergyTimer : MonoBehaviour
         }
         // The saved time is read every frame, because starting a game saves a new one.
         long passed = SFNetBase.UnixTime() - (long)GetSavedTime();
-        // The time is kept as a float, which can put it a little after now.
-        if (passed < 0)
-        {
-            passed = 0;
-        }
         if (passed >= recoverTime)
         {
             // More than one heart is due when the game was away for a while, e.g. 250 s gives 2.
@@ -92,7 +87,7 @@ public class SFEnergyTimer : MonoBehaviour
         ShowText((left / 60).ToString("00") + ":" + (left % 60).ToString("00"));
     }
 
-    float GetSavedTime()
+    long GetSavedTime()
     {
         if (SFPlayerDataManager.isTouristMode())
         {

@@ -496,17 +496,16 @@ public class SFLocalBase : MonoBehaviour
 
 	public void SetWantGameTime()
 	{
-		// Stored as float, so Unix seconds lose precision (float holds about 7 digits).
-		PlayerPrefs.SetFloat("m_WantGameTime", (float)SFNetBase.UnixTime());
+		PlayerPrefs.SetString("m_WantGameTime", SFNetBase.UnixTime().ToString());
 	}
 	
 	/// <summary>
 	/// Gets my want game time.
 	/// </summary>
 	/// <returns>seconds</returns>
-	public float GetWantGameTime()
+	public long GetWantGameTime()
 	{
-		return PlayerPrefs.GetFloat("m_WantGameTime");
+		return long.Parse(PlayerPrefs.GetString("m_WantGameTime", "0"));
 	}
 
 	int CalculateHeart()

@@ -607,13 +607,13 @@ public class SFNetBase : MonoBehaviour
     }
     public void SetHeart(int i)//游戏开始时用   
     {
-        PlayerPrefs.SetFloat(MyInfo.MyId + WantGameTime, UnixTime());//当 游戏开始时  记录设置心数的时候的时间
+        PlayerPrefs.SetString(MyInfo.MyId + WantGameTime, UnixTime().ToString());//当 游戏开始时  记录设置心数的时候的时间
         PlayerPrefs.SetInt(MyInfo.MyId + Game_times, MyTreasure.mHeart);
     }
 
-    public float GetWantGameTime()
+    public long GetWantGameTime()
     {
-        return PlayerPrefs.GetFloat(MyInfo.MyId + WantGameTime);
+        return long.Parse(PlayerPrefs.GetString(MyInfo.MyId + WantGameTime, "0"));
     }
 
     string Game_times = "_Times";

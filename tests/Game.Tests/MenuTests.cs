@@ -174,7 +174,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StartSpendsHeartsUntilNoneAreLeft()
+	public void StartSpendsHeartsUntilNoneAreLeftThenTheyComeBack()
 	{
 		using (Session s = new Session())
 		{
@@ -187,7 +187,27 @@ public class MenuTests
 			Assert.Contains("heartnum [UILabel mTreasure] text=\"0\"", o);
 			Assert.Contains("text=\"No enough peach,go to the shop?\"", o);
 			Assert.Matches("HeartTimer \\[UILabel\\] text=\"0[12]:[0-5][0-9]\"", o);
+			// Away 250 s: two hearts are back and the next is counted down; away long: five, and no countdown.
+			Away(s, 250);
+			o = s.Guest("show heartnum", "show HeartTimer");
+			Assert.Contains("heartnum [UILabel mTreasure] text=\"2\"", o);
+			Assert.Matches("HeartTimer \\[UILabel\\] text=\"0[12]:[0-5][0-9]\"", o);
+			Away(s, 1000);
+			o = s.Guest("show heartnum", "show HeartTimer");
+			Assert.Contains("heartnum [UILabel mTreasure] text=\"5\"", o);
+			Assert.Contains("HeartTimer [UILabel] text=\"\"", o);
 		}
+	}
+
+	/// <summary>
+	/// Moves the guest's saved heart time back, as if the device had been away that long.
+	/// </summary>
+	static void Away(Session s, long seconds)
+	{
+		System.Text.Json.Nodes.JsonNode prefs = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(s.Prefs));
+		long now = (System.DateTime.UtcNow.ToLocalTime().Ticks - 621355968000000000) / 10000000;
+		prefs["strings"]["m_WantGameTime"] = (now - seconds).ToString();
+		System.IO.File.WriteAllText(s.Prefs, prefs.ToJsonString());
 	}
 
 	[Fact]
