@@ -9,9 +9,9 @@ public static partial class Scenes
 	{
 		GameObject cam = Build.Camera();
 		cam.AddComponent<SFCamera>();
-		foreach (string n in new[] { "Boss", "ShowTime", "Dark", "SpaceTimeDark" })
+		foreach (string n in new[] { "Boss", "ShowTime", "Dark" })
 		{
-			GameObject o = Build.Obj(n, cam, 0, 0);
+			GameObject o = Build.Obj(n, cam);
 			o.AddComponent<SpriteRenderer>();
 			o.SetActive(false);
 		}
