@@ -26,16 +26,6 @@ public static partial class Prefabs
 			BuyButton<FoodBuyBtn>(go);
 			return go;
 		});
-		// The menu's tips fade out through SFDisperse, which reads the SpriteRenderers under them.
-		foreach (string tip in new[] { "PurchaseSucess", "FeedSuccess", "LevelUp" })
-		{
-			Engine.RegisterPrefab("Tip/" + tip, () =>
-			{
-				GameObject go = Build.Obj(tip);
-				Build.Obj("Sprite", go).AddComponent<SpriteRenderer>();
-				return go;
-			});
-		}
 	}
 
 	/// <summary>

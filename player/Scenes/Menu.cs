@@ -40,7 +40,7 @@ public static partial class Scenes
 		reward.AddComponent<SFLoginReward>();
 		MenuSocial();
 		// Closed last: a child made under a container of scale 0 would get scale 0 too.
-		foreach (GameObject c in new[] { market, equip, supply, tank })
+		foreach (GameObject c in new[] { market, equip, supply, tank, GameObject.Find("ClothScrollView") })
 		{
 			c.transform.localScale = Vector3.zero;
 		}
@@ -79,6 +79,8 @@ public static partial class Scenes
 		}
 		loadout.AddComponent<StaticPic>();
 		loadout.AddComponent<ShowCharacter>().ChaPic = loadout.transform.FindChild("CharacterPic");
+		// The player's best, which ShowCharacter shows again when the loadout is tapped.
+		Build.Label("MyScore", attack).gameObject.AddComponent<GuestModeSetMyScore>();
 		GameObject show = Build.Obj("ShowChaAnim");
 		show.AddComponent<SpriteRenderer>();
 		show.AddComponent<Animator>();
@@ -129,7 +131,10 @@ public static partial class Scenes
 		mi.PetScrollView = inits[1].gameObject;
 		mi.VehScrollView = inits[2].gameObject;
 		mi.ClothScrollView = inits[3].gameObject;
-		Build.Obj("ClothButton", market).AddComponent<ClothMarketInit>().ClothScrollView = mi.ClothScrollView;
+		// The outfits of the chosen hero open from their button, which names and prices them.
+		GameObject cloth = Build.Obj("ClothButton", market);
+		cloth.AddComponent<ClothMarketInit>().ClothScrollView = mi.ClothScrollView;
+		Scale(cloth, mi.ClothScrollView, Vector3.zero, Vector3.one);
 		PlayChaAnim anim = GameObject.Find("ShowChaAnim").AddComponent<PlayChaAnim>();
 		anim.CharacterView = mi.ChaScrollView;
 		Back("MarketBack", market);
