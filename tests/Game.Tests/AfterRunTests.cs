@@ -187,14 +187,14 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			string o = s.Play(Then(GuestFirst, "scene", "wait 4", "show Main Camera/Training", "show Main Camera/PointOut(Clone)", "wait 2", "show Main Camera/Training",
-				"tap Main Camera/Training/ButtonAttack", "tap 800 300", "wait 4", "tap Main Camera/Training/ButtonJump", "wait 3.5", "tap Main Camera/Training/ButtonBoom", "wait 4",
-				"show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 1", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150",
+				"tap Main Camera/Training/ButtonAttack", "tap 800 300", "wait 4", "show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 3.5",
+				"show Main Camera/Shade", "tap Main Camera/Training/ButtonBoom", "wait 4", "show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 1", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150",
 				"show Main Camera/Pass(Clone)", "show GameManager/Life", "wait 3", "scene"));
 			Assert.Contains("scene TrainingBase", o);
 			string[] training = o.Split("Training [SFTrainingBase] ");
 			Assert.Equal(training[1].Substring(0, 12), training[2].Substring(0, 12));
 			Assert.Contains("PointOut(Clone) [] pos=(" + training[1].Split("ButtonAttack [BoxCollider2D] pos=(")[1].Split(')')[0] + ")", o);
-			Assert.Contains("Shade [] pos", o);
+			Assert.Equal(3, Regex.Matches(o, "Shade \\[\\] pos").Count);
 			Assert.Contains("Pass(Clone) [] pos", o);
 			Assert.Contains("Heart0 [] pos", o);
 			Assert.EndsWith("scene Menu", o.Trim());
