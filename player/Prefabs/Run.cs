@@ -29,6 +29,14 @@ public static partial class Prefabs
 		Engine.RegisterPrefabFamily("Scene/", Road);
 		Engine.RegisterPrefabFamily("Run/", Road);
 		Engine.RegisterPrefabFamily("prefabs/Boss/", Boss);
+		// The robot's melon, kinematic until its cannon fires it.
+		Engine.RegisterPrefab("Effect/m_Watermelon", () =>
+		{
+			GameObject go = Build.Obj("m_Watermelon");
+			Body(go, 0.5f, true, true).GetComponent<Rigidbody2D>().isKinematic = true;
+			go.AddComponent<SFWatermalone>();
+			return go;
+		});
 		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
 		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
 		Engine.RegisterPrefab("Prefabs/Tool/FlySprizeBox", () => Thing<SFRecoverHealth>("FlySprizeBox", 1, true));
@@ -184,7 +192,9 @@ public static partial class Prefabs
 			case "Enemy":
 				return Enemy();
 			case "Tine":
-				return Thing<Tine>(name, 1, false);
+				GameObject tine = Thing<Tine>(name, 1, false);
+				tine.AddComponent<Animator>();
+				return tine;
 			case "Flower":
 				GameObject go = Thing<SFFlower>(name, 1, true);
 				go.AddComponent<Animator>();

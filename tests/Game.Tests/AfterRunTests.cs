@@ -77,28 +77,30 @@ public class AfterRunTests
 	}
 
 	/// <summary>
-	/// A run that knocks the first boss out (revived when down, jumping and shooting on), ended from
-	/// the pause panel: the won prize pops up on the Score screen with its light and button, and the
-	/// button moves on to the next (there is none).
+	/// A run that knocks two bosses out (revived when down, jumping and shooting on, hopping onto
+	/// the boss and swiping in show time), ended from the pause panel: the won prizes pop up on the
+	/// Score screen one after another with their light and button, each button moving on to the next.
 	/// </summary>
 	[Fact]
-	public void KnockedOutBossPrizePopsUpOnScore()
+	public void KnockedOutBossesPrizesPopUpOneAfterAnotherOnScore()
 	{
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
 			System.Collections.Generic.List<string> c = new System.Collections.Generic.List<string>(Then(SignIn, "load Scene"));
-			for (int i = 0; i < 660; i++)
+			for (int i = 0; i < 1850; i++)
 			{
-				c.AddRange(i < 560 ? new[] { "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1" } : new[] { "tap ReviveMenu/Revive", "wait 0.2" });
+				c.AddRange(i < 560 ? new[] { "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1" } : i < 600 ? new[] { "tap 800 300", "swipe HitChecker 300 0", "wait 0.5" }
+					: i < 1150 ? new[] { "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1", "wait 0.1" } : new[] { "tap ReviveMenu/Revive", "tap 800 300", "swipe HitChecker 300 0", "wait 0.3" });
 			}
-			c.AddRange(new[] { "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show" });
+			c.AddRange(new[] { "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show" });
 			string o = s.Play(c.ToArray());
+			Assert.DoesNotContain("Exception", o);
 			string[] shows = o.Split("SkipLevel [");
-			Match prize = Regex.Match(shows[1], "\n(\\w+)\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeLight\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeButton\\(Clone\\) \\[SprizeNextButton\\] pos=\\(0, -1\\)");
-			Assert.True(prize.Success, shows[1]);
-			Assert.Contains("Diamond [UILabel SFLabel] text=\"2\"", shows[0]);
-			Assert.DoesNotContain("SprizeLight", shows[2]);
+			string popup = "\n\\w+\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeLight\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeButton\\(Clone\\) \\[SprizeNextButton\\] pos=\\(0, -1\\)";
+			Assert.True(Regex.IsMatch(shows[1], popup) && Regex.IsMatch(shows[2], popup), shows[1] + shows[2]);
+			Assert.Contains("Diamond [UILabel SFLabel] text=\"6\"", shows[0]);
+			Assert.DoesNotContain("SprizeLight", shows[3]);
 		}
 	}
 
