@@ -128,9 +128,7 @@ public class SFPlayerDataManager : MonoBehaviour {
 	public int GetCoin()
 	{
 		
-		// Coins are stored at five times their reward; integer division drops the remainder, e.g.
-		// 23 gives 4.
-		return m_PlayerCoinFromGame/5;
+		return m_PlayerCoinFromGame;
 	}
 	public int GetDist()
 	{

@@ -31,6 +31,14 @@ public class AfterRunTests
 	}
 
 	/// <summary>
+	/// The number a Score screen label shows.
+	/// </summary>
+	static int Label(string output, string name)
+	{
+		return int.Parse(Regex.Match(output, name + " \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value);
+	}
+
+	/// <summary>
 	/// A run of about nine seconds from the Menu's start button, ended from the pause panel.
 	/// </summary>
 	static readonly string[] RunToScore = { "tap StartButton", "wait 9", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "scene", "show ScoreManager" };
@@ -45,7 +53,12 @@ public class AfterRunTests
 			Assert.Contains("scene Score", o);
 			string score = Regex.Match(o, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
 			Assert.NotEqual("0", score);
-			Assert.Matches("Dist \\[UILabel SFLabel\\] text=\"[1-9]", o);
+			// The score (saved times 3) is ten a step run plus one a coin picked up: the coins shown
+			// are those, and they join the guest's 30000 saved coins.
+			int dist = Label(o, "Dist"), coins = Label(o, "Coin");
+			Assert.True(dist > 0 && coins > 0);
+			Assert.Equal(int.Parse(score) / 3 - 10 * dist, coins);
+			Assert.Contains("\nCoin = " + (30000 + coins), o);
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"0\"", o);
 			Assert.Contains("NewRecord [] pos", o);
 			Assert.Contains("\nScore = " + score, o);
@@ -72,7 +85,9 @@ public class AfterRunTests
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"" + score + "\"", second);
 			Assert.Contains("NewRecord (hidden)", second);
 			Assert.Matches("gameend\\?key=50123001&petId=1&petExperience=[1-9]\\d*&petPower=9[12]&.*&score=" + score, s.Requests);
-			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=27000", s.Requests);
+			// The gold left after the pet (27000) plus each run's coins.
+			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=" + (27000 + Label(first, "Coin")), s.Requests);
+			Assert.Contains("&count=" + (27000 + Label(first, "Coin") + Label(second, "Coin")), s.Requests);
 		}
 	}
 
