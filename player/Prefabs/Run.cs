@@ -148,7 +148,7 @@ public static partial class Prefabs
 	/// <summary>
 	/// A road piece Scene/&lt;theme&gt;/&lt;tier&gt;/&lt;tier&gt;&lt;i&gt; (or the endless run's Run/&lt;theme&gt;/&lt;i&gt;,
 	/// as the normal tier): solid ground on the Ground layer from 2.54 before its origin to its end
-	/// marker FinalLand, and on it three coins and what the tier holds: start: an enemy
+	/// marker FinalLand, and on it four coins and what the tier holds: start: an enemy
 	/// and a heart; normal: a banana, spikes, the capturing flower; difficult: an enemy, the flower,
 	/// spikes; boss: bare ground.
 	/// </summary>
@@ -172,7 +172,7 @@ public static partial class Prefabs
 			thing.transform.localPosition = new Vector3(float.Parse(w[i + 1]), 0.5f, 0);
 		}
 		// A row of coins early on every piece, where the hero runs.
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 4; i++)
 		{
 			GameObject coin = Build.Obj("Coin", go, 4 + i, 0.5f);
 			coin.tag = "Coin";

@@ -20,13 +20,13 @@ public class AfterRunTests
 	}
 
 	/// <summary>
-	/// Sets the account's diamonds on the server, as a purchase elsewhere would have left them.
+	/// Calls the server for the account, as a purchase elsewhere would have (diamonds, a prop).
 	/// </summary>
-	static void Diamonds(Session s, int count)
+	static void Api(Session s, string call)
 	{
 		using (HttpClient http = new HttpClient())
 		{
-			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/buydiamond?key=" + Account + "&count=" + count).Wait();
+			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/" + call + "&key=" + Account).Wait();
 		}
 	}
 
@@ -77,7 +77,10 @@ public class AfterRunTests
 		{
 			s.Play(SignIn);
 			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5"));
-			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5"));
+			// The leopard armour (11) adds a quarter to each run's coins, at its end.
+			Api(s, "buy?type=generalProp&payType=gold&surplus=27000&count=1&goodsId=11&generalPropType=1");
+			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5", "tap MarketBack", "wait 1", "tap EquipButton", "wait 1", "tap ArmorFrame", "wait 1",
+				"tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1"));
 			string first = s.Play(Then(SignIn, RunToScore));
 			string second = s.Play(Then(SignIn, RunToScore));
 			string score = Regex.Match(first, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
@@ -87,6 +90,10 @@ public class AfterRunTests
 			Assert.Matches("gameend\\?key=50123001&petId=1&petExperience=[1-9]\\d*&petPower=9[12]&.*&score=" + score, s.Requests);
 			// The gold left after the pet (27000) plus each run's coins.
 			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=" + (27000 + Label(first, "Coin")), s.Requests);
+			foreach (string run in new[] { first, second })
+			{
+				Assert.Equal((Label(run, "Score") / 3 - 10 * Label(run, "Dist")) * 5 / 4, Label(run, "Coin"));
+			}
 			Assert.Contains("&count=" + (27000 + Label(first, "Coin") + Label(second, "Coin")), s.Requests);
 		}
 	}
@@ -142,7 +149,7 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
-			Diamonds(s, 700);
+			Api(s, "buydiamond?count=700");
 			string o = s.Play(Then(SignIn, "load LuckyDraw", "show GrandPrixName", "tap TimesDraw", "show LuckScene/Tip", "wait 5.5", "show GrandPrixName",
 				"tap LuckDraw", "show LuckScene/Tip", "show LuckScene/Fail", "wait 5.5", "tap BackToMenu", "scene", "show NewMarks", "tap EquipButton", "wait 1",
 				"tap WeaponFrame", "wait 1", "show WeaponGrid"));
@@ -168,7 +175,7 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
-			Diamonds(s, 11 * 580 + 30);
+			Api(s, "buydiamond?count=" + (11 * 580 + 30));
 			string[] draws = new string[22];
 			for (int i = 0; i < 11; i++)
 			{
