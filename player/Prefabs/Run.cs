@@ -171,10 +171,10 @@ public static partial class Prefabs
 			thing.transform.parent = go.transform;
 			thing.transform.localPosition = new Vector3(float.Parse(w[i + 1]), 0.5f, 0);
 		}
-		// A row of coins early on every piece, where the hero runs.
+		// A row of coins on every piece, where the hero runs (between the things).
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject coin = Build.Obj("Coin", go, 4 + i, 0.5f);
+			GameObject coin = Build.Obj("Coin", go, 31 + i, 0.5f);
 			coin.tag = "Coin";
 			Build.Box(coin, 0.5f, 0.5f, true);
 			coin.AddComponent<SFCoin>();

@@ -92,7 +92,9 @@ public class AfterRunTests
 			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=" + (27000 + Label(first, "Coin")), s.Requests);
 			foreach (string run in new[] { first, second })
 			{
-				Assert.Equal((Label(run, "Score") / 3 - 10 * Label(run, "Dist")) * 5 / 4, Label(run, "Coin"));
+				int picked = Label(run, "Score") / 3 - 10 * Label(run, "Dist");
+				Assert.True(picked >= 4);
+				Assert.Equal(picked * 5 / 4, Label(run, "Coin"));
 			}
 			Assert.Contains("&count=" + (27000 + Label(first, "Coin") + Label(second, "Coin")), s.Requests);
 		}
