@@ -120,7 +120,7 @@ public class SFLoginReward : MonoBehaviour
 			
 			if (!SFPlayerDataManager.isTouristMode())
 			{
-				SFNetBase.GetManager().BuyDiamond(MyTreasure.mDiamond);
+				StartCoroutine(SFNetBase.GetManager().SubmitDiamonToServer(MyTreasure.mDiamond));
 			}
 			else
 			{

@@ -174,6 +174,23 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AccountsDiamondDayRewardIsSentOnce()
+	{
+		using (Session s = new Session())
+		{
+			s.Account("tap GetButton");
+			System.DateTime yesterday = System.DateTime.Today.AddDays(-1);
+			Pref(s, "ints", Session.Me + "Day", yesterday.Day);
+			Pref(s, "ints", Session.Me + "Month", yesterday.Month);
+			Pref(s, "ints", Session.Me + "Year", yesterday.Year);
+			string o = s.Account("show cell2", "tap GetButton", "wait 0.5", "show diamnum");
+			Assert.Contains("cell2 [UITexture] texture=CellChange", o);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"298\"", o);
+			Assert.Contains("buydiamond?key=" + Session.Me + "&count=298 ", s.Requests);
+		}
+	}
+
+	[Fact]
 	public void StartSpendsHeartsUntilNoneAreLeftThenTheyComeBack()
 	{
 		using (Session s = new Session())
@@ -204,9 +221,17 @@ public class MenuTests
 	/// </summary>
 	static void Away(Session s, long seconds)
 	{
-		System.Text.Json.Nodes.JsonNode prefs = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(s.Prefs));
 		long now = (System.DateTime.UtcNow.ToLocalTime().Ticks - 621355968000000000) / 10000000;
-		prefs["strings"]["m_WantGameTime"] = (now - seconds).ToString();
+		Pref(s, "strings", "m_WantGameTime", (now - seconds).ToString());
+	}
+
+	/// <summary>
+	/// Sets one of the device's saved values, as an earlier day's play would have left it.
+	/// </summary>
+	static void Pref(Session s, string kind, string key, System.Text.Json.Nodes.JsonNode value)
+	{
+		System.Text.Json.Nodes.JsonNode prefs = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(s.Prefs));
+		prefs[kind][key] = value;
 		System.IO.File.WriteAllText(s.Prefs, prefs.ToJsonString());
 	}
 
