@@ -20,14 +20,22 @@ public class AfterRunTests
 	}
 
 	/// <summary>
-	/// Sets the account's diamonds on the server, as a purchase elsewhere would have left them.
+	/// Calls the server for the account, as a purchase elsewhere would have (diamonds, a prop).
 	/// </summary>
-	static void Diamonds(Session s, int count)
+	static void Api(Session s, string call)
 	{
 		using (HttpClient http = new HttpClient())
 		{
-			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/buydiamond?key=" + Account + "&count=" + count).Wait();
+			http.GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/game/bbSG/api/" + call + "&key=" + Account).Wait();
 		}
+	}
+
+	/// <summary>
+	/// The number a Score screen label shows.
+	/// </summary>
+	static int Label(string output, string name)
+	{
+		return int.Parse(Regex.Match(output, name + " \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value);
 	}
 
 	/// <summary>
@@ -45,7 +53,12 @@ public class AfterRunTests
 			Assert.Contains("scene Score", o);
 			string score = Regex.Match(o, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
 			Assert.NotEqual("0", score);
-			Assert.Matches("Dist \\[UILabel SFLabel\\] text=\"[1-9]", o);
+			// The score (saved times 3) is ten a step run plus one a coin picked up: the coins shown
+			// are those, and they join the guest's 30000 saved coins.
+			int dist = Label(o, "Dist"), coins = Label(o, "Coin");
+			Assert.True(dist > 0 && coins > 0);
+			Assert.Equal(int.Parse(score) / 3 - 10 * dist, coins);
+			Assert.Contains("\nCoin = " + (30000 + coins), o);
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"0\"", o);
 			Assert.Contains("NewRecord [] pos", o);
 			Assert.Contains("\nScore = " + score, o);
@@ -64,7 +77,10 @@ public class AfterRunTests
 		{
 			s.Play(SignIn);
 			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5"));
-			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5"));
+			// The leopard armour (11) adds a quarter to each run's coins, at its end.
+			Api(s, "buy?type=generalProp&payType=gold&surplus=27000&count=1&goodsId=11&generalPropType=1");
+			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5", "tap MarketBack", "wait 1", "tap EquipButton", "wait 1", "tap ArmorFrame", "wait 1",
+				"tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1"));
 			string first = s.Play(Then(SignIn, RunToScore));
 			string second = s.Play(Then(SignIn, RunToScore));
 			string score = Regex.Match(first, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
@@ -72,7 +88,15 @@ public class AfterRunTests
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"" + score + "\"", second);
 			Assert.Contains("NewRecord (hidden)", second);
 			Assert.Matches("gameend\\?key=50123001&petId=1&petExperience=[1-9]\\d*&petPower=9[12]&.*&score=" + score, s.Requests);
-			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=27000", s.Requests);
+			// The gold left after the pet (27000) plus each run's coins.
+			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=" + (27000 + Label(first, "Coin")), s.Requests);
+			foreach (string run in new[] { first, second })
+			{
+				int picked = Label(run, "Score") / 3 - 10 * Label(run, "Dist");
+				Assert.True(picked >= 4);
+				Assert.Equal(picked * 5 / 4, Label(run, "Coin"));
+			}
+			Assert.Contains("&count=" + (27000 + Label(first, "Coin") + Label(second, "Coin")), s.Requests);
 		}
 	}
 
@@ -129,7 +153,7 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
-			Diamonds(s, 700);
+			Api(s, "buydiamond?count=700");
 			string o = s.Play(Then(SignIn, "load LuckyDraw", "show GrandPrixName", "tap TimesDraw", "show LuckScene/Tip", "wait 5.5", "show GrandPrixName",
 				"tap LuckDraw", "show LuckScene/Tip", "show LuckScene/Fail", "wait 5.5", "tap BackToMenu", "scene", "show NewMarks", "tap EquipButton", "wait 1",
 				"tap WeaponFrame", "wait 1", "show WeaponGrid"));
@@ -155,7 +179,7 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
-			Diamonds(s, 11 * 580 + 30);
+			Api(s, "buydiamond?count=" + (11 * 580 + 30));
 			string[] draws = new string[22];
 			for (int i = 0; i < 11; i++)
 			{
