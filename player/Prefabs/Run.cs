@@ -29,14 +29,22 @@ public static partial class Prefabs
 		Engine.RegisterPrefabFamily("Scene/", Road);
 		Engine.RegisterPrefabFamily("Run/", Road);
 		Engine.RegisterPrefabFamily("prefabs/Boss/", Boss);
-		// The robot's melon, kinematic until its cannon fires it.
-		Engine.RegisterPrefab("Effect/m_Watermelon", () =>
+		// The bosses' shots their scripts move ("name script", "-": none): the robot's melon
+		// (kinematic until its cannon fires it), the mummy's missile, Dong Zhuo's thrown bomb.
+		foreach (string shot in new[] { "m_Watermelon SFWatermalone", "m_Missile SFMissile", "m_Bomb -" })
 		{
-			GameObject go = Build.Obj("m_Watermelon");
-			Body(go, 0.5f, true, true).GetComponent<Rigidbody2D>().isKinematic = true;
-			go.AddComponent<SFWatermalone>();
-			return go;
-		});
+			string[] t = shot.Split(' ');
+			Engine.RegisterPrefab("Effect/" + t[0], () =>
+			{
+				GameObject go = Build.Obj(t[0]);
+				Body(go, 0.5f, true, true).GetComponent<Rigidbody2D>().isKinematic = t[0] == "m_Watermelon";
+				if (t[1] != "-")
+				{
+					go.AddComponent(Game(t[1]));
+				}
+				return go;
+			});
+		}
 		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
 		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
 		Engine.RegisterPrefab("Prefabs/Tool/FlySprizeBox", () => Thing<SFRecoverHealth>("FlySprizeBox", 1, true));
