@@ -30,17 +30,20 @@ public static partial class Prefabs
 		Engine.RegisterPrefabFamily("Run/", Road);
 		Engine.RegisterPrefabFamily("prefabs/Boss/", Boss);
 		// The bosses' shots their scripts move ("name script", "-": none): the robot's melon
-		// (kinematic until its cannon fires it), the mummy's missile, Dong Zhuo's thrown bomb.
-		foreach (string shot in new[] { "m_Watermelon SFWatermalone", "m_Missile SFMissile", "m_Bomb -" })
+		// (kinematic until its cannon fires it), the mummy's missile, Dong Zhuo's thrown bomb, ICE's
+		// snowball (its clip ends telling ICE it missed); the mummy's flying road, ground to land on.
+		foreach (string shot in new[] { "m_Watermelon SFWatermalone", "m_Missile SFMissile", "m_Bomb -", "SnowBall ClipEvent", "m_Pharaoh SFMummyFlyingRoad" })
 		{
 			string[] t = shot.Split(' ');
 			Engine.RegisterPrefab("Effect/" + t[0], () =>
 			{
 				GameObject go = Build.Obj(t[0]);
-				Body(go, 0.5f, true, true).GetComponent<Rigidbody2D>().isKinematic = t[0] == "m_Watermelon";
+				bool road = t[0] == "m_Pharaoh";
+				go.layer = road ? LayerMask.NameToLayer("Ground") : 0;
+				Body(go, road ? 0.9f : 0.5f, !road, true).GetComponent<Rigidbody2D>().isKinematic = t[0] == "m_Watermelon";
 				if (t[1] != "-")
 				{
-					go.AddComponent(Game(t[1]));
+					go.AddComponent(Game(t[1]) ?? typeof(ClipEvent));
 				}
 				return go;
 			});
@@ -175,9 +178,15 @@ public static partial class Prefabs
 		GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
 		SFRoad road = go.AddComponent<SFRoad>();
 		road.FinalLand = Build.Obj("FinalLand", go, RoadLength, 0).transform;
-		GameObject ground = Build.Obj("Ground", go, (RoadLength - 2.54f) / 2, -0.5f);
-		ground.layer = LayerMask.NameToLayer("Ground");
-		Build.Box(ground, RoadLength + 2.54f, 1);
+		// The boss ground is a row of tiles, so ICE's punch cracks (and drops) only the one ahead.
+		int tiles = tier == "boss" ? 20 : 1;
+		float w0 = (RoadLength + 2.54f) / tiles;
+		for (int i = 0; i < tiles; i++)
+		{
+			GameObject ground = Build.Obj("Ground", go, -2.54f + w0 * (i + 0.5f), -0.5f);
+			ground.layer = LayerMask.NameToLayer("Ground");
+			Build.Box(ground, w0, 1);
+		}
 		string things = tier == "start" ? "Enemy 16 Heart 30" : tier == "normal" ? "Banana 10 Tine 24 Flower 38"
 			: tier == "difficult" ? "Enemy 10 Flower 24 Tine 38" : "";
 		string[] w = things.Split(' ');
@@ -341,6 +350,25 @@ public class AnimatorClips : MonoBehaviour
 		for (int i = 0; i + 2 < t.Length; i += 3)
 		{
 			GetComponent<Animator>().SetClip(t[i], float.Parse(t[i + 1], System.Globalization.CultureInfo.InvariantCulture), t[i + 2]);
+		}
+	}
+}
+
+/// <summary>
+/// An animation clip's closing event: after the clip's length it tells the owner (up the parents)
+/// the message and the object goes.
+/// </summary>
+public class ClipEvent : MonoBehaviour
+{
+	public string message = "SnowBallAttackMiss";
+	public float length = 1;
+
+	void Update()
+	{
+		if ((length -= Time.deltaTime) <= 0)
+		{
+			SendMessageUpwards(message, SendMessageOptions.DontRequireReceiver);
+			Destroy(gameObject);
 		}
 	}
 }
