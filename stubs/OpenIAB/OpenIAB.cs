@@ -36,8 +36,7 @@ namespace OnePF
 		}
 	}
 
-	// The store's events. Each Raise method fires its event; OpenIAB calls them, and a test may call them too
-	// (e.g. RaisePurchaseSucceeded with a Purchase it builds): the stand-in itself never calls it with a paid purchase.
+	// The store's events, fired by OpenIAB's answers above; none of them ever reports a paid purchase.
 	public static class OpenIABEventManager
 	{
 		public static event Action billingSupportedEvent;
@@ -49,13 +48,10 @@ namespace OnePF
 		public static event Action<Purchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
 
-		public static void RaiseBillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
-		public static void RaiseBillingNotSupported(string error) { if (billingNotSupportedEvent != null) billingNotSupportedEvent(error); }
-		public static void RaiseQueryInventorySucceeded(Inventory inventory) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(inventory); }
-		public static void RaiseQueryInventoryFailed(string error) { if (queryInventoryFailedEvent != null) queryInventoryFailedEvent(error); }
-		public static void RaisePurchaseSucceeded(Purchase purchase) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); }
-		public static void RaisePurchaseFailed(int code, string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(code, error); }
-		public static void RaiseConsumePurchaseSucceeded(Purchase purchase) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase); }
-		public static void RaiseConsumePurchaseFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
+		internal static void RaiseBillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
+		internal static void RaiseQueryInventorySucceeded(Inventory inventory) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(inventory); }
+		internal static void RaisePurchaseFailed(int code, string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(code, error); }
+		internal static void RaiseConsumePurchaseSucceeded(Purchase purchase) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase); }
+		internal static void RaiseConsumePurchaseFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
 	}
 }

@@ -21,6 +21,7 @@ namespace OnePF
 		}
 	}
 
+	// The stand-in store sells nothing, so its inventory stays empty.
 	public class Inventory
 	{
 		readonly Dictionary<string, Purchase> purchases = new Dictionary<string, Purchase>();
@@ -32,10 +33,5 @@ namespace OnePF
 			Purchase p;
 			return purchases.TryGetValue(sku, out p) ? p : null;
 		}
-
-		public List<Purchase> GetAllPurchases() { return new List<Purchase>(purchases.Values); }
-
-		// The stand-in store never fills one; a test may, to build an inventory it raises itself.
-		public void AddPurchase(Purchase p) { purchases[p.Sku] = p; }
 	}
 }

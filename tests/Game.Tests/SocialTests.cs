@@ -1,6 +1,7 @@
 // The Menu's social part played through the player: the friends ranking, follow us, diamonds from
 // the store, the store test screens, the props list and rock-paper-scissors.
 using System;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using OnePF;
 using UnityEngine;
@@ -102,6 +103,15 @@ public class SocialTests
 	}
 
 	/// <summary>
+	/// The store stand-in never sells: the test fires its purchase event itself.
+	/// </summary>
+	static void Paid(string sku)
+	{
+		FieldInfo e = typeof(OpenIABEventManager).GetField("purchaseSucceededEvent", BindingFlags.NonPublic | BindingFlags.Static);
+		((Action<Purchase>)e.GetValue(null))(new Purchase { Sku = sku });
+	}
+
+	/// <summary>
 	/// A paid purchase, which the store stand-in never gives: the test raises it in this process
 	/// on the game's own Login scene, after the diamond button's request.
 	/// </summary>
@@ -124,7 +134,7 @@ public class SocialTests
 				MyInfo.MyId = "70000001";
 				int before = MyTreasure.mDiamond;
 				SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
-				OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+				Paid("Sixty_Diamond");
 				Engine.Run(0.5f);
 				Assert.Contains("buydiamond?key=70000001&count=" + (before + 60), s.Requests);
 				Assert.Equal(before + 60, MyTreasure.mDiamond);
@@ -132,7 +142,7 @@ public class SocialTests
 				// A guest's diamonds are kept on the device.
 				SFPlayerDataManager.TouristMode();
 				SFIAPCenter.GetIAPCenter().IAPAskProduct("Sixty_Diamond", 60);
-				OpenIABEventManager.RaisePurchaseSucceeded(new Purchase { Sku = "Sixty_Diamond" });
+				Paid("Sixty_Diamond");
 				Assert.Equal(before + 120, MyTreasure.mDiamond);
 				Assert.Equal(before + 120, PlayerPrefs.GetInt("Diamond"));
 			}
