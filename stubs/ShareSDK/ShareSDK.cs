@@ -77,12 +77,6 @@ namespace cn.sharesdk.unity3d
 			callback(ResponseState.ResponseStateSuccess, type, new Hashtable { { "id", a.Id }, { "name", a.Name }, { "icon", a.AvatarUrl }, { "friends", friends } }, null);
 		}
 
-		// For tests: forget every sign-in.
-		public static void ResetAuthorization()
-		{
-			authorized.Clear();
-		}
-
 		static Hashtable NotAuthorized()
 		{
 			return new Hashtable { { "error_code", 1 }, { "error_msg", "not authorized" } };
