@@ -6,12 +6,6 @@ namespace UnityEngine
 	{
 		static System.Random rng = new System.Random();
 
-		// Reseeds the generator (Unity's Random.seed), so a run can be repeated.
-		public static int seed
-		{
-			set { rng = new System.Random(value); }
-		}
-
 		public static int Range(int min, int max)
 		{
 			if (min > max)
