@@ -1,6 +1,6 @@
 /*
  * Once effectTime seconds have passed since Start, sends ReleaseRampage to this object's
- * components every frame; no receiver is needed.
+ * components once, then removes itself; no receiver is needed.
  */
 using UnityEngine;
 
@@ -17,6 +17,7 @@ public class SFRampageTimer : MonoBehaviour {
         if (Time.time - time > effectTime)
         {
             gameObject.SendMessage("ReleaseRampage", SendMessageOptions.DontRequireReceiver);
+            Destroy(this);
         }
     }
 }
