@@ -1,23 +1,16 @@
 // After the run: the Score screen and its save, the lucky draw, and the training base of a first
 // guest login.
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Session;
 
 public class AfterRunTests
 {
 	const string Account = "50123001";
 	static readonly string[] GuestFirst = { "tap Guest", "tap Guest/Tip", "wait 1" };
 	static readonly string[] GuestLater = { "tap Guest", "wait 1" };
-	static readonly string[] SignIn = { "tap SignInWeibo", "wait 2" };
-
-	static string[] Then(string[] first, params string[] more)
-	{
-		string[] all = new string[first.Length + more.Length];
-		first.CopyTo(all, 0);
-		more.CopyTo(all, first.Length);
-		return all;
-	}
 
 	/// <summary>
 	/// Calls the server for the account, as a purchase elsewhere would have (diamonds, a prop).
@@ -111,14 +104,12 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			s.Play(SignIn);
-			System.Collections.Generic.List<string> c = new System.Collections.Generic.List<string>(Then(SignIn, "load Scene"));
-			for (int i = 0; i < 1850; i++)
-			{
-				c.AddRange(i < 560 ? new[] { "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1" } : i < 600 ? new[] { "tap 800 300", "swipe HitChecker 300 0", "wait 0.5" }
-					: i < 1150 ? new[] { "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1", "wait 0.1" } : new[] { "tap ReviveMenu/Revive", "tap 800 300", "swipe HitChecker 300 0", "wait 0.3" });
-			}
-			c.AddRange(new[] { "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show" });
-			string o = s.Play(c.ToArray());
+			string o = s.Play(Then(SignIn, "load Scene")
+				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
+				.Concat(Times(40, "tap 800 300", "swipe HitChecker 300 0", "wait 0.5"))
+				.Concat(Times(550, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.2"))
+				.Concat(Times(700, "tap ReviveMenu/Revive", "tap 800 300", "swipe HitChecker 300 0", "wait 0.3"))
+				.Concat(new[] { "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show" }).ToArray());
 			Assert.DoesNotContain("Exception", o);
 			string[] shows = o.Split("SkipLevel [");
 			string popup = "\n\\w+\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeLight\\(Clone\\) \\[\\] pos=\\(0, 1\\)\n  SprizeButton\\(Clone\\) \\[SprizeNextButton\\] pos=\\(0, -1\\)";

@@ -115,14 +115,6 @@ public class RunTests
 		}
 	}
 
-	/// <summary>
-	/// Repeats a few commands n times.
-	/// </summary>
-	static IEnumerable<string> Times(int n, params string[] commands)
-	{
-		return Enumerable.Repeat(commands, n).SelectMany(c => c);
-	}
-
 	[Fact]
 	public void BossAppearsFightsIsKnockedOutAndPortalLeadsToNextTheme()
 	{
@@ -137,9 +129,9 @@ public class RunTests
 			// then hops until it lands on the boss's head: show time, when each swipe across the boss
 			// hits it, until it is down.
 			o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
-				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
+				.Concat(Session.Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
 				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
-				.Concat(Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
+				.Concat(Session.Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
 				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar" }).ToArray());
 			Assert.Contains("NW(Clone) [", o);
 			Assert.Contains("\nBoss [SpriteRenderer", o);
@@ -188,8 +180,8 @@ public class RunTests
 		{
 			string o = Account(s, BuyTwo("PetButton", "PetMarket", "ConfirmButton").Concat(new[] { "tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1",
 				"tap WeaponGrid/HGrid1/Box1", "tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1",
-				"tap StartButton", "wait 2.6", "show PopNum(Clone)", "show Cat(Clone)", "wait 6" }).Concat(Times(12, "tap 100 300", "wait 0.1"))
-				.Concat(new[] { "show ElectricityBolt(Clone)", "wait 8" }).Concat(Times(10, "show PopNum(Clone)", "wait 0.3")).ToArray());
+				"tap StartButton", "wait 2.6", "show PopNum(Clone)", "show Cat(Clone)", "wait 6" }).Concat(Session.Times(12, "tap 100 300", "wait 0.1"))
+				.Concat(new[] { "show ElectricityBolt(Clone)", "wait 8" }).Concat(Session.Times(10, "show PopNum(Clone)", "wait 0.3")).ToArray());
 			// The armour answers the first enemy's blow with extra attack, the spear's first hit
 			// sends its bolt, the cat's skill (30 s after the launch) adds 25 attack.
 			Assert.Matches("PopNum\\(Clone\\) \\[UILabel\\] text=\"ATK\\+(6[89]|[78][0-9]|9[0-7])\"", o);

@@ -134,6 +134,14 @@ public sealed class Session : IDisposable
 		Api(Server, call, key);
 	}
 
+	/// <summary>
+	/// Repeats a few commands n times.
+	/// </summary>
+	public static System.Collections.Generic.IEnumerable<string> Times(int n, params string[] commands)
+	{
+		return System.Linq.Enumerable.SelectMany(System.Linq.Enumerable.Repeat(commands, n), c => c);
+	}
+
 	public static string[] Then(string[] first, params string[] more)
 	{
 		string[] all = new string[first.Length + more.Length];
