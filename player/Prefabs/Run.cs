@@ -48,6 +48,11 @@ public static partial class Prefabs
 				return go;
 			});
 		}
+		// The one-shot effects the effect creator leaves in the scene go away by the game's AutoDestroy.
+		foreach (string effect in new[] { "CFXM_Hit_B White", "Explosion", "Smoke", "CFXM_SmallExplosionAlt", "BombBoom", "StartBoom", "FlyingStart", "LightSpeed", "coinStartEffect", "XiaoYEffect" })
+		{
+			Engine.RegisterPrefab("Effect/" + effect, () => Build.Obj(effect).AddComponent<AutoDestroy>().gameObject);
+		}
 		Engine.RegisterPrefab("Prefabs/Tool/DZGameStart", IntroBoss);
 		Engine.RegisterPrefab("Prefabs/Tool/UFO", () => Thing<SFUFO>("UFO", 1, true));
 		Engine.RegisterPrefab("Prefabs/Tool/FlySprizeBox", () => Thing<SFRecoverHealth>("FlySprizeBox", 1, true));
@@ -262,7 +267,9 @@ public static partial class Prefabs
 		go.AddComponent<Animator>();
 		go.AddComponent<AudioSource>();
 		go.AddComponent<SFVoiceBase>();
-		Body(go, 1.5f, false, true);
+		// 1.6 wide, so a boss held up behind the hero stands 1.3 from him: past the 1.28 that the
+		// robot's ram waits for before it runs on.
+		Body(go, 1.6f, false, true);
 		SFBoss boss = (SFBoss)go.AddComponent(Game(t[Array.IndexOf(t, name) + 1]));
 		// A short fight: the script adds 2000 for each boss already down.
 		boss.health = 40;

@@ -176,28 +176,25 @@ namespace UnityEngine
 			body.velocity += (gravity * body.gravityScale + body.pendingForce / mass) * dt;
 			body.pendingForce = Vector2.zero;
 
-			List<Shape> own = new List<Shape>();
-			List<Shape> others = new List<Shape>();
-			foreach (Shape s in shapes)
-			{
-				if (s.body == body)
-				{
-					if (s.Solid)
-					{
-						own.Add(s);
-					}
-				}
-				else if (s.Solid && !Related(s.collider.transform, body.transform))
-				{
-					others.Add(s);
-				}
-			}
+			List<Shape> own = shapes.FindAll(s => s.body == body && s.Solid);
 			Transform t = body.transform;
 			if (own.Count == 0)
 			{
 				t.position += new Vector3(body.velocity.x * dt, body.velocity.y * dt, 0f);
 				return;
 			}
+			// Only boxes within this step's reach of the body (a unit beyond its move) can stop it or push it out.
+			float rx = Math.Abs(body.velocity.x * dt) + 1f;
+			float ry = Math.Abs(body.velocity.y * dt) + 1f;
+			float x0 = float.MaxValue, y0 = float.MaxValue, x1 = float.MinValue, y1 = float.MinValue;
+			foreach (Shape me in own)
+			{
+				x0 = Math.Min(x0, me.min.x - rx);
+				y0 = Math.Min(y0, me.min.y - ry);
+				x1 = Math.Max(x1, me.max.x + rx);
+				y1 = Math.Max(y1, me.max.y + ry);
+			}
+			List<Shape> others = shapes.FindAll(s => s.body != body && s.Solid && s.max.x >= x0 && s.min.x <= x1 && s.max.y >= y0 && s.min.y <= y1 && !Related(s.collider.transform, body.transform));
 			Vector2 delta = body.velocity * dt;
 			int steps = Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(delta.x), Math.Abs(delta.y)) / MaxStep));
 			for (int i = 0; i < steps; i++)
