@@ -196,7 +196,8 @@ namespace UnityEngine
 			}
 			List<Shape> others = shapes.FindAll(s => s.body != body && s.Solid && s.max.x >= x0 && s.min.x <= x1 && s.max.y >= y0 && s.min.y <= y1 && !Related(s.collider.transform, body.transform));
 			Vector2 delta = body.velocity * dt;
-			int steps = Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(delta.x), Math.Abs(delta.y)) / MaxStep));
+			// Sub-steps only matter with a box in reach (a body falling through empty space moves at once).
+			int steps = others.Count == 0 ? 1 : Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(delta.x), Math.Abs(delta.y)) / MaxStep));
 			for (int i = 0; i < steps; i++)
 			{
 				for (int axis = 0; axis < 2; axis++)
