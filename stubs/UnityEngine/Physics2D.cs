@@ -183,19 +183,17 @@ namespace UnityEngine
 				t.position += new Vector3(body.velocity.x * dt, body.velocity.y * dt, 0f);
 				return;
 			}
-			// Only boxes within this step's reach of the body (a unit beyond its move) can stop it or push it out.
-			float rx = Math.Abs(body.velocity.x * dt) + 1f;
-			float ry = Math.Abs(body.velocity.y * dt) + 1f;
+			// Only boxes within this step's reach of the body (its sweep along the move, and a unit around) can stop it or push it out.
+			Vector2 delta = body.velocity * dt;
 			float x0 = float.MaxValue, y0 = float.MaxValue, x1 = float.MinValue, y1 = float.MinValue;
 			foreach (Shape me in own)
 			{
-				x0 = Math.Min(x0, me.min.x - rx);
-				y0 = Math.Min(y0, me.min.y - ry);
-				x1 = Math.Max(x1, me.max.x + rx);
-				y1 = Math.Max(y1, me.max.y + ry);
+				x0 = Math.Min(x0, me.min.x + Math.Min(delta.x, 0f) - 1f);
+				y0 = Math.Min(y0, me.min.y + Math.Min(delta.y, 0f) - 1f);
+				x1 = Math.Max(x1, me.max.x + Math.Max(delta.x, 0f) + 1f);
+				y1 = Math.Max(y1, me.max.y + Math.Max(delta.y, 0f) + 1f);
 			}
 			List<Shape> others = shapes.FindAll(s => s.body != body && s.Solid && s.max.x >= x0 && s.min.x <= x1 && s.max.y >= y0 && s.min.y <= y1 && !Related(s.collider.transform, body.transform));
-			Vector2 delta = body.velocity * dt;
 			// Sub-steps only matter with a box in reach (a body falling through empty space moves at once).
 			int steps = others.Count == 0 ? 1 : Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(delta.x), Math.Abs(delta.y)) / MaxStep));
 			for (int i = 0; i < steps; i++)
