@@ -187,6 +187,10 @@ public static class Device
 				Show(go.transform, 0, output);
 			}
 		}
+		foreach (string text in GUI.Texts)
+		{
+			output.WriteLine("gui text \"" + text + "\"");
+		}
 	}
 
 	static void Show(Transform t, int depth, TextWriter output)
@@ -218,6 +222,10 @@ public static class Device
 		}
 		Vector3 p = t.position;
 		line += string.Format(CultureInfo.InvariantCulture, " pos=({0:0.##}, {1:0.##})", p.x, p.y);
+		if (t.localScale.x != 1)
+		{
+			line += string.Format(CultureInfo.InvariantCulture, " scale={0:0.##}", t.localScale.x);
+		}
 		output.WriteLine(line);
 		foreach (Transform child in t)
 		{

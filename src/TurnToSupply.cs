@@ -17,9 +17,13 @@ public class TurnToSupply : MonoBehaviour {
 
 	string mItem;
 
-	void Start()
+	// Looked up while the scene loads: the main screen is hidden once another container opens.
+	void Awake()
 	{
 		AttackContainer = GameObject.Find("AttackModebutton");
+	}
+	void Start()
+	{
 		ChaSprite = FindMyObject.Single().ChaSprite;
 		MarketContainer = FindMyObject.Single().MarketContainer;
 

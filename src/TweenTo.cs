@@ -27,6 +27,8 @@ public class TweenTo : MonoBehaviour {
 		case TweenItem.ContainerItem.MarketContainer:
 			trc.Contain = MarketContainer;
 			tpc.Contain = EmptyObject;
+			// Back in the market after a detour, its own back leads to the main screen again.
+			TweenItem.curContainer = TweenItem.ContainerItem.AttackContainer;
 			break;
 		case TweenItem.ContainerItem.TankContainer:
 			trc.Contain = TankContainer;

@@ -64,7 +64,12 @@ public static partial class Prefabs
 			Build.Obj("Bar", go);
 			return go;
 		});
-		Engine.RegisterPrefab("Prefabs/UI/BuyDiamond", () => Build.Obj("BuyDiamond"));
+		Engine.RegisterPrefab("Prefabs/UI/BuyDiamond", () =>
+		{
+			GameObject go = Build.Obj("BuyDiamond");
+			Scenes.DiamondButtons(go);
+			return go;
+		});
 		// The spear's bolt flies on by its body.
 		Engine.RegisterPrefab("Effect/ElectricityBolt", () =>
 		{

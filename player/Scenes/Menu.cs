@@ -1,5 +1,5 @@
-// The Menu scene: balances and the heart countdown, the main screen (start, market, equipment and
-// shop buttons, the loadout pictures, the 'new' marks), the hero/pet/vehicle/outfit market, the
+// The Menu scene: balances and the heart countdown, the main screen (start, market, equipment, shop
+// and ranking buttons, the loadout pictures, the 'new' marks), the hero/pet/vehicle/outfit market, the
 // weapon and armour market, the supply shop, the buy, not-enough and upgrade dialogs, the food
 // window and the daily reward. Containers are shown by scale (1 open, 0 closed), as NGUI does.
 using UnityEngine;
@@ -16,8 +16,7 @@ public static partial class Scenes
 			Build.Label(n, null).gameObject.AddComponent<mTreasure>();
 		}
 		Build.Label("HeartTimer", null);
-		empty = Tweened<TweenPosition>(Build.Obj("EmptyObject"));
-		tankButton = Tweened<TweenPosition>(Build.Obj("TankButton", null, 3, 0));
+		empty = Tweened<TweenScale>(Tweened<TweenPosition>(Build.Obj("EmptyObject")));
 		attack = Tweened<TweenScale>(Build.Obj("AttackModebutton"));
 		market = Tweened<TweenScale>(Build.Obj("MarketContainer"));
 		equip = Tweened<TweenScale>(Build.Obj("EquipContainer"));
@@ -57,6 +56,9 @@ public static partial class Scenes
 	/// </summary>
 	static void MainScreen()
 	{
+		// The ranking's button, right of x = 1, where the lists' buttons leave it in place.
+		tankButton = Tweened<TweenPosition>(Nav("TankButton", attack, 6, 3, tank));
+		tankButton.GetComponent<TweenFrom>().TankButton = tankButton;
 		Build.Obj("StartButton", attack, 0, -3).AddComponent<StartGame>();
 		GameObject[] marks = new GameObject[5];
 		string[] lists = { "ChaButton", "PetButton", "VehicleButton" };
@@ -113,6 +115,11 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject view = Build.Obj(views[i], market, -4, 2 - 2 * i);
+			// The outfits open and close by scale from ClothButton.
+			if (i == 3)
+			{
+				Tweened<TweenScale>(view);
+			}
 			g[i] = Build.Obj(grids[i], view).transform;
 			g[i].gameObject.AddComponent<UIGrid>().cellWidth = 2;
 			inits[i] = view.AddComponent<MarketViewInit>();
@@ -196,6 +203,7 @@ public static partial class Scenes
 			t.DiamondView = views[2];
 			t.Title = title;
 		}
+		DiamondButtons(views[2]);
 		string[,] offers = { { "5D8", "HeartBox" }, { "20000D30", "CoinBox" } };
 		for (int i = 0; i < 2; i++)
 		{
@@ -233,7 +241,9 @@ public static partial class Scenes
 		tts.CoinView = views.CoinView;
 		tts.DiamondView = views.DiamondView;
 		tts.Title = views.Title;
-		tts.ts = Scale(go, null, Vector3.one, Vector3.zero);
+		// TurnToSupply points this at the screen the dialog came from; from within the shop there is
+		// none, and the empty object takes the tween.
+		tts.ts = Scale(go, empty, Vector3.one, Vector3.zero);
 		SupplyScaleChange ssc = go.AddComponent<SupplyScaleChange>();
 		ssc.SupplyContain = supply.transform;
 		ssc.To = Vector3.one;

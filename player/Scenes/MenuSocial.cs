@@ -1,16 +1,15 @@
-// The Menu scene's social part: the ranking panel (friends and world pages), the follow button, the
-// diamond buttons and the props list. Their root, Social, is parked right of the screen, as the
-// Menu's slid-out panels are, so their colliders meet none of the Menu's own buttons.
+// The Menu scene's social part: the ranking's container (friends and world pages, the follow button
+// and the props list), which TankButton opens from the main screen and TankBack closes, and the
+// diamond buttons of the shop's diamond view (the run's buy-diamond panel has them too).
 using UnityEngine;
 
 public static partial class Scenes
 {
 	static void MenuSocial()
 	{
-		GameObject root = Build.Obj("Social", null, 30, 0);
 		// The ranking: friends and world lists of ten rows a page, the page buttons and the two tabs;
 		// the world's other players are the scene's PKInfo values.
-		GameObject rank = Build.Obj("Ranking", root);
+		GameObject rank = Build.Obj("Ranking", tank);
 		Build.Obj("MyScroll", rank).AddComponent<UIScrollBar>();
 		GameObject weibo = Build.Obj("WeiboList", rank);
 		GameObject world = Build.Obj("WorldList", rank);
@@ -40,17 +39,9 @@ public static partial class Scenes
 			s.forwardbutton = next.gameObject;
 			s.backbutton = last.gameObject;
 		}
-		// The follow button and the diamond buttons: one touched (SFIAPButton), one clicked (NGUI).
-		GameObject store = Build.Obj("Store", root, 0, -6);
-		Build.Button("FollowUS", store, -3, 0).AddComponent<SFFollowUS>();
-		SFIAPButton touch = Build.Button("BuyDiamond60", store, 0, 0).AddComponent<SFIAPButton>();
-		touch.id = "Sixty_Diamond";
-		touch.DiamondNum = 60;
-		SFIAPButtonForNGUI click = Build.Button("BuyDiamond300", store, 3, 0).AddComponent<SFIAPButtonForNGUI>();
-		click.id = "ThreeHundred_Diamond";
-		click.DiamondNum = 300;
+		Build.Button("FollowUS", tank, -6, -4).AddComponent<SFFollowUS>();
 		// The props list: PropInfo's rows PropBox1..3, each a name, a price and a picture.
-		GameObject props = Build.Obj("PropList", root, 0, -10);
+		GameObject props = Build.Obj("PropList", tank, 6, 0);
 		PropInfo info = props.AddComponent<PropInfo>();
 		info.Prop = new[] { "Magnet", "Shield", "Boom" };
 		info.Coin = new[] { 500, 800, 1200 };
@@ -63,6 +54,20 @@ public static partial class Scenes
 			Build.Texture("Picture", box).gameObject.AddComponent<PropTexture>();
 			info.Avatar[i - 1] = Resources.Load("PropPic/" + i, typeof(Texture2D)) as Texture;
 		}
+		Back("TankBack", tank);
+	}
+
+	/// <summary>
+	/// The diamond buttons: one touched (SFIAPButton), one clicked (NGUI).
+	/// </summary>
+	public static void DiamondButtons(GameObject parent)
+	{
+		SFIAPButton touch = Build.Button("BuyDiamond60", parent, -2, 0).AddComponent<SFIAPButton>();
+		touch.id = "Sixty_Diamond";
+		touch.DiamondNum = 60;
+		SFIAPButtonForNGUI click = Build.Button("BuyDiamond300", parent, 2, 0).AddComponent<SFIAPButtonForNGUI>();
+		click.id = "ThreeHundred_Diamond";
+		click.DiamondNum = 300;
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
-// Stand-in for the ShareSDK sign-in plug-in (cn.sharesdk.unity3d): authorize always succeeds and the signed-in
-// account (id, name, avatar URL, friends) is the one in ShareSDK/account.json next to the stubs assembly.
+// Stand-in for the ShareSDK sign-in plug-in (cn.sharesdk.unity3d): authorize always succeeds (answering on the next
+// frame, as the plug-in does) and the signed-in account (id, name, avatar URL, friends) is the one in
+// ShareSDK/account.json next to the stubs assembly.
 // Relative avatar paths in that file become file:// URLs to the pictures shipped beside it.
 using System;
 using System.Collections;
@@ -51,7 +52,7 @@ namespace cn.sharesdk.unity3d
 		public static void authorize(PlatformType type, AuthResultEvent callback)
 		{
 			authorized.Add(type);
-			if (callback != null) callback(ResponseState.ResponseStateSuccess, type, null);
+			if (callback != null) UnityEngine.Engine.NextFrame(() => callback(ResponseState.ResponseStateSuccess, type, null));
 		}
 
 		// Follows the `followed` account on the platform; needs a sign-in first. The user table is the followed account.

@@ -28,7 +28,13 @@ namespace UnityEngine
 			Vector2 min;
 			Vector2 max;
 			GetBox(out min, out max);
-			return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
+			return Holds(min, max, point);
+		}
+
+		// A box scaled to nothing (under a closed container) holds no point.
+		internal static bool Holds(Vector2 min, Vector2 max, Vector2 point)
+		{
+			return min.x < max.x && min.y < max.y && point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
 		}
 
 		// The shape's centre and size in local units.

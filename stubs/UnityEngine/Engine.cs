@@ -26,6 +26,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Timer> timers = new List<Timer>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+		static readonly List<Action> nextFrame = new List<Action>();
 		static string pendingLoad;
 		static readonly List<AsyncOperation> pendingLoadOps = new List<AsyncOperation>();
 		internal static int suspend;        // > 0 while a builder (or Instantiate) runs: no Awake/OnEnable yet
@@ -131,6 +132,12 @@ namespace UnityEngine
 			WakeAll();
 		}
 
+		// A plug-in's answer, delivered in the next frame's update as the plug-in's message is.
+		internal static void NextFrame(Action answer)
+		{
+			nextFrame.Add(answer);
+		}
+
 		internal static void QueueLoad(string name, AsyncOperation op)
 		{
 			if (!scenes.ContainsKey(name))
@@ -191,6 +198,8 @@ namespace UnityEngine
 		// One frame, in Unity's order.
 		public static void Step()
 		{
+			Action[] due = nextFrame.ToArray();
+			nextFrame.Clear();
 			Time.BeginFrame();
 			Input.BeginFrame();
 			StartPass();
@@ -217,9 +226,21 @@ namespace UnityEngine
 			}
 			StartPass();
 			Pass("Update");
+			foreach (Action a in due)
+			{
+				try
+				{
+					a();
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			}
 			CoroutinePass();
 			TimerPass();
 			Pass("LateUpdate");
+			GUI.texts.Clear();
 			Pass("OnGUI");
 			EndOfFrame();
 		}
@@ -241,6 +262,7 @@ namespace UnityEngine
 			Physics2D.Reset();
 			GUI.Reset();
 			coroutines.Clear();
+			nextFrame.Clear();
 			timers.Clear();
 			destroys.Clear();
 			pendingLoad = null;

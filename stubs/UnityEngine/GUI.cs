@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's immediate-mode GUI and GUIText: buttons answer the presses the host makes; nothing is drawn.
+// Stand-in for UnityEngine's immediate-mode GUI and GUIText: buttons answer the presses the host makes; nothing is
+// drawn, but the host can read the text fields' texts.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,13 @@ namespace UnityEngine
 	public static class GUI
 	{
 		static readonly List<string> pressed = new List<string>();
+		internal static readonly List<string> texts = new List<string>();
+
+		// Host API: the texts the last OnGUI pass drew in text fields.
+		public static IEnumerable<string> Texts
+		{
+			get { return texts; }
+		}
 
 		// Host API: the next Button call with this text returns true (once per press).
 		public static void Press(string text)
@@ -19,9 +27,10 @@ namespace UnityEngine
 			return pressed.Remove(text);
 		}
 
-		// No typing comes from the device, so the text stays as it was.
+		// No typing comes from the device, so the text stays as it was; the host can read it.
 		public static string TextField(Rect position, string text)
 		{
+			texts.Add(text);
 			return text;
 		}
 
@@ -29,6 +38,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			pressed.Clear();
+			texts.Clear();
 		}
 	}
 

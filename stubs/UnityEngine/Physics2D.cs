@@ -70,7 +70,7 @@ namespace UnityEngine
 			float bestZ = float.PositiveInfinity;
 			foreach (Shape s in Gather())
 			{
-				if ((layerMask & (1 << s.layer)) != 0 && point.x >= s.min.x && point.x <= s.max.x && point.y >= s.min.y && point.y <= s.max.y)
+				if ((layerMask & (1 << s.layer)) != 0 && Collider2D.Holds(s.min, s.max, point))
 				{
 					float z = s.collider.transform.position.z;
 					if (z < bestZ)

@@ -149,13 +149,27 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Guest(Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel", "tap ConnConfirmButton", "wait 1",
-				"show SupplyContainer", "show MarketContainer", "show diamnum"));
+			string o = s.Guest(Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", "show ClothMarket", Buy("ClothMarket/Box2", "DiamondButton"), "show SupplyLabel",
+				"tap ConnConfirmButton", "wait 1", "show SupplyContainer", "show MarketContainer", "show diamnum", "tap BuyDiamond60", "tap BuyDiamond300",
+				"tap SupplyBack", "wait 1", "show MarketContainer", "tap MarketBack", "wait 1", "show AttackModebutton",
+				"tap ShopButton", "wait 1", "tap coin", "wait 0.5", "tap 20000D30", "tap DiamondButton", "wait 0.5", "tap ConnConfirmButton", "wait 1", "show SupplyContainer"));
+			Assert.DoesNotContain("Exception", o);
+			// The outfits are shown: their boxes stand apart.
+			Assert.Contains("Box2 [UISprite SpriteChange MarketItemClick GetClothPanelInfo] sprite= pos=(-2, -4)", o);
 			Assert.Contains("text=\"Diamonds are not enough,would you like to buy some?\"", o);
 			Assert.Contains("HeartView (hidden)", o);
-			Assert.Contains("  DiamondView []", o);
+			Assert.Contains("  DiamondView [] pos=(0, 0)\n    BuyDiamond60 [BoxCollider2D AudioSource SFIAPButton] pos=(-2, 0)", o);
 			Assert.Contains("MarketContainer (hidden)", o);
 			Assert.Contains("text=\"19\"", o);
+			Assert.Contains("purchaseFailedEvent: -1005 User canceled: Sixty_Diamond not paid", o);
+			Assert.Contains("purchaseFailedEvent: -1005 User canceled: ThreeHundred_Diamond not paid", o);
+			// Back from the shop to the market, and from the market to the main screen.
+			Assert.Contains("MarketContainer [TweenScale MarketInstance] pos=(0, 0)\n", o);
+			Assert.Contains("AttackModebutton [TweenScale] pos=(0, 0)\n", o);
+			// Short of diamonds inside the shop, the yes button turns the shop to its diamonds.
+			string[] shop = o.Split("SupplyContainer [");
+			Assert.Contains("  CoinView (hidden)", shop[2]);
+			Assert.Contains("  DiamondView []", shop[2]);
 		}
 	}
 

@@ -84,8 +84,8 @@ public class RunTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Run(s, "wait 30", "tap ReviveMenu/Revive", "show BuyDiamond(Clone)", "show ReviveMenu", "tap ReviveMenu/GiveUp", "wait 0.5", "scene");
-			Assert.Contains("BuyDiamond(Clone)", o);
+			string o = Run(s, "wait 30", "tap ReviveMenu/Revive", "show BuyDiamond(Clone)", "tap BuyDiamond(Clone)/BuyDiamond60", "show ReviveMenu", "tap ReviveMenu/GiveUp", "wait 0.5", "scene");
+			Assert.Contains("purchaseFailedEvent: -1005 User canceled: Sixty_Diamond not paid", o);
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Contains("scene Score", o);
 		}

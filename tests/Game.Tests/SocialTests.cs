@@ -44,9 +44,12 @@ public class SocialTests
 		using (Session s = new Session())
 		{
 			Ranked(s);
-			string[] o = s.Account("wait 1", "show WeiboPanelInfo", "scene", "tap NextPage", "show WeiboPanelInfo/RankRow1", "scene",
+			string[] o = s.Account("wait 1", "tap TankButton", "wait 1", "show TankContainer", "show WeiboPanelInfo", "scene", "tap NextPage", "show WeiboPanelInfo/RankRow1", "scene",
 				"tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow3", "scene", "tap NextPage", "show WorldPanelInfo/RankRow1", "scene",
-				"tap LastPage", "tap LastPage", "show WorldPanelInfo/RankRow1", "scene", "tap WeiboButton", "show Ranking").Split("scene Menu");
+				"tap LastPage", "tap LastPage", "show WorldPanelInfo/RankRow1", "scene", "tap WeiboButton", "show Ranking", "tap TankBack", "wait 1", "show AttackModebutton").Split("scene Menu");
+			// The ranking's container is opened from the main screen, and its way back leads there again.
+			Assert.Contains("TankContainer [TweenScale] pos=(0, 0)\n", o[0]);
+			Assert.Contains("AttackModebutton [TweenScale] pos=(0, 0)\n", o[5]);
 			InOrder(o[0], "Plum Dash", "88000", "Blue Finch", "42000", "RankRow3 [UISprite] sprite=ButtonTouch", "Kite Runner", "30000",
 				"RankRow4 [UISprite] sprite=矩形", "Moss Hopper", "17000", "Sun Skipper", "5000", "RankRow6 (hidden)");
 			Assert.Contains("Plum Dash", o[1]);
@@ -63,7 +66,7 @@ public class SocialTests
 		using (Session s = new Session())
 		{
 			Ranked(s);
-			string o = s.Account("wait 1", "tap FollowUS", "show");
+			string o = s.Account("wait 1", "tap TankButton", "wait 1", "tap FollowUS", "show");
 			// One thanks on the click, one on the follow's answer.
 			Assert.Equal(2, Regex.Matches(o, @"Thanks\(Clone\)").Count);
 		}
@@ -74,14 +77,14 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Guest("tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow1", "tap FollowUS", "show", "tap FollowUS", "show");
+			string o = s.Guest("tap TankButton", "wait 1", "tap WorldButton", "tap NextPage", "show WorldPanelInfo/RankRow1", "tap FollowUS", "show", "wait 1", "tap FollowUS", "show");
 			InOrder(o, "text=\"1\"", "Runner1\"");
-			// Signed in, then the iOS follow call is missing here: no thanks that time; the next
-			// click finds the sign-in and follows through the plug-in.
+			// The click thanks at once; the sign-in answers on the next frame, and then the iOS follow
+			// call is missing here. The next click finds the sign-in and follows through the plug-in.
 			string[] taps = o.Split("DllNotFoundException");
 			Assert.Equal(2, taps.Length);
 			string[] shows = taps[1].Split("Main Camera [");
-			Assert.DoesNotContain("Thanks(Clone)", shows[1]);
+			Assert.Single(Regex.Matches(shows[1], @"Thanks\(Clone\)"));
 			Assert.Equal(2, Regex.Matches(shows[2], @"Thanks\(Clone\)").Count);
 		}
 	}
@@ -92,7 +95,7 @@ public class SocialTests
 		using (Session s = new Session())
 		{
 			Ranked(s);
-			string o = s.Account("wait 1", "tap BuyDiamond60", "tap BuyDiamond300", "wait 1", "show");
+			string o = s.Account("wait 1", "tap ShopButton", "wait 1", "tap diamond", "wait 0.5", "tap BuyDiamond60", "tap BuyDiamond300", "wait 1", "show");
 			Assert.Contains("purchaseFailedEvent: -1005 User canceled: Sixty_Diamond not paid", o);
 			Assert.Contains("purchaseFailedEvent: -1005 User canceled: ThreeHundred_Diamond not paid", o);
 			Assert.DoesNotContain("buydiamond", s.Requests);
@@ -160,7 +163,8 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Play("load IabTest", "gui PayForSixtyDiamond", "gui LoadBackLevel", "scene", "gui PayForSixtyDiamond", "tap Buy60");
+			string o = s.Play("load IabTest", "gui PayForSixtyDiamond", "show", "gui LoadBackLevel", "scene", "gui PayForSixtyDiamond", "tap Buy60");
+			Assert.Contains("gui text \"Purchase Failed: User canceled: Sixty_Diamond not paid\"", o);
 			// IabTest's handler (no error code) hears the purchase made on its screen, and is unhooked once it is gone.
 			Assert.Single(Regex.Matches(o, "purchaseFailedEvent: User canceled: Sixty_Diamond not paid"));
 			Assert.Equal(3, Regex.Matches(o, "purchaseFailedEvent: -1005").Count);
@@ -173,7 +177,7 @@ public class SocialTests
 	{
 		using (Session s = new Session())
 		{
-			string o = s.Guest("show PropList");
+			string o = s.Guest("tap TankButton", "wait 1", "show PropList");
 			InOrder(o, "Prop1 [UILabel PropFuntion] text=\"Magnet\"", "Coin1 [UILabel PropPrice] text=\"500$\"", "Texture1 [UITexture PropTexture] texture=1",
 				"text=\"Shield\"", "text=\"800$\"", "texture=2", "text=\"Boom\"", "text=\"1200$\"", "texture=3");
 		}
