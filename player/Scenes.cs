@@ -51,10 +51,27 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The new account's cartoon: no script of it is in the game's scripts.
+	/// The new account's cartoon: no script of it is in the game's scripts; CartoonEnd stands in
+	/// for its end.
 	/// </summary>
 	static void Catoon()
 	{
-		Build.Camera();
+		Build.Camera().AddComponent<CartoonEnd>();
+	}
+}
+
+/// <summary>
+/// Stands in for the cartoon's end: once it has played, on to the training base through
+/// TransitScene, as a guest's first launch goes (SFTouristModeButton.Login).
+/// </summary>
+public class CartoonEnd : MonoBehaviour
+{
+	public float length = 3;
+
+	System.Collections.IEnumerator Start()
+	{
+		yield return new WaitForSeconds(length);
+		SFTransiteScene.NextScene = "TrainingBase";
+		Application.LoadLevel("TransitScene");
 	}
 }

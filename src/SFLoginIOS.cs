@@ -61,6 +61,15 @@ public class SFLoginIOS : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// The game server's login failed (SFNetBase shows the busy tip): the button is live for
+    /// another try.
+    /// </summary>
+    public void LoginFailed()
+    {
+        isSigningIn = false;
+    }
+
     void GetUserInfoResultHandler(ResponseState state, PlatformType type, Hashtable user, Hashtable error)
     {
         if (state != ResponseState.ResponseStateSuccess)

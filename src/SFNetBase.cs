@@ -77,6 +77,7 @@ public class SFNetBase : MonoBehaviour
         }else
         {
             SFTipeManager.GetManager().GetServerBusyTip(Vector3.zero);
+            SFLoginIOS.GetSingleTone().LoginFailed();
         }
     }
 

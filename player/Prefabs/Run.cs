@@ -92,6 +92,8 @@ public static partial class Prefabs
 		Type type = nick == "ZY" ? typeof(SFZhaoYun) : nick == "ZF" ? typeof(SFZhangFei) : typeof(SFCharactor);
 		SFCharactor hero = (SFCharactor)go.AddComponent(type);
 		hero.ArmmoName = nick;
+		// Xiao Y's shot fells a soldier (10 health) at once, as the training's attack lesson has it.
+		hero.ATK = nick == "XY" ? 10 : hero.ATK;
 		if (nick != "XY")
 		{
 			GameObject rampage = Build.Obj("Rampage");

@@ -1,6 +1,6 @@
-// The TrainingBase scene: the run's frame (camera with its overlays, game manager, energy, life and
-// boss bars, ground) and the training: three soldiers, the dummy boss, and SFTrainingBase with its
-// three buttons on the camera.
+// The TrainingBase scene: the run's frame (camera with its overlays and revive menu, game manager,
+// energy, life and boss bars, ground) and the training: three soldiers, the dummy boss, and
+// SFTrainingBase with its three buttons on the camera.
 using UnityEngine;
 
 public static partial class Scenes
@@ -27,6 +27,7 @@ public static partial class Scenes
 		Bar("BoomButton", cam, "Light").AddComponent<SFBoomButton>();
 		Bar("BossLifeBar", cam, "Bar").AddComponent<SFBossLifeBar>();
 		Bar("DistBar", cam, "Bar").AddComponent<SFDistBar>();
+		Panel("ReviveMenu", cam, "Revive", "GiveUp").AddComponent<SFRevieManue>();
 		GameObject ground = Build.Obj("Ground", null, 60, -3.5f);
 		ground.layer = LayerMask.NameToLayer("Ground");
 		Build.Box(ground, 160, 1);

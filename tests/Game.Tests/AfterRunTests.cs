@@ -195,8 +195,8 @@ public class AfterRunTests
 	}
 
 	/// <summary>
-	/// Paused at each lesson until its button is tapped (the user also jumps over the soldier the
-	/// shot may only wound), then four swipes beat the dummy and the pass leads to the Menu.
+	/// Paused at each lesson until its button is tapped, then four swipes beat the dummy and the
+	/// pass leads to the Menu (a death there would end at the training's revive menu).
 	/// </summary>
 	[Fact]
 	public void TrainingWaitsForEachTapBeatsTheDummyAndGoesToMenu()
@@ -204,7 +204,7 @@ public class AfterRunTests
 		using (Session s = new Session())
 		{
 			string o = s.Play(Then(GuestFirst, "scene", "wait 4", "show Main Camera/Training", "show Main Camera/PointOut(Clone)", "wait 2", "show Main Camera/Training",
-				"tap Main Camera/Training/ButtonAttack", "tap 800 300", "wait 4", "show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 3.5",
+				"tap Main Camera/Training/ButtonAttack", "wait 1", "show SpearSoldier", "show Main Camera/ReviveMenu", "wait 3", "show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 3.5",
 				"show Main Camera/Shade", "tap Main Camera/Training/ButtonBoom", "wait 4", "show Main Camera/Shade", "tap Main Camera/Training/ButtonJump", "wait 1", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150", "swipe Boss 0 150",
 				"show Main Camera/Pass(Clone)", "show GameManager/Life", "wait 3", "scene"));
 			Assert.Contains("scene TrainingBase", o);
@@ -212,6 +212,8 @@ public class AfterRunTests
 			Assert.Equal(training[1].Substring(0, 12), training[2].Substring(0, 12));
 			Assert.Contains("PointOut(Clone) [] pos=(" + training[1].Split("ButtonAttack [BoxCollider2D] pos=(")[1].Split(')')[0] + ")", o);
 			Assert.Equal(3, Regex.Matches(o, "Shade \\[\\] pos").Count);
+			Assert.Matches("SpearSoldier \\[[^\\n]*pos=\\([\\d.]+, [1-9]", o);
+			Assert.Contains("ReviveMenu (hidden) [SFRevieManue]", o);
 			Assert.Contains("Pass(Clone) [] pos", o);
 			Assert.Contains("Heart0 [] pos", o);
 			Assert.EndsWith("scene Menu", o.Trim());

@@ -38,7 +38,7 @@ public class RunTests
 			Assert.DoesNotContain("Exception", o);
 			Assert.True(Pos(o, "Main Camera")[0] > 8);
 			Assert.True(Pos(o, "Enemy")[1] > 2);
-			Assert.Contains("PopNum(Clone) [UILabel] text=\"9\"", o);
+			Assert.Contains("PopNum(Clone) [UILabel] text=\"10\"", o);
 			// A jump leaves the ground; falling from it, the second tap rises again (double jump).
 			Assert.True(Pos(o, "XY(Clone)", 1)[1] > Pos(o, "XY(Clone)")[1]);
 			Assert.True(Pos(o, "XY(Clone)", 3)[1] > Pos(o, "XY(Clone)", 2)[1] + 1);

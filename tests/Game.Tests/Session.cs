@@ -16,7 +16,7 @@ public sealed class Session : IDisposable
 	/// </summary>
 	public const string Me = "50123001";
 	public static readonly string[] SignIn = { "tap SignInWeibo", "wait 2" };
-	public readonly GameServer Server;
+	public GameServer Server { get; private set; }
 	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
 	readonly string dir;
 
@@ -60,7 +60,8 @@ public sealed class Session : IDisposable
 	}
 
 	/// <summary>
-	/// One launch of the game; returns what it printed.
+	/// One launch of the game; returns what it printed. The command "server up" is the harness's:
+	/// once the launch has played the commands before it, the stopped server comes back.
 	/// </summary>
 	public string Play(params string[] commands)
 	{
@@ -77,10 +78,28 @@ public sealed class Session : IDisposable
 		using (Process p = Process.Start(psi))
 		{
 			System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
-			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
-			foreach (string c in commands)
+			int up = Array.IndexOf(commands, "server up");
+			string before = "";
+			if (up >= 0)
 			{
-				p.StandardInput.WriteLine(c);
+				for (int i = 0; i < up; i++)
+				{
+					p.StandardInput.WriteLine(commands[i]);
+				}
+				p.StandardInput.WriteLine("scene");
+				p.StandardInput.Flush();
+				for (string l = p.StandardOutput.ReadLine(); l != null; l = l.StartsWith("scene ") ? null : p.StandardOutput.ReadLine())
+				{
+					before += l + "\n";
+				}
+				Action<string> logTo = Server.Log;
+				Server = GameServer.Start(Server.Port);
+				Server.Log = logTo;
+			}
+			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+			for (int i = up + 1; i < commands.Length; i++)
+			{
+				p.StandardInput.WriteLine(commands[i]);
 			}
 			p.StandardInput.Close();
 			if (!p.WaitForExit(120000))
@@ -88,7 +107,7 @@ public sealed class Session : IDisposable
 				p.Kill();
 				throw new TimeoutException("the player did not end");
 			}
-			return output.Result + err.Result;
+			return before + output.Result + err.Result;
 		}
 	}
 

@@ -37,8 +37,9 @@ public class StartTests
 	{
 		using (Session s = new Session())
 		{
-			string first = s.Play(Session.Then(Session.SignIn, "scene"));
+			string first = s.Play(Session.Then(Session.SignIn, "scene", "wait 4", "scene"));
 			Assert.Contains("scene Catoon", first);
+			Assert.EndsWith("scene TrainingBase", first.Trim());
 			string later = s.Account("scene", "show coinnum", "show diamnum");
 			Assert.Contains("scene Menu", later);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"30000\"", later);
@@ -48,13 +49,14 @@ public class StartTests
 	}
 
 	[Fact]
-	public void AccountLoginWithServerDownShowsBusyTip()
+	public void AccountLoginWithServerDownShowsBusyTipThenSignsInOnceItIsBack()
 	{
 		using (Session s = new Session(false))
 		{
-			string o = s.Play("tap SignInWeibo", "wait 0.5", "scene", "show");
+			string o = s.Play("tap SignInWeibo", "wait 0.5", "scene", "show", "server up", "tap SignInWeibo", "wait 2", "scene");
 			Assert.Contains("scene Login", o);
 			Assert.Contains("ServerBusy(Clone)", o);
+			Assert.EndsWith("scene Catoon", o.Trim());
 		}
 	}
 }
