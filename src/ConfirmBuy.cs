@@ -141,8 +141,11 @@ public class ConfirmBuy : MonoBehaviour {
 				ic.IncreaseSpirit(sp);
 				if(!SFPlayerDataManager.isTouristMode()) {
 					SFTipeManager.GetManager().GetFeedSuccessTip (new Vector3(0, 0, 0));
+					StartCoroutine(SFNetBase.GetManager().SubmitDiamonToServer(MyTreasure.mDiamond));
+					StartCoroutine(SFNetBase.GetManager().FeedPet(ic.GetPetNo(), int.Parse(ClientStaticArray.PetSpirit[ic.GetPetNo()-1].ToString())));
 				} else {
 					SFLocalBase.GetSingle().UpdatePetsSpirit();
+					SFLocalBase.GetSingle().SetDiamond(MyTreasure.mDiamond);
 				}
 			}
 			break;
@@ -164,8 +167,10 @@ public class ConfirmBuy : MonoBehaviour {
 				SFTipeManager.GetManager().GetFeedSuccessTip (new Vector3(0, 0, 0));
 				if(!SFPlayerDataManager.isTouristMode()) {
 					StartCoroutine(SFNetBase.GetManager().FeedPet(no, curSpirit));
+					StartCoroutine(SFNetBase.GetManager().BuyGold(MyTreasure.mCoin));
 				} else {
 					SFLocalBase.GetSingle().UpdatePetsSpirit();
+					SFLocalBase.GetSingle().SetCoin(MyTreasure.mCoin);
 				}
 			}
 			break;
@@ -201,7 +206,7 @@ public class ConfirmBuy : MonoBehaviour {
 				if(!SFPlayerDataManager.isTouristMode()) {
 					StartCoroutine(SFNetBase.GetManager().BuyGold(MyTreasure.mCoin));
 				} else {
-					SFLocalBase.GetSingle().SetCoin(int.Parse(many));
+					SFLocalBase.GetSingle().SetCoin(MyTreasure.mCoin);
 				}
 				break;
 			}
@@ -376,6 +381,7 @@ public class ConfirmBuy : MonoBehaviour {
 		
 		MarketItem.ChaChoice=int.Parse(GPI.GetNo());
 		MarketItem.ClothChoice=1;
+		SFNetBase.GetManager().Hero_ChoseDateLocal(MarketItem.ChaChoice);
 		
 		MarketItem.AnimChoice=int.Parse(GPI.GetNo());
 		StaticObject.Introduction.text=GPI.GetIntroduction();
@@ -394,6 +400,7 @@ public class ConfirmBuy : MonoBehaviour {
 		pr.UpdatePriceItem();
 		
 		MarketItem.PetChoice=int.Parse(GPI.GetNo());
+		SFNetBase.GetManager().Pet_ChoseDataLocal(MarketItem.PetChoice);
 		
 		string PicPath="PetPic/"+MarketItem.PetChoice+"/1";
 		StaticObject.ShowPic.mainTexture=LoadPic(PicPath);
@@ -428,6 +435,7 @@ public class ConfirmBuy : MonoBehaviour {
 		vbb.UpdatePriceItem();
 		
 		MarketItem.VehChoice=int.Parse(GPI.GetNo());
+		SFNetBase.GetManager().aircraft_ChoseDataLocal(MarketItem.VehChoice);
 		
 		string PicPath="VehPic/"+MarketItem.VehChoice;
 		StaticObject.ShowPic.mainTexture=LoadPic(PicPath);

@@ -75,6 +75,7 @@ public class MarketItemClick : MonoBehaviour {
                     MarketItem.PetChoice = 0;
                     StaticObject.Introduction.text = string.Empty;
                     StaticObject.TitleName.text = string.Empty;
+                    SFNetBase.GetManager().Pet_ChoseDataLocal(0);
                 }
                 else
                 {
@@ -107,6 +108,7 @@ public class MarketItemClick : MonoBehaviour {
                     MarketItem.VehChoice = 0;
                     StaticObject.Introduction.text = string.Empty;
                     StaticObject.TitleName.text = string.Empty;
+                    SFNetBase.GetManager().aircraft_ChoseDataLocal(0);
                 }
                 else
                 {

@@ -98,6 +98,7 @@ public class SFNetBase : MonoBehaviour
             FindMyObject.Single().tts.SetMyItem("H");
             FindMyObject.Single().scw.ShowConfirmWin(FindMyObject.Single().ConnTs,FindMyObject.Single().ConnTa);
             FindMyObject.Single().SupplyLabel.text = "No enough peach,go to the shop?";
+            return;//a refused start saves neither the hearts nor their time
         }
         if (SFPlayerDataManager.isTouristMode())//游客模式下 存储心数信息
         {
@@ -129,6 +130,12 @@ public class SFNetBase : MonoBehaviour
             string json = System.Text.Encoding.UTF8.GetString(www.bytes);
             print(json);
         }
+    }
+
+    //the id table's server id of the prop at market place no (0: none)
+    int PropID(string table, int no)
+    {
+        return no == 0 ? 0 : int.Parse(SetWhenLogin.idform[table][no - 1]["id"].ToString());
     }
 
     //游戏结束
@@ -365,6 +372,7 @@ public class SFNetBase : MonoBehaviour
     {
         if (!SFPlayerDataManager.isTouristMode())
         {
+            StartCoroutine(ChangeDrop(MarketItem.ChaChoice, PropID("Weapon", PlayerPrefs.GetInt(MyInfo.MyId + "WeaponID")), PropID("Weapon", w_id)));
             PlayerPrefs.SetInt(MyInfo.MyId + "WeaponID", w_id);
         }else
         {
@@ -376,6 +384,7 @@ public class SFNetBase : MonoBehaviour
     {
         if (!SFPlayerDataManager.isTouristMode())
         {
+            StartCoroutine(ChangeDrop(MarketItem.ChaChoice, PropID("Armor", PlayerPrefs.GetInt(MyInfo.MyId + "ArmorID")), PropID("Armor", A_id)));
             PlayerPrefs.SetInt(MyInfo.MyId + "ArmorID", A_id);
         }else
         {

@@ -72,8 +72,8 @@ public class AfterRunTests
 			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5"));
 			// The leopard armour (11) adds a quarter to each run's coins, at its end.
 			Api(s, "buy?type=generalProp&payType=gold&surplus=27000&count=1&goodsId=11&generalPropType=1");
-			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5", "tap MarketBack", "wait 1", "tap EquipButton", "wait 1", "tap ArmorFrame", "wait 1",
-				"tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1"));
+			// The bought pet is already chosen.
+			s.Play(Then(SignIn, "tap EquipButton", "wait 1", "tap ArmorFrame", "wait 1", "tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1"));
 			string first = s.Play(Then(SignIn, RunToScore));
 			string second = s.Play(Then(SignIn, RunToScore));
 			string score = Regex.Match(first, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;

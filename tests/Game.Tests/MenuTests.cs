@@ -21,10 +21,19 @@ public class MenuTests
 		using (Session s = new Session())
 		{
 			s.Guest(Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1"), Buy("PetMarket/Box2"), "tap PetMarket/Box1", "wait 0.5"));
-			string o = s.Guest("tap PetButton", "wait 1", "show Info", "show PetScrollView/Checkmark", "prefs");
+			// A run has left the Cat hungry; fed with coins and diamonds, then unchosen.
+			Pref(s, "strings", "PetSpiritList", "40,100,100,100,100,100");
+			Pref(s, "strings", "PetExperienceList", "0,0,0,0,0,0");
+			string o = s.Guest(Lines("tap PetButton", "wait 1", "show Info", "show PetScrollView/Checkmark", "prefs", "tap PetMarket/Box1/Buy", "wait 1",
+				Buy("FoodGrid/Box1"), Buy("FoodGrid/Box3", "DiamondButton"), "tap PetMarket/Box1"));
 			Assert.Contains("TitleName [UILabel] text=\"Cat\"", o);
 			Assert.Contains("Checkmark [] pos=(-3.5, 0.5)", o);
 			Assert.Contains("local_Pet_ID = 1", o);
+			string later = s.Guest("show coinnum", "show diamnum", "tap PetButton", "wait 1", "show PetMarket/Box1/Spirit", "show PetScrollView/Checkmark");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"21500\"", later);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"14\"", later);
+			Assert.Contains("SpiritLabel [UILabel] text=\"100/100\"", later);
+			Assert.Contains("Checkmark (hidden)", later);
 		}
 	}
 
@@ -46,6 +55,8 @@ public class MenuTests
 			string later = s.Account("tap EquipButton", "wait 1", "tap WeaponFrame", "wait 1", "show WeaponScrollView/Checkmark", "show WAIntroduction");
 			Assert.Contains("Checkmark [] pos=(2.5, 0.5)", later);
 			Assert.Contains("every 50th hit", later);
+			Assert.Contains("{\"generalPropId\":23,\"type\":2,\"generalId\":1}", s.Requests);
+			Assert.Contains("{\"generalPropId\":11,\"type\":1,\"generalId\":1}", s.Requests);
 		}
 	}
 
@@ -56,13 +67,13 @@ public class MenuTests
 		{
 			string o = s.Account(Lines("tap ChaButton", "wait 1", "tap ClothButton", "wait 1", Buy("ClothMarket/Box2", "DiamondButton"),
 				"show ClothMarket/Box2/Buy/Price", "show PurchaseSucess(Clone)", "tap ClothMarket/Box2", Buy("CharacterMarket/Box2"),
-				"show CharacterMarket/Box2/Buy/Price", "show coinnum", "show diamnum", "tap CharacterMarket/Box1", "tap CharacterMarket/Box2", "prefs"));
+				"show CharacterMarket/Box2/Buy/Price", "show coinnum", "show diamnum", "prefs"));
 			Assert.Contains("Price [UILabel] text=\"OWN\"", o);
 			Assert.Contains("PurchaseSucess(Clone) [", o);
 			Assert.Contains("Price [UILabel] text=\"Upgrade\"", o);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"10000\"", o);
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"230\"", o);
-			// A new hero wears its own outfit: the outfit chosen for the first one is not carried over.
+			// The bought hero is chosen and wears its own outfit: the one chosen for the first is not carried over.
 			Assert.Contains("50123001ChoseHeroID = 2", o);
 			Assert.Contains("50123001ClothID = 1", o);
 			string later = s.Account("show coinnum", "show diamnum", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price");
@@ -84,10 +95,11 @@ public class MenuTests
 			Assert.Contains("AirList = 1", o);
 			Assert.Contains("HeroList = 2", o);
 			Assert.Contains("Coin = 4000", o);
-			// What the guest owns comes back from the device (SFLocalBase) on the next launch.
-			string later = s.Guest("tap VehicleButton", "wait 1", "show VehicleMarket/Box1/Buy/Price", "tap MarketBack", "wait 1",
-				"tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price", "tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV",
-				"show RaisePanel/RaiseButton/Price", "show coinnum", "prefs");
+			// What the guest owns, and chose by buying it, comes back from the device (SFLocalBase) on
+			// the next launch; the vehicle is unchosen there, and stays so.
+			string later = s.Guest("tap VehicleButton", "wait 1", "show VehicleMarket/Box1/Buy/Price", "show VehScrollView/Checkmark", "tap VehicleMarket/Box1",
+				"tap MarketBack", "wait 1", "tap ChaButton", "wait 1", "show CharacterMarket/Box2/Buy/Price", "show ChaScrollView/Checkmark",
+				"tap CharacterMarket/Box1/Buy", "show LV", "tap RaisePanel/RaiseButton", "show LV", "show RaisePanel/RaiseButton/Price", "show coinnum", "prefs");
 			Assert.Contains("Price [UILabel] text=\"OWN\"", later);
 			Assert.Contains("Price [UILabel] text=\"Upgrade\"", later);
 			Assert.Contains("LV [UILabel] text=\"LV.0\"", later);
@@ -95,6 +107,9 @@ public class MenuTests
 			Assert.Contains("Price [UILabel] text=\"800\"", later);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"3800\"", later);
 			Assert.Contains("HeroLevelList = 1,0,0", later);
+			Assert.Contains("Checkmark [] pos=(-3.5, -1.5)", later);
+			Assert.Contains("Checkmark [] pos=(-1.5, 2.5)", later);
+			Assert.Contains("Checkmark (hidden)", s.Guest("tap VehicleButton", "wait 1", "show VehScrollView/Checkmark"));
 		}
 	}
 
@@ -117,14 +132,20 @@ public class MenuTests
 		{
 			s.Account(Lines("tap PetButton", "wait 1", Buy("PetMarket/Box1")));
 			s.Api("gameend?petId=1&petExperience=0&petPower=40&score=0");
-			string o = s.Account(Lines("tap PetButton", "wait 1", "show PetMarket/Box1/Spirit", "tap PetMarket/Box1/Buy", "wait 1", Buy("FoodGrid/Box1"),
-				"show PetMarket/Box1/Spirit", "show coinnum", Buy("FoodGrid/Box3", "DiamondButton"), "show PetMarket/Box1/Spirit", "wait 1", "show FoodContainer"));
+			string o = s.Account(Lines("tap PetButton", "wait 1", "show PetScrollView/Checkmark", "show PetMarket/Box1/Spirit", "tap PetMarket/Box1/Buy", "wait 1",
+				Buy("FoodGrid/Box1"), "show PetMarket/Box1/Spirit", "show coinnum", Buy("FoodGrid/Box3", "DiamondButton"), "show PetMarket/Box1/Spirit", "wait 1", "show FoodContainer"));
 			Assert.Contains("SpiritLabel [UILabel] text=\"40/100\"", o);
 			Assert.Contains("SpiritLabel [UILabel] text=\"60/100\"", o);
 			Assert.Contains("coinnum [UILabel mTreasure] text=\"26500\"", o);
 			Assert.Contains("SpiritLabel [UILabel] text=\"100/100\"", o);
 			Assert.Contains("FoodContainer (hidden)", o);
 			Assert.Contains("addpetpower?key=50123001&petId=1&power=60", s.Requests);
+			// The bought pet is chosen; what the feeding spent and gave is on the server at the next sign-in.
+			Assert.Contains("Checkmark [] pos=(-3.5, 0.5)", o);
+			string later = s.Account("show coinnum", "show diamnum", "tap PetButton", "wait 1", "show PetMarket/Box1/Spirit");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"26500\"", later);
+			Assert.Contains("diamnum [UILabel mTreasure] text=\"275\"", later);
+			Assert.Contains("SpiritLabel [UILabel] text=\"100/100\"", later);
 		}
 	}
 
@@ -137,6 +158,10 @@ public class MenuTests
 			Assert.Contains("text=\"Peach Store\"", o);
 			Assert.Contains("Heart = 10", o);
 			Assert.Contains("Diamond = 11", o);
+			// A guest's coins bought with diamonds add to the purse, on the next launch too.
+			Pref(s, "ints", "Diamond", 30);
+			s.Guest("tap ShopButton", "wait 1", "tap coin", "wait 0.5", "tap 20000D30", "tap DiamondButton");
+			Assert.Contains("coinnum [UILabel mTreasure] text=\"50000\"", s.Guest("show coinnum"));
 			s.Account("tap ShopButton", "wait 1", "tap heart", "wait 0.5", "tap 5D8", "tap DiamondButton", "wait 0.5");
 			string later = s.Account("show diamnum", "show heartnum");
 			Assert.Contains("diamnum [UILabel mTreasure] text=\"272\"", later);
@@ -204,6 +229,9 @@ public class MenuTests
 			Assert.Contains("heartnum [UILabel mTreasure] text=\"0\"", o);
 			Assert.Contains("text=\"No enough peach,go to the shop?\"", o);
 			Assert.Matches("HeartTimer \\[UILabel\\] text=\"0[12]:[0-5][0-9]\"", o);
+			// Away 100 s: a refused start keeps the countdown.
+			Away(s, 100);
+			Assert.Matches("HeartTimer \\[UILabel\\] text=\"00:[0-2][0-9]\"", s.Guest("tap StartButton", "wait 1", "show HeartTimer"));
 			// Away 250 s: two hearts are back and the next is counted down; away long: five, and no countdown.
 			Away(s, 250);
 			o = s.Guest("show heartnum", "show HeartTimer");
