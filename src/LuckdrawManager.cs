@@ -99,7 +99,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().UpdateWeapon();
 			else
-				GetProduct("generalProp", GetPropID("Weapon", index), (int)TheNumberEleven.Weapon);
+				GetProduct("generalProp", SFNetBase.PropID("Weapon", index), (int)TheNumberEleven.Weapon);
 			// A weapon market already built in this scene gets the new tile at once.
 			if(FindMyObject.Single() != null && FindMyObject.Single().WeaponViewInit.Grid.childCount > 0)
 				FindMyObject.Single().WeaponViewInit.AddBox(ClientStaticArray.WepOwn.Count, "WepBox");
@@ -110,7 +110,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().UpdateArmor();
 			else
-				GetProduct("generalProp", GetPropID("Armor", index), (int)TheNumberEleven.Armor);
+				GetProduct("generalProp", SFNetBase.PropID("Armor", index), (int)TheNumberEleven.Armor);
 			if(FindMyObject.Single() != null && FindMyObject.Single().ArmorViewInit.Grid.childCount > 0)
 				FindMyObject.Single().ArmorViewInit.AddBox(ClientStaticArray.ArmOwn.Count, "ArmBox");
 			break;
@@ -136,7 +136,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().BuyAAirplane(index);
 			else
-				GetProduct("generalProp", GetPropID("Vehicle", index), (int)TheNumberEleven.AirCraft);
+				GetProduct("generalProp", SFNetBase.PropID("Vehicle", index), (int)TheNumberEleven.AirCraft);
 			break;
 		}
 	}
@@ -147,14 +147,6 @@ public class LuckdrawManager : MonoBehaviour
 	void GetProduct(string productType, int id, int propType)
 	{
 		SFNetBase.GetManager().StartCoroutine(SFNetBase.GetManager().GetProduct(productType, id, propType));
-	}
-
-	/// <summary>
-	/// The server's id of equipment is in the id table's row for the item's market place.
-	/// </summary>
-	int GetPropID(string table, int index)
-	{
-		return int.Parse(SetWhenLogin.idform[table][index - 1]["id"].ToString());
 	}
 
 	/// <summary>

@@ -134,7 +134,7 @@ public class SFNetBase : MonoBehaviour
     }
 
     //the id table's server id of the prop at market place no (0: none)
-    int PropID(string table, int no)
+    public static int PropID(string table, int no)
     {
         return no == 0 ? 0 : int.Parse(SetWhenLogin.idform[table][no - 1]["id"].ToString());
     }

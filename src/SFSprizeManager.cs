@@ -142,7 +142,7 @@ public class SFSprizeManager : MonoBehaviour {
             else
             {
                 // Prop type 2 is a weapon, as the login reply marks them.
-                StartCoroutine(SFNetBase.GetManager().GetProduct("generalProp", PropID("Weapon", row), 2));
+                StartCoroutine(SFNetBase.GetManager().GetProduct("generalProp", SFNetBase.PropID("Weapon", row + 1), 2));
             }
             break;
         case 2:
@@ -154,7 +154,7 @@ public class SFSprizeManager : MonoBehaviour {
             }
             else
             {
-                StartCoroutine(SFNetBase.GetManager().GetProduct("generalProp", PropID("Armor", row), 1));
+                StartCoroutine(SFNetBase.GetManager().GetProduct("generalProp", SFNetBase.PropID("Armor", row + 1), 1));
             }
             break;
         }
@@ -170,13 +170,5 @@ public class SFSprizeManager : MonoBehaviour {
             }
         }
         return false;
-    }
-
-    /// <summary>
-    /// The server id of a weapon or armour is in the id table, at the item's shop row.
-    /// </summary>
-    int PropID(string market, int row)
-    {
-        return int.Parse(SetWhenLogin.idform[market][row]["id"].ToString());
     }
 }
