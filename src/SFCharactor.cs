@@ -187,7 +187,8 @@ public class SFCharactor : MonoBehaviour {
 	public virtual void RampageBehaviour()
 	{
 		//override this func to do something when rampaging start
-		return;
+		// The default hero has no rampage object to end it, so it ends after RampageTime here.
+		Invoke("FinishRampage", RampageTime);
 	}
 
 	public virtual void LongPressJumpButtonBehaviour()

@@ -67,7 +67,9 @@ public class SFGameManager : MonoBehaviour
 	{
 		SoundPlayer.GetSoundPlayer().PlayMainBGSound();
 		m_BreakFreeBar = Resources.Load("Prefabs/UI/BreakFreeBar") as GameObject;
-		SFSprizeManager.GetManager().Clean();
+		// The Run goes on from the last boss, whose prizes are still to pop up on Score.
+		if (!GetComponent<SFRunScene>())
+			SFSprizeManager.GetManager().Clean();
 	}
 
 	public Vector3 GetStartPos()
@@ -315,7 +317,7 @@ public class SFGameManager : MonoBehaviour
 	public void Revive()
 	{
 		// A revive needs at least 20 diamonds; otherwise the buy-diamond panel is spawned at the
-		// camera on the z = 0 plane.
+		// camera on the z = 0 plane and the revive menu is shown (a helper's revive had none up).
 		if (MyTreasure.mDiamond >= 20)
 		{
 			playerFail = false;
@@ -344,6 +346,7 @@ public class SFGameManager : MonoBehaviour
 			Vector3 pos = Camera.main.transform.position;
 			pos.z = 0;
 			Instantiate(Resources.Load("Prefabs/UI/BuyDiamond") as GameObject,pos,Quaternion.identity);
+			SFRevieManue.GetSingleTone().ShowUI();
 		}
 	}
 	
@@ -355,6 +358,8 @@ public class SFGameManager : MonoBehaviour
 
 	public void KoTheFinalBoss()
 	{
+		// The Run loads these back and its end saves them again: the coin bonus is given there, once.
+		m_EXTCoinRate = 0;
 		SaveData();
 		SFTransiteScene.NextScene = "Run";
 		Application.LoadLevel("TransitScene");

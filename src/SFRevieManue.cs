@@ -1,8 +1,9 @@
 /*
- * Revive menu, shown when the hero dies with no helper to save him. It sets its instance in Awake
- * and hides itself in Start. While shown, it checks each new touch against its two buttons, as
- * SFStopPanel does: "Revive" revives through SFGameManager (20 diamonds, or the buy-diamond panel
- * when short), and "GiveUp" ends the run for the score scene.
+ * Revive menu, shown when the hero dies with no helper to save him, or when a revive (a helper's
+ * too) is short of diamonds. It sets its instance in Awake and hides itself in Start. While shown,
+ * it checks each new touch against its two buttons, as SFStopPanel does: "Revive" revives through
+ * SFGameManager (20 diamonds, or the buy-diamond panel when short), and "GiveUp" ends the run for
+ * the score scene.
  */
 using UnityEngine;
 

@@ -63,6 +63,8 @@ public class SFRunScene : MonoBehaviour {
 			SFPlayerDataManager.DataManager().GetDist(),
 			SFPlayerDataManager.DataManager().GetDiamond()
 		);
+		// The diamonds are the game manager's now; the run's end adds them to the emptied store.
+		SFPlayerDataManager.DataManager().Clean();
 			
 		conectPos = m_startPos;
 		LandStuff = new GameObject[partNum];

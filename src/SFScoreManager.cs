@@ -1,7 +1,7 @@
 /*
  * Shows the finished run's score, coins, distance and diamonds, compares the score with the stored
  * best, then saves the run's rewards and clears the run data. Online, the best score comes from
- * MyInfo. In tourist mode it comes from SFLocalBase, and only the tourist branch writes a new best
+ * MyInfo. In tourist mode it comes from SFLocalBase, and each branch writes a new best
  * back. Results are sent through SFNetBase coroutines online, or written to SFLocalBase offline.
  * Clean runs last, so every read of the run values has to happen before it.
  */
@@ -26,10 +26,11 @@ public class SFScoreManager : MonoBehaviour
 		if(!SFPlayerDataManager.isTouristMode())
 		{
 			m_Hightest.CreateNum(MyInfo.MyScore);
-			// This reads MyInfo.MyScore before MyInfo.SetMyScore is called below, so the
-			// new-record check compares against the previous best.
+			// The login sets MyInfo.MyScore; a new best is kept in it, as the tourist branch keeps
+			// its own, so the next run of this launch is compared with it.
 			if(SFPlayerDataManager.DataManager().GetScore() > MyInfo.MyScore)
 			{
+				MyInfo.MyScore = SFPlayerDataManager.DataManager().GetScore();
 				NewRecord.gameObject.SetActive(true) ;
 			}
 		}else

@@ -61,7 +61,8 @@ public class AfterRunTests
 
 	/// <summary>
 	/// An account with a chosen pet: the run's end reports the pet's lost spirit and gained
-	/// experience and the score to the server, and saves the gold; the same score again is no record.
+	/// experience and the score to the server, and saves the gold; the same score again, in the same
+	/// launch or the next, is no record.
 	/// </summary>
 	[Fact]
 	public void AccountScoreReportsPetAndGoldAndMarksOnlyABetterScore()
@@ -74,12 +75,15 @@ public class AfterRunTests
 			Api(s, "buy?type=generalProp&payType=gold&surplus=27000&count=1&goodsId=11&generalPropType=1");
 			s.Play(Then(SignIn, "tap PetButton", "wait 1", "tap PetMarket/Box1", "wait 0.5", "tap MarketBack", "wait 1", "tap EquipButton", "wait 1", "tap ArmorFrame", "wait 1",
 				"tap ArmorGrid/HGrid1/Box1", "tap EquipBack", "wait 1"));
-			string first = s.Play(Then(SignIn, RunToScore));
+			string[] runs = s.Play(Then(Then(SignIn, RunToScore), Then(new[] { "tap SkipLevel", "tap BackToMenu", "wait 1" }, RunToScore))).Split("scene Score");
+			string first = runs[1], again = runs[2];
 			string second = s.Play(Then(SignIn, RunToScore));
 			string score = Regex.Match(first, "Score \\[UILabel SFLabel\\] text=\"(\\d+)\"").Groups[1].Value;
 			Assert.Contains("NewRecord [] pos", first);
 			Assert.Contains("Hightest [UILabel SFLabel] text=\"" + score + "\"", second);
 			Assert.Contains("NewRecord (hidden)", second);
+			Assert.Contains("Hightest [UILabel SFLabel] text=\"" + score + "\"", again);
+			Assert.Contains("NewRecord (hidden)", again);
 			Assert.Matches("gameend\\?key=50123001&petId=1&petExperience=[1-9]\\d*&petPower=9[12]&.*&score=" + score, s.Requests);
 			// The gold left after the pet (27000) plus each run's coins.
 			Assert.Contains("buy?type=gold&key=50123001&payType=diamond&surplus=280&count=" + (27000 + Label(first, "Coin")), s.Requests);

@@ -88,6 +88,12 @@ public class RunTests
 			Assert.Contains("BuyDiamond(Clone)", o);
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Contains("scene Score", o);
+			// With the cloud (bought with coins): its UFO helper, short of diamonds, ends there too.
+			o = s.Play("tap Guest", "wait 1", "tap VehicleButton", "wait 1", "tap VehicleMarket/Box1/Buy", "tap ConfirmButton", "wait 0.5", "tap MarketBack", "wait 1",
+				"tap StartButton", "wait 11", "show UFO(Clone)", "wait 30", "show ReviveMenu", "tap ReviveMenu/GiveUp", "wait 0.5", "scene");
+			Assert.Contains("UFO(Clone) [", o);
+			Assert.Contains("ReviveMenu [SFRevieManue]", o);
+			Assert.Contains("scene Score", o);
 		}
 	}
 
@@ -98,7 +104,8 @@ public class RunTests
 		{
 			string[] taps = new string[14];
 			System.Array.Fill(taps, "tap 800 300");
-			string o = Run(s, new[] { "wait 10", "show GameManager/Life", "wait 2", "show GameManager/Life", "wait 2", "show Banana", "wait 1.5", "show Banana", "wait 2.2", "show GameManager/Life",
+			// A rampage first: it ends after its 5 s, and then all of these work on the hero again.
+			string o = Run(s, new[] { "wait 3.5", "tap Controller/ButtonBoom", "wait 6.5", "show GameManager/Life", "wait 2", "show GameManager/Life", "wait 2", "show Banana", "wait 1.5", "show Banana", "wait 2.2", "show GameManager/Life",
 				"wait 1.6", "show BreakFreeBar(Clone)" }.Concat(taps).Concat(new[] { "wait 1", "show Main Camera" }).ToArray());
 			string[] hearts = o.Split("Life [SFLife]");
 			Assert.Contains("Heart2 (hidden)", hearts[1]);
@@ -132,7 +139,8 @@ public class RunTests
 				.Concat(Session.Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
 				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
 				.Concat(Session.Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
-				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar" }).ToArray());
+				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar",
+					"load Run", "wait 4", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show SprizeLight(Clone)" }).ToArray());
 			Assert.Contains("NW(Clone) [", o);
 			Assert.Contains("\nBoss [SpriteRenderer", o);
 			Assert.Contains("BossLifeBar [SFBossLifeBar]", o);
@@ -142,8 +150,11 @@ public class RunTests
 			Assert.Contains("BossLifeBar (hidden)", o);
 			Assert.Contains("BGCandy(Clone)", o);
 			Assert.Contains("DistBar [SFDistBar]", o);
-			// The prize is bought for the account: the first login's two gifts, then the prize.
-			Assert.Equal(3, Regex.Matches(s.Requests, "api/buy\\?").Count);
+			// Ended in Run (as after the last boss), the prize pops up on Score.
+			Assert.Contains("SprizeLight(Clone) []", o);
+			// The prize is bought for the account: the first login's hero gift, then the prize (the gold,
+			// the login's gift and the Score's, aside).
+			Assert.Equal(2, Regex.Matches(s.Requests, "api/buy\\?type=(?!gold)").Count);
 		}
 	}
 
@@ -213,11 +224,17 @@ public class RunTests
 	{
 		using (Session s = new Session())
 		{
-			string o = Run(s, "load Run", "wait 3", "scene", "show 0(Clone)", "show Main Camera", "show XY(Clone)");
+			string o = Run(s, "load Run", "wait 3", "scene", "show 0(Clone)", "show Main Camera", "show XY(Clone)", "wait 1", "show GameManager/CatchThem", "show SpaceTimeDoor(Clone)",
+				"tap Controller/ButtonStop", "show StopPanel", "tap StopPanel/OnceMore", "wait 0.5", "scene");
 			Assert.Contains("scene Run", o);
 			Assert.Contains("0(Clone) [SFRoad]", o);
 			Assert.True(Pos(o, "Main Camera")[0] > 20);
 			Assert.Equal(-2.3f, Pos(o, "XY(Clone)")[1]);
+			// The game has started (the tip, the next theme's door) and, the intro boss gone, it pauses.
+			Assert.Contains("CatchThem [] pos", o);
+			Assert.Contains("SpaceTimeDoor(Clone) [", o);
+			Assert.Contains("StopPanel [SFStopPanel]", o);
+			Assert.Contains("scene Score", o);
 		}
 	}
 }
