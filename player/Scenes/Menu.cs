@@ -115,11 +115,6 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject view = Build.Obj(views[i], market, -4, 2 - 2 * i);
-			// The outfits open and close by scale from ClothButton.
-			if (i == 3)
-			{
-				Tweened<TweenScale>(view);
-			}
 			g[i] = Build.Obj(grids[i], view).transform;
 			g[i].gameObject.AddComponent<UIGrid>().cellWidth = 2;
 			inits[i] = view.AddComponent<MarketViewInit>();
@@ -138,7 +133,8 @@ public static partial class Scenes
 		mi.PetScrollView = inits[1].gameObject;
 		mi.VehScrollView = inits[2].gameObject;
 		mi.ClothScrollView = inits[3].gameObject;
-		// The outfits of the chosen hero open from their button, which names and prices them.
+		// The outfits of the chosen hero open by scale from their button, which names and prices them.
+		Tweened<TweenScale>(mi.ClothScrollView);
 		GameObject cloth = Build.Obj("ClothButton", market);
 		cloth.AddComponent<ClothMarketInit>().ClothScrollView = mi.ClothScrollView;
 		Scale(cloth, mi.ClothScrollView, Vector3.zero, Vector3.one);
