@@ -17,7 +17,7 @@ public class SFLoginReward : MonoBehaviour
 		
 		if (PlayerPrefs.GetInt(MyInfo.MyId + "Day") != 0)
 		{
-			int temp = System.DateTime.Today.Day - PlayerPrefs.GetInt(MyInfo.MyId + "Day");
+			int temp = (System.DateTime.Today - new System.DateTime(PlayerPrefs.GetInt(MyInfo.MyId + "Year"), PlayerPrefs.GetInt(MyInfo.MyId + "Month"), PlayerPrefs.GetInt(MyInfo.MyId + "Day"))).Days;
 
 			if (temp == 1)
 			{

@@ -209,6 +209,12 @@ public class MenuTests
 			Assert.Contains("Coin = 32500", o);
 			Assert.Contains("Times = 2", o);
 			Assert.Contains("UI (hidden)", s.Guest("show LoginReward"));
+			// Back a month later on the same day number: the streak starts again.
+			System.DateTime monthAgo = System.DateTime.Today.AddMonths(-1);
+			Pref(s, "ints", "168168122Day", monthAgo.Day);
+			Pref(s, "ints", "168168122Month", monthAgo.Month);
+			Pref(s, "ints", "168168122Year", monthAgo.Year);
+			Assert.Contains("cell1 [UITexture] texture=CellChange", s.Guest("show cell1"));
 		}
 	}
 
@@ -263,7 +269,7 @@ public class MenuTests
 	/// </summary>
 	static void Away(Session s, long seconds)
 	{
-		long now = (System.DateTime.UtcNow.ToLocalTime().Ticks - 621355968000000000) / 10000000;
+		long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		Pref(s, "strings", "m_WantGameTime", (now - seconds).ToString());
 	}
 
