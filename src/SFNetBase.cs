@@ -327,7 +327,7 @@ public class SFNetBase : MonoBehaviour
 
     public static long UnixTime()
     {
-        long unixTime = (DateTime.UtcNow.ToLocalTime().Ticks - 621355968000000000)/10000000;
+        long unixTime = (DateTime.UtcNow.Ticks - 621355968000000000)/10000000;
         return unixTime;
     }
 
