@@ -26,7 +26,7 @@ public class LuckDrawClick : MonoBehaviour
 	ShowConfirmWindow MyConfirmWin;
 	UITexture TipTexture;
 	/// <summary>
-	/// Denominator of the grand prize odds, cached from grandPrix when Start runs.
+	/// The first grand prize's draw count, cached from grandPrix when Start runs.
 	/// </summary>
 	private static int drawTimer = 0;
 	public static LuckSceneManager.GrandPrix grandPrix;
@@ -123,7 +123,7 @@ public class LuckDrawClick : MonoBehaviour
 			}
 			else
 			{
-				LuckTry(drawTimer);
+				LuckTry(grandPrix.DrawTimer);
 			}
 		}
 	}
