@@ -123,10 +123,9 @@ public class SetWhenLogin : MonoBehaviour {
 				ClientStaticArray.PetsStage[int.Parse(id) - 1] = playerpet[i]["experience"].ToString();
 				ClientStaticArray.PetSpirit[int.Parse(id) - 1] = playerpet[i]["cur_power"].ToString();
 				ClientStaticArray.PetPrice[int.Parse(id) - 1]= "P0";
-				// The choice is the pet's position in the server list plus one, not its petId.
 				if(playerpet[i]["isUsed"].ToString() == "1"){
-					MarketItem.PetChoice = i+1;
-					MarketItem.PetShowChoice = i+1;
+					MarketItem.PetChoice = int.Parse(id);
+					MarketItem.PetShowChoice = int.Parse(id);
 				}
 			}
 		}else{
@@ -151,8 +150,8 @@ public class SetWhenLogin : MonoBehaviour {
 			ClientStaticArray.ChaPrice[int.Parse(id) - 1]= "P0";
 			
 			if(playerHero[i]["isUse"].ToString() == "1"){
-				MarketItem.ChaChoice = i+1;
-				MarketItem.AnimChoice = i+1;
+				MarketItem.ChaChoice = int.Parse(id);
+				MarketItem.AnimChoice = int.Parse(id);
 			}
 		}
 		
