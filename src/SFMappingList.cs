@@ -18,6 +18,10 @@ public class SFMappingList : MonoBehaviour {
 
 	private void SFInitialize()
 	{
+		for (int i = 0; i < m_Hero.Length; i++)
+		{
+			m_Hero[i] = gameObject.AddComponent<SFHeroData>();
+		}
 		XiaoY();
 		ZhaoYun();
 		GuanYu();
@@ -50,7 +54,8 @@ public class SFMappingList : MonoBehaviour {
 		for (int i = 0; i < list.Length; i++)
 		{
 			int id = list[i].id;
-			
+			m_PlayerHeroList[i] = gameObject.AddComponent<SFHeroData>();
+			m_PlayerHeroList[i].m_Model = new string[list[i].modelList.Length];
 			m_PlayerHeroList[i].m_HeroName = m_Hero[id].m_HeroName;
 			m_PlayerHeroList[i].m_ModelSelect = m_Hero[id].m_Model[list[i].modelUsingID];
 			m_PlayerHeroList[i].m_Level = list[i].level;
@@ -78,7 +83,7 @@ public class SFMappingList : MonoBehaviour {
 
 	private void XiaoY()
 	{
-		m_Hero[0].name = "XY";
+		m_Hero[0].m_HeroName = "XY";
 		// Index 0 is the default model with an empty name, and index 1 is the alternate one.
 		string[] Model = new string[2]{"", "XS"};
 		m_Hero[0].m_Model = Model;
@@ -86,35 +91,35 @@ public class SFMappingList : MonoBehaviour {
 
 	private void ZhaoYun()
 	{
-		m_Hero[1].name = "ZY";
+		m_Hero[1].m_HeroName = "ZY";
 		string[] Model = new string[2]{"", "DG"};
 		m_Hero[1].m_Model = Model;
 	}
 
 	private void GuanYu()
 	{
-		m_Hero[2].name = "GY";
+		m_Hero[2].m_HeroName = "GY";
 		string[] Model = new string[2]{"", "SJ"};
 		m_Hero[2].m_Model = Model;
 	}
 
 	private void ZhangFei()
 	{
-		m_Hero[3].name = "ZF";
+		m_Hero[3].m_HeroName = "ZF";
 		string[] Model = new string[2]{"", "MK"};
 		m_Hero[3].m_Model = Model;
 	}
 
 	private void DiaoChan()
 	{
-		m_Hero[4].name = "DC";
+		m_Hero[4].m_HeroName = "DC";
 		string[] Model = new string[2]{"", "HGF"};
 		m_Hero[4].m_Model = Model;
 	}
 
 	private void LvBu()
 	{
-		m_Hero[5].name = "LB";
+		m_Hero[5].m_HeroName = "LB";
 		string[] Model = new string[2]{"", "DS" };
 		m_Hero[5].m_Model = Model;
 	}
