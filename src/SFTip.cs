@@ -45,7 +45,11 @@ public class SFTip : MonoBehaviour
 	{
 		text = GetComponent<GUIText>();
 		// Random.Range on ints excludes the maximum, so the index runs from 0 to Length-1.
-		text.text = TipEN[Random.Range(0,TipEN.Length)];
+		if (Tips == null)
+		{
+			EN();
+		}
+		text.text = Tips[Random.Range(0,Tips.Length)];
 	}
 
 

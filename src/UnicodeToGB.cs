@@ -19,8 +19,9 @@ public	class UnicodeToGB
 				for(int i=1;i<strlist.Length;i++)
 				{
 					//将unicode字符转为10进制整数，然后转为char中文字符
-					int charnum = System.Convert.ToInt32(strlist[i], 16);
+					int charnum = System.Convert.ToInt32(strlist[i].Substring(0, Math.Min(4, strlist[i].Length)), 16);
 					sb.Append((char)charnum);
+					sb.Append(strlist[i].Substring(Math.Min(4, strlist[i].Length)));
 				}
 			}
 			catch (FormatException)

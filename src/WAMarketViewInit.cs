@@ -102,8 +102,8 @@ public class WAMarketViewInit : MonoBehaviour {
         Thisone.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(num, boxname);
         // The item matches when mIndex and the owned entry give the same string.
         if (boxname.Equals("WepBox") && mIndex.ToString().Equals(ClientStaticArray.WepOwn[num-1].ToString())) {
-          // In full rows, a weapon match calls InvokeAfterTime on that tile.
-          Thisone.GetComponent<WASpriteChange>().InvokeAfterTime();
+          // In full rows, the matching weapon tile is kept in WepSC too.
+          WepSC = Thisone.GetComponent<WASpriteChange>();
         } else if (boxname.Equals("ArmBox") && mIndex.ToString().Equals(ClientStaticArray.ArmOwn[num-1].ToString())) {
           // The matching armour tile is kept so GetWASpriteChange can return it.
           ArmSC = Thisone.GetComponent<WASpriteChange>();
