@@ -23,14 +23,14 @@ public class DontDestroyManager : MonoBehaviour {
 		{
 			ManagerClone = Instantiate(EventManager, transform.position, transform.rotation) as GameObject;
 			IsHaveEventManager = true;
+			DontDestroyOnLoad(ManagerClone);
 		}
 		if(!IsHaveCallBack)
 		{
 			CallBackClone = Instantiate(CallBack, transform.position, transform.rotation) as GameObject;
 			IsHaveCallBack = true;
+			DontDestroyOnLoad(CallBackClone);
 		}
 		
-		DontDestroyOnLoad(CallBackClone);
-		DontDestroyOnLoad(ManagerClone);
 	}
 }

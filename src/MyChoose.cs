@@ -40,7 +40,6 @@ public class MyChoose : MonoBehaviour {
         if (OtherChoose.EndCountdown)
         {
             OtherChoose.EndCountdown = false;
-            CanBeChose = true;
 
             // The result is shown after one second.
             Invoke("CalResult", 1f);
@@ -98,6 +97,7 @@ public class MyChoose : MonoBehaviour {
 
     public void CalResult()
     {
+        CanBeChose = true;
         int mci = (int)mChoose;
         Debug.Log("我出：" + mci + "   对手出：" + other);
 

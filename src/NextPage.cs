@@ -22,6 +22,7 @@ public class NextPage : MonoBehaviour
     private static NextPage nPage;
     void Awake()
     {
+        nPage = this;
         if (info.name.Equals("WeiboPanelInfo"))
         {
             WeiboScript = info.GetComponent<WeiboInfo>();

@@ -13,13 +13,13 @@ public class SetMyAvatar : MonoBehaviour {
 	}
 
 		/// <summary>
-		/// The texture is kept in a local, so the result is discarded.
+		/// The texture is kept in tex.
 		/// </summary>
 		public IEnumerator SetMine(string user_avatar_url)
 		{
 		WWW date = new WWW(user_avatar_url);
 		yield return date;
-		Texture2D tex = date.texture;
+		tex = date.texture;
 
 
 	}

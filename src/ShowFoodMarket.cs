@@ -36,8 +36,8 @@ public class ShowFoodMarket : MonoBehaviour {
 		food.duration = mDuration;
 		food.ResetToBeginning();
 		food.PlayForward();
-		// The delay equals only the duration, not FoodDelay plus the duration.
-		Invoke("SetMyActive",mDuration);
+		// The window is hidden once FoodDelay and the duration have both elapsed.
+		Invoke("SetMyActive",FoodDelay + mDuration);
 		
 		
 	}
