@@ -115,7 +115,7 @@ public class SFNewSceneMaker : MonoBehaviour
 		{
             // Boss test mode skips the difficulty tiers and uses the whole boss array as the piece
             // cycle.
-            LandStuff = BossLand;
+            LandStuff = (GameObject[])BossLand.Clone();
 			Vector3 themePos = transform.position;
 			themePos.z = 0;
 
@@ -126,6 +126,8 @@ public class SFNewSceneMaker : MonoBehaviour
 					m_ThemeIndex = i;
 				}
 			}
+			// The background again, of the theme now set.
+			CreateBG();
 
 
 			CallTheBoss(themePos);

@@ -180,7 +180,7 @@ public class SFRunScene : MonoBehaviour {
 	{
 		if(!isLandTest)
 		{
-			LandStuff = LandCashe;
+			LandCashe.CopyTo(LandStuff, 0);
 		}else
 		{
 			for(int i =0;i<LandStuff.Length;i++)
@@ -198,8 +198,7 @@ public class SFRunScene : MonoBehaviour {
 	int replaceIndex;
 	
 	/// <summary>
-	/// Shuffles in place, but the upper bound excludes the last index, so the last piece never
-	/// moves and earlier ones never reach it.
+	/// Shuffles in place.
 	/// </summary>
 	GameObject[] LandStuffSerialize(GameObject[] array)
 	{
@@ -207,7 +206,7 @@ public class SFRunScene : MonoBehaviour {
 		for(int i=0;i<array.Length-1;i++)
 		{
 			GameObject buff =  array[i];
-			replaceIndex = Random.Range(i,array.Length-1);
+			replaceIndex = Random.Range(i,array.Length);
 			
 			array[i] = array[replaceIndex];
 			array[replaceIndex] = buff;

@@ -111,11 +111,12 @@ using UnityEngine;
             }
             if (!BossTestMode)//不是在测试模式
             {
-                // Switches to the normal pieces that LoadFirstThemeScene loaded; isNew makes
-                // CreateLand start at a random piece.
+                // Switches to the current theme's normal pieces (after a boss the cache holds start
+                // pieces, so they are loaded here); isNew makes CreateLand start at a random piece.
                 if (distance > 30 && distance < 60 && m_difficulty != Difficultty.normal)
                 {
                     m_difficulty = Difficultty.normal;
+                    LoadNextSceneCashe();
                     isNew = true;
                     // After this both fields point to one array, so a later LoadNextSceneCashe
                     // also changes the pieces CreateLand uses.
@@ -202,7 +203,7 @@ using UnityEngine;
             for (int i = 0; i < array.Length - 1; i++)
             {
                 int swap = array[i];
-                replaceIndex = UnityEngine.Random.Range(i, array.Length - 1);
+                replaceIndex = UnityEngine.Random.Range(i, array.Length);
                 array[i] = array[replaceIndex];
                 array[replaceIndex] = swap;
             }

@@ -103,9 +103,10 @@ public class SFTestSceneMaker : MonoBehaviour {
 
 
 	void Init(){
+        // Loaded in both modes: HadKOTheBoss sends it in after every win.
+        DZGameStart = Resources.Load("Prefabs/Tool/DZGameStart") as GameObject;
         if (!bossTestMode)
         {
-            DZGameStart = Resources.Load("Prefabs/Tool/DZGameStart") as GameObject;
             Instantiate(DZGameStart,SFGameManager.Manager().GetStartPos()+Vector3.right*3,Quaternion.identity);
             m_cameraStartPos = Camera.main.transform.position;
         }
@@ -113,6 +114,7 @@ public class SFTestSceneMaker : MonoBehaviour {
         {
             // Boss test mode starts directly on the boss ground of the named theme.
             LandStuff = BossLand;
+            m_DifficultyIndex = 3;
             Vector3 bossCreatPos = transform.position;
 			bossCreatPos.z = 0;
             // If no theme name matches, m_ThemeIndex stays 0.
@@ -234,8 +236,8 @@ public class SFTestSceneMaker : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Reshuffles the chosen set in place, so the same array gives a new order each time it is
-	/// picked.
+	/// Reshuffles a copy of the chosen set, so each pick gives a new order and the loaders can
+	/// fill the sets of the next theme while these pieces are still in use.
 	/// </summary>
 	void UpLoadLandStuff(){
 		switch(m_DifficultyIndex){
@@ -244,6 +246,7 @@ public class SFTestSceneMaker : MonoBehaviour {
 			case 2: LandStuff = DifficultLand;break;
 			case 3: LandStuff = BossLand;break;
 		}
+		LandStuff = (GameObject[])LandStuff.Clone();
 		LandStuffSerialize(LandStuff);
 		Resources.UnloadUnusedAssets();
     }
@@ -382,14 +385,10 @@ public class SFTestSceneMaker : MonoBehaviour {
 
 	}
 
-	/// <summary>
-	/// Random.Range with ints excludes its upper bound, so the last element is never chosen as a
-	/// swap target.
-	/// </summary>
 	GameObject[] LandStuffSerialize(GameObject[] array){
 		for(int i=0;i<array.Length-1;i++){
 			GameObject str = array[i];
-			replaceIndex = Random.Range(i,array.Length-1);
+			replaceIndex = Random.Range(i,array.Length);
 			array[i] = array[replaceIndex];
 			array[replaceIndex] = str; 
 		}

@@ -190,6 +190,8 @@ public static partial class Prefabs
 		GameObject go = Build.Obj(path.Substring(path.LastIndexOf('/') + 1));
 		SFRoad road = go.AddComponent<SFRoad>();
 		road.FinalLand = Build.Obj("FinalLand", go, RoadLength, 0).transform;
+		// The piece's art, by its theme.
+		Build.Obj(parts[1], go);
 		// The boss ground is a row of tiles, so ICE's punch cracks (and drops) only the one ahead.
 		int tiles = tier == "boss" ? 20 : 1;
 		float w0 = (RoadLength + 2.54f) / tiles;
