@@ -88,6 +88,7 @@ public class SFCharactor : MonoBehaviour {
 	private int maxHealth;
 	private bool hadJump = false;
 	private bool isGrounded = false;
+	private bool onGround;
 	private float rampageStartTime;
 	private RaycastHit2D hit;
 	private int frameNum;
@@ -175,7 +176,38 @@ public class SFCharactor : MonoBehaviour {
 			{
 				SFGameManager.Manager().ActiveFlyingRoad();
 			}
+
+			// The jump input is read once per rendered frame, on the ground contact the last
+			// physics step found; a paused game runs no physics step, so it starts no jump.
+			if(onGround && Time.timeScale > 0 && Input.touchCount > 0)
+			{
+				for(int i=0; i<Input.touchCount; i++)
+				{
+					Vector3 position = Input.GetTouch(i).position;
+					// Touches on the left side of the screen are left for other controls.
+					if(Input.GetTouch(i).phase == TouchPhase.Began && !SFTouchSystem.OnTouchLeft(position))
+					{
+						Jump();
+						if(m_theBeauty)
+							m_theBeauty.Jump();
+					}
+				}
+			}
+			
+			// Mouse jumping is handled only in the Windows editor.
+			if(onGround && Time.timeScale > 0 && Application.platform == RuntimePlatform.WindowsEditor && Input.GetMouseButtonDown(0)) 
+			{
+				Jump();
+			if(m_theBeauty)	
+				m_theBeauty.Jump();	
+			}
 		}
+	}
+
+	void FixedUpdate()
+	{
+		// Each physics step finds the ground contact afresh in OnCollisionStay2D.
+		onGround = false;
 	}
 
 	public virtual void Skill()
@@ -472,9 +504,8 @@ public class SFCharactor : MonoBehaviour {
 		if(m_state != State.Over)
 		{
 			Vector3 position = transform.position;
-			// Eases x toward the camera offset by one fixed timestep fraction each frame. It runs
-			// in Update, so the rate does not match frame time.
-			position.x = Mathf.Lerp(position.x, Camera.main.transform.position.x - distanceToCamera, Time.fixedDeltaTime);
+			// Eases x toward the camera offset by the frame time's fraction each frame.
+			position.x = Mathf.Lerp(position.x, Camera.main.transform.position.x - distanceToCamera, Time.deltaTime);
 			transform.position = position;
 		}
 	}
@@ -509,7 +540,9 @@ public class SFCharactor : MonoBehaviour {
 		if(m_state != State.Over)
 		{
 			isUnderAttack = false;
-			m_state = State.Normal;
+			// A capture is left to BreakFree.
+			if(m_state != State.BeCapture)
+				m_state = State.Normal;
 			m_Face.Normal();
 			Color c = sprite.color;
 			c.a = 1f;
@@ -957,10 +990,11 @@ public class SFCharactor : MonoBehaviour {
 
 	void OnCollisionStay2D(Collision2D other)
 	{
-		// Landing logic driven by physics contact. It also reads the jump input here, so jumps
-		// only start while touching the ground.
+		// Landing logic driven by physics contact. The contact it finds lets Update start a jump,
+		// so jumps only start while touching the ground.
 		if(other.gameObject.layer == groundlayer)
 		{
+			onGround = true;
 			if(rigidbody2D.velocity.y <= 0.1f)
 			{
 				hadJump = false;
@@ -979,29 +1013,6 @@ public class SFCharactor : MonoBehaviour {
 							m_theBeauty.Run();
 					}
 				}
-			}
-
-			if(Input.touchCount > 0)
-			{
-				for(int i=0; i<Input.touchCount; i++)
-				{
-					Vector3 position = Input.GetTouch(i).position;
-					// Touches on the left side of the screen are left for other controls.
-					if(Input.GetTouch(i).phase == TouchPhase.Began && !SFTouchSystem.OnTouchLeft(position))
-					{
-						Jump();
-						if(m_theBeauty)
-							m_theBeauty.Jump();
-					}
-				}
-			}
-			
-			// Mouse jumping is handled only in the Windows editor.
-			if(Application.platform == RuntimePlatform.WindowsEditor && Input.GetMouseButtonDown(0)) 
-			{
-				Jump();
-			if(m_theBeauty)	
-				m_theBeauty.Jump();	
 			}
 		}
 	}

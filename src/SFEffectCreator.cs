@@ -56,6 +56,8 @@ public class SFEffectCreator : MonoBehaviour {
 		KOEffect = Resources.Load("Effect/KO") as GameObject;
 		BombBoomEffect = Resources.Load("Effect/BombBoom") as GameObject;		
 		SlashEffect = Resources.Load("Effect/CFXM_SmallExplosionAlt") as GameObject;
+		CoinEffect = Resources.Load("Effect/Coin") as GameObject;
+		HeartEffect = Resources.Load("Effect/Heart") as GameObject;
 		
 		m_EffectCreator = this.GetComponent<SFEffectCreator>();
 	}
@@ -65,8 +67,6 @@ public class SFEffectCreator : MonoBehaviour {
 	}
 	
 	public void GetCoinEffect(Vector3 pos){
-		// CoinEffect and HeartEffect are never loaded in Start, so these two pass a null prefab to
-		// Instantiate.
 		Instantiate(CoinEffect,pos,Camera.main.transform.rotation);
 	}
 	

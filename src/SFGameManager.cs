@@ -387,6 +387,7 @@ public class SFGameManager : MonoBehaviour
 		m_Score = score/3;
 		m_Coin = coin;
 		KoList = kolist;
+		koNum = kolist != null ? kolist.Length : 0;
 		m_Dist = dist;
 		m_Diamond = diamond;
 	}

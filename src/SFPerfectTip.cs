@@ -16,6 +16,7 @@ public class SFPerfectTip : MonoBehaviour {
         render = GetComponentsInChildren<SpriteRenderer>();
         Color color = render[0].color;
         color.a = 1; //恢复其alpha值
+        render[0].color = color;
         time = Time.time;
     }
 

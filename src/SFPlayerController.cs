@@ -76,8 +76,7 @@ public class SFPlayerController : SFTouchSystem
                         Vector3 screenPos = Input.GetTouch(i).position;
                         if (Input.GetTouch(i).phase == TouchPhase.Began)
                         {
-                            // A touch that starts on the stop button still goes on to the rampage
-                            // and side checks below.
+                            // A touch that starts on the stop button only pauses.
                             if (OnTouch(ButtonStop, screenPos))
                             {
                                 if (Time.timeScale > 0)
@@ -85,7 +84,7 @@ public class SFPlayerController : SFTouchSystem
                                     SFGameManager.Manager().GameStop();
                                 }
                             }
-                            if (OnTouch(ButtonBoom, screenPos))
+                            else if (OnTouch(ButtonBoom, screenPos))
                             {
                                 SFButtonTouchEffect.GetManager().TouchEffect(ButtonBoom.transform.position, Vector3.one).transform.parent = ButtonBoom.transform;
                                 Player.SendMessage("Rampage");

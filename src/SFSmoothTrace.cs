@@ -7,7 +7,7 @@ public class SFSmoothTrace : MonoBehaviour {
 	public Transform Target;
 	// Use this for initialization
 	void Start () {
-		transform.rotation=Quaternion.Euler(0,0,ConvertAngle());
+		transform.rotation=Quaternion.Euler(0,0,-ConvertAngle());
 	}
 	
 	// Update is called once per frame

@@ -119,6 +119,11 @@ public class RunTests
 			o = s.Play("tap Guest", "wait 1", "load Scene", "wait 22", "show ReviveMenu", "show Main Camera", "wait 1", "show Main Camera");
 			Assert.Contains("ReviveMenu [SFRevieManue]", o);
 			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
+			// Past 500, faster: hurt, the hero is caught within his 2 s of hurt, and their end leaves him caught.
+			o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }.Concat(Session.Times(450, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
+				.Concat(new[] { "wait 5.1", "show BreakFreeBar(Clone)", "show Main Camera", "wait 1", "show Main Camera" }).ToArray());
+			Assert.Contains("BreakFreeBar(Clone) [", o);
+			Assert.Equal(Pos(o, "Main Camera")[0], Pos(o, "Main Camera", 1)[0]);
 		}
 	}
 
@@ -139,7 +144,7 @@ public class RunTests
 				.Concat(Session.Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
 				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
 				.Concat(Session.Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
-				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar",
+				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show", "show BGCandy(Clone)", "show DistBar",
 					"load Run", "wait 4", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show SprizeLight(Clone)" }).ToArray());
 			Assert.Contains("NW(Clone) [", o);
 			Assert.Contains("\nBoss [SpriteRenderer", o);
@@ -149,6 +154,8 @@ public class RunTests
 			Assert.Contains("SpaceTimeDoor(Clone)", o);
 			Assert.Contains("BossLifeBar (hidden)", o);
 			Assert.Contains("BGCandy(Clone)", o);
+			// The next theme's pieces, loaded after the knock-out, wait for its door: no boss ground of it.
+			Assert.DoesNotMatch(@"\nboss\d\(Clone\) \[SFRoad\][^\n]*\n(  [^\n]*\n)*  Candy ", o);
 			Assert.Contains("DistBar [SFDistBar]", o);
 			// Ended in Run (as after the last boss), the prize pops up on Score.
 			Assert.Contains("SprizeLight(Clone) []", o);
@@ -235,6 +242,11 @@ public class RunTests
 			Assert.Contains("SpaceTimeDoor(Clone) [", o);
 			Assert.Contains("StopPanel [SFStopPanel]", o);
 			Assert.Contains("scene Score", o);
+			// 500 on from the first door the next theme loads: until its door is passed (its
+			// background), the road goes on with the pieces of the theme it loaded last.
+			o = s.Play(new[] { "tap Guest", "wait 1", "load Run" }.Concat(Session.Times(570, "tap 800 300", "wait 0.1")).Append("show").ToArray());
+			Assert.Contains("BGCandy(Clone)", o);
+			Assert.DoesNotContain("  Candy [", o);
 		}
 	}
 }
