@@ -19,11 +19,13 @@ public class SFNightWalker : SFBoss
     float spawTime;
     public override void MissAttackBehaviour(int missTimes)
     {
-        // Checks go in rising order so the highest threshold reached sets skillType.
+        // Checks go in rising order so the highest threshold reached sets skillType; a chosen
+        // skill starts from its run to the camera.
         if (missTimes > 1)
         {
             skillType = 1;
             wanted_state = State.SpecialFronAttack;
+            ActionState = 0;
             if (missTimes > 3)
             {
                 skillType = 2;

@@ -110,7 +110,8 @@ public class AfterRunTests
 			s.Play(SignIn);
 			string o = s.Play(Then(SignIn, "load Scene")
 				.Concat(Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
-				.Concat(Times(40, "tap 800 300", "swipe HitChecker 300 0", "wait 0.5"))
+				.Concat(Times(64, "tap 800 300", "swipe HitChecker 300 0", "wait 0.5"))
+				.Concat(new[] { "wait 1.85", "tap 800 300", "wait 2.5" }).Concat(Times(6, "tap 800 300", "swipe HitChecker 300 0", "wait 0.5"))
 				.Concat(Times(550, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.2"))
 				.Concat(Times(700, "tap ReviveMenu/Revive", "tap 800 300", "swipe HitChecker 300 0", "wait 0.3"))
 				.Concat(new[] { "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show", "tap SprizeButton(Clone)", "wait 0.5", "show" }).ToArray());

@@ -133,17 +133,21 @@ public class RunTests
 			Assert.True(Pos(o, "XY(Clone)")[1] > 0);
 			Assert.Single(Regex.Matches(o, "  Enemy \\["));
 			// An account (diamonds for revives) runs on, jumping and shooting, to the boss distance,
-			// then hops until it lands on the boss's head: show time, when each swipe across the boss
-			// hits it, until it is down.
+			// then hops over the spikes: the spike skill, ended as a miss, is chosen again and spikes
+			// again. Landed, one jump falls on the boss's head as it runs in from behind: show time,
+			// when each swipe across the boss hits it, until it is down.
+			string[] hop = { "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5" };
 			o = s.Play(new[] { "tap SignInWeibo", "wait 2", "load Scene" }
 				.Concat(Session.Times(560, "tap ReviveMenu/Revive", "tap 800 300", "wait 0.1"))
 				.Concat(new[] { "show NW(Clone)", "show Boss", "show BossLifeBar" })
-				.Concat(Session.Times(40, "tap 800 300", "swipe HitChecker 300 0", "show Main Camera/PopNum(Clone)", "wait 0.5"))
+				.Concat(Session.Times(40, hop)).Concat(new[] { "show m_Tine(Clone)" }).Concat(Session.Times(24, hop))
+				.Concat(new[] { "wait 1.85", "tap 800 300", "wait 2.5" }).Concat(Session.Times(6, hop))
 				.Concat(new[] { "show ShowTime", "show SpaceTimeDoor(Clone)", "show BossLifeBar", "wait 4", "show BGCandy(Clone)", "show DistBar",
 					"load Run", "wait 4", "tap Controller/ButtonStop", "tap StopPanel/OnceMore", "wait 0.5", "show SprizeLight(Clone)" }).ToArray());
 			Assert.Contains("NW(Clone) [", o);
 			Assert.Contains("\nBoss [SpriteRenderer", o);
 			Assert.Contains("BossLifeBar [SFBossLifeBar]", o);
+			Assert.Contains("\nm_Tine(Clone) [", o);
 			Assert.Contains("\nShowTime [SpriteRenderer", o);
 			Assert.Contains("PopNum(Clone) [UILabel] text=\"2 HIT\"", o);
 			Assert.Contains("SpaceTimeDoor(Clone)", o);
