@@ -351,7 +351,7 @@ public class SFBoss : SFHealth {
     public void TurnLeft()
     {
         Vector3 _scale = transform.localScale;
-        _scale.x = -1f * transform.localScale.x;
+        _scale.x = -1f * Mathf.Abs(transform.localScale.x);
         transform.localScale = _scale;
     }
     public void TurnRight()

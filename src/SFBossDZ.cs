@@ -268,7 +268,8 @@ public class SFBossDZ : SFBoss
 		
 		wanted_state = State.FrontAttack;
 		// The boss keeps level speed minus 0.5, so the player gains on it; once within 1 unit,
-		// running is set and the next frame falls back to behind-attack.
+		// running is set and the next frame falls back to behind-attack, the skill starting over
+		// from its run-in step next time.
 		if(!running)
 		{
 			if(transform.position.x - Player.position.x>1.0f)
@@ -284,6 +285,8 @@ public class SFBossDZ : SFBoss
 		{
 			m_state = State.BehindAttack;
 			Miss();
+			ActionState = 0;
+			running = false;
 		}
 		transform.Translate(Vector3.right*Time.deltaTime*speed);
 	}

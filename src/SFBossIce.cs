@@ -108,6 +108,7 @@ public class SFBossIce : SFBoss {
 			if(snowBallState == 2)
 			{
 				skillType = 3;
+				snowBallState = 0;
 				return;
 			}
 			if((transform.position.x - Camera.main.transform.position.x)>3.5)
@@ -178,6 +179,7 @@ public class SFBossIce : SFBoss {
 			{
 				m_state = State.BehindAttack;
 				HitTheTarget();
+				scape = false;
 			}
 		}
 	}

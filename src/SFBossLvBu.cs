@@ -117,7 +117,8 @@ public class SFBossLvBu : SFBoss
 			{
 				// Every 1.25 seconds: shots 0..2 fire singly, then paired volleys, then three-shot
 				// patterns; attakTimes goes up per shot, so the bands are crossed mid-volley.
-				// After more than 15 shots the boss returns to behind-attack.
+				// After more than 15 shots the boss returns to behind-attack, the count starting
+				// over for the next volley.
 				if (attakTimes < 3)
 				{
 					SpawnArmo (transform.position);
@@ -143,6 +144,7 @@ public class SFBossLvBu : SFBoss
 				else
 				{
 					m_state = State.BehindAttack;
+					attakTimes = 0;
 				}
 			}
 		}

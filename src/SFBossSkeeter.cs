@@ -92,6 +92,7 @@ public class SFBossSkeeter : SFBoss
                 if (transform.position.y >= 1.9f)
                 {
                     Stage = 2;
+                    lockTime = Time.time;
                 }
                 break;
             case 2:
@@ -159,7 +160,7 @@ public class SFBossSkeeter : SFBoss
     }
     void FlyAttack()
     {
-        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Attack"))
+        if (!anim.GetCurrentAnimatorStateInfo(0).IsName("Attack"))
         {
             anim.Play("Attack");
         }

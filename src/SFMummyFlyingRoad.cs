@@ -14,6 +14,7 @@ public class SFMummyFlyingRoad : MonoBehaviour {
 		Player=SFGameManager.Manager().GetPlayerObj();
 		angle=Random.Range(0,180);
 		rigidbody2D.gravityScale=0;
+		time=Time.time;
 	}
 	
 	// Update is called once per frame
@@ -37,7 +38,7 @@ public class SFMummyFlyingRoad : MonoBehaviour {
 				FallDown=true;
 			}
 		}
-		// time is never assigned, so this compares against zero.
+		// 0.2 seconds after it is made the platform stops bobbing and is no longer kinematic.
 		if (Time.time-time>0.2f) {
 				rigidbody2D.isKinematic=false;
 				FallDown=true;
