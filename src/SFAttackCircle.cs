@@ -50,9 +50,8 @@ public class SFAttackCircle : SFRampageBase
     {
         if (other.tag == sTag)
         {
-            // The entry hit passes a float 20, separate from Damage, so SetDamage does not change
-            // it.
-            other.gameObject.SendMessage("UnderAttack", 20f, SendMessageOptions.DontRequireReceiver);
+            // The entry hit passes 20, separate from Damage, so SetDamage does not change it.
+            other.gameObject.SendMessage("UnderAttack", 20, SendMessageOptions.DontRequireReceiver);
             SFEffectCreator.GetSingleTone().GetSmokeEffect(other.transform.position);
         }
     }

@@ -55,6 +55,7 @@ public class SFBossMummy : SFBoss
 			{
 				wanted_state = State.SpecialFronAttack;
 				skillType = 2;
+				beAttackTimes = 0;
 			}
 			else
 			{

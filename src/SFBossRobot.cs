@@ -186,9 +186,8 @@ public class SFBossRobot : SFBoss
 
     void Shoot(int direct)
     {
-        // Integer Range excludes the max, so the last array element is never picked; an array of
-        // one always picks index 0.
-        int i = UnityEngine.Random.Range(0, m_Watermelon.Length - 1);
+        // Integer Range excludes the max, so any element may be picked.
+        int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
         GameObject obj = m_Watermelon[i];
         GameObject BarRampage = Instantiate(obj, attackPos.position, transform.rotation) as GameObject;
         BarRampage.GetComponent<SFWatermalone>().SetDirect(direct);
@@ -207,7 +206,7 @@ public class SFBossRobot : SFBoss
     {
 
         float distance = transform.position.x - Player.position.x;
-        int i = UnityEngine.Random.Range(0, m_Watermelon.Length - 1);
+        int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
         GameObject obj = m_Watermelon[i];
         GameObject BarRampage = Instantiate(obj, CannonPos.position, transform.rotation) as GameObject;
         BarRampage.GetComponent<SFWatermalone>().SetDirect(0);

@@ -24,7 +24,7 @@ public class SFFlower : SFCapturer
 	// Update is called once per frame
 	void Update () 
 	{
-		float dis = transform.position.x - Player.transform.position.x;
+		float dis = Mathf.Abs(transform.position.x - Player.transform.position.x);
 		
 		if (Player.transform.position.y - transform.position.y > 1.28)
 		{

@@ -25,7 +25,7 @@ public class SFIcicle : MonoBehaviour {
 		// Compares with the cached player object, not a tag.
 		if (other.gameObject==Player) {
 			SFGameManager.Manager().GetPlayerObj().GetComponent<SFCharactor>().UnderAttack(1);
-			audio.Play();
+			AudioSource.PlayClipAtPoint(audio.clip, transform.position);
 			SFEffectCreator.GetSingleTone().GetHitEffect(other.transform.position);
 			Destroy(gameObject);
 		}

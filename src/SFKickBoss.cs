@@ -145,7 +145,7 @@ public class SFKickBoss : SFTouchSystem
 
                     if (i == touchID)
                     {
-                        Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                        Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                         mousePos.z = -1;
                         LineTrail.transform.position = mousePos;
                     }

@@ -37,7 +37,7 @@ public class SFMissile : MonoBehaviour
 
 	private void Locking()
 	{
-		angle = Mathf.Lerp(angle, ConvertAngle(), Time.deltaTime * 12.0F);
+		angle = Mathf.LerpAngle(angle, ConvertAngle(), Time.deltaTime * 12.0F);
 		transform.rotation = Quaternion.Euler(0, 0, angle);
 	}
 

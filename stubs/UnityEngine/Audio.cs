@@ -25,5 +25,10 @@ namespace UnityEngine
 		{
 			isPlaying = false;
 		}
+
+		// Unity plays the clip from a new object at the point, gone when the clip ends; no sound here.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+		}
 	}
 }

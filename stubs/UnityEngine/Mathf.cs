@@ -53,6 +53,13 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+		// Lerp in degrees the short way round (the difference taken in -180..180).
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float delta = (b - a) - (float)Math.Floor((b - a) / 360f) * 360f;
+			return a + (delta > 180f ? delta - 360f : delta) * Clamp01(t);
+		}
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)
