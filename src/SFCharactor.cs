@@ -179,27 +179,30 @@ public class SFCharactor : MonoBehaviour {
 
 			// The jump input is read once per rendered frame, on the ground contact the last
 			// physics step found; a paused game runs no physics step, so it starts no jump.
-			if(onGround && Time.timeScale > 0 && Input.touchCount > 0)
+			if(onGround && Time.timeScale > 0)
 			{
-				for(int i=0; i<Input.touchCount; i++)
+				if(Input.touchCount > 0)
 				{
-					Vector3 position = Input.GetTouch(i).position;
-					// Touches on the left side of the screen are left for other controls.
-					if(Input.GetTouch(i).phase == TouchPhase.Began && !SFTouchSystem.OnTouchLeft(position))
+					for(int i=0; i<Input.touchCount; i++)
 					{
-						Jump();
-						if(m_theBeauty)
-							m_theBeauty.Jump();
+						Vector3 position = Input.GetTouch(i).position;
+						// Touches on the left side of the screen are left for other controls.
+						if(Input.GetTouch(i).phase == TouchPhase.Began && !SFTouchSystem.OnTouchLeft(position))
+						{
+							Jump();
+							if(m_theBeauty)
+								m_theBeauty.Jump();
+						}
 					}
 				}
-			}
 			
-			// Mouse jumping is handled only in the Windows editor.
-			if(onGround && Time.timeScale > 0 && Application.platform == RuntimePlatform.WindowsEditor && Input.GetMouseButtonDown(0)) 
-			{
-				Jump();
-			if(m_theBeauty)	
-				m_theBeauty.Jump();	
+				// Mouse jumping is handled only in the Windows editor.
+				if(Application.platform == RuntimePlatform.WindowsEditor && Input.GetMouseButtonDown(0)) 
+				{
+					Jump();
+				if(m_theBeauty)	
+					m_theBeauty.Jump();	
+				}
 			}
 		}
 	}

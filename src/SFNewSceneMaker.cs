@@ -103,7 +103,6 @@ public class SFNewSceneMaker : MonoBehaviour
         LoadBoss();
 
 		m_Maker = GetComponent<SFNewSceneMaker>();
-		CreateBG();
 
 		if(!bossTestMode)
 		{
@@ -126,12 +125,12 @@ public class SFNewSceneMaker : MonoBehaviour
 					m_ThemeIndex = i;
 				}
 			}
-			// The background again, of the theme now set.
-			CreateBG();
 
 
 			CallTheBoss(themePos);
 		}
+		// The background of the theme now set (boss test mode sets it just above).
+		CreateBG();
 	}
 	public static SFNewSceneMaker Maker()
 	{
