@@ -99,7 +99,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().UpdateWeapon();
 			else
-				GetProduct("generalProp", SFNetBase.PropID("Weapon", index), (int)TheNumberEleven.Weapon);
+				GetProduct("generalProp", SFNetBase.PropID("Weapon", index), (int)GeneralPropType.Weapon);
 			// A weapon market already built in this scene gets the new tile at once.
 			if(FindMyObject.Single() != null && FindMyObject.Single().WeaponViewInit.Grid.childCount > 0)
 				FindMyObject.Single().WeaponViewInit.AddBox(ClientStaticArray.WepOwn.Count, "WepBox");
@@ -110,7 +110,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().UpdateArmor();
 			else
-				GetProduct("generalProp", SFNetBase.PropID("Armor", index), (int)TheNumberEleven.Armor);
+				GetProduct("generalProp", SFNetBase.PropID("Armor", index), (int)GeneralPropType.Armor);
 			if(FindMyObject.Single() != null && FindMyObject.Single().ArmorViewInit.Grid.childCount > 0)
 				FindMyObject.Single().ArmorViewInit.AddBox(ClientStaticArray.ArmOwn.Count, "ArmBox");
 			break;
@@ -136,7 +136,7 @@ public class LuckdrawManager : MonoBehaviour
 			if(tourist)
 				SFLocalBase.GetSingle().BuyAAirplane(index);
 			else
-				GetProduct("generalProp", SFNetBase.PropID("Vehicle", index), (int)TheNumberEleven.AirCraft);
+				GetProduct("generalProp", SFNetBase.PropID("Vehicle", index), (int)GeneralPropType.AirCraft);
 			break;
 		}
 	}

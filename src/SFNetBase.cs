@@ -163,11 +163,11 @@ public class SFNetBase : MonoBehaviour
                 mb.BuyPetComplete();
                 break;
             case "generalProp":
-                if (generalPropType == (int)TheNumberEleven.Cloth)
+                if (generalPropType == (int)GeneralPropType.Cloth)
                 {
                     mb.BuyClothComplete();
                 }
-                if (generalPropType == (int)TheNumberEleven.AirCraft)
+                if (generalPropType == (int)GeneralPropType.AirCraft)
                 {
                     mb.BuyViticalComplete();
                 }

@@ -2,7 +2,7 @@
 /// Kinds of equipment ("generalProp") as the server numbers them: the generalPropType a purchase
 /// sends, and the "type" SetWhenLogin reads from the login reply.
 /// </summary>
-public enum TheNumberEleven {
+public enum GeneralPropType {
 	Cloth = 0,
 	Armor = 1,
 	Weapon = 2,
