@@ -14,12 +14,12 @@ public class SFLocalBase : MonoBehaviour
 	//airplanes
 	private int[] airIDList;
 	//characters
-	private int[] IDList;
+	private int[] heroIDList;
 	//weapon
 	private int[] WepIDList;
 	//armor
 	private int[] ArmIDList;
-	private string[]s_IDList;
+	private string[]clothPairList;
 	private string s_PetList = "PetList";
 	private string s_AirList = "AirList";
 	private string s_HeroList = "HeroList";
@@ -136,20 +136,17 @@ public class SFLocalBase : MonoBehaviour
 
 	string petList()
 	{
-		string _petlist = PlayerPrefs.GetString(s_PetList);
-		return _petlist;
+		return PlayerPrefs.GetString(s_PetList);
 	}
 
 	string petSpiritsList()
 	{
-		string _petSpiritlist = PlayerPrefs.GetString(s_PetSpiritList);
-		return _petSpiritlist;
+		return PlayerPrefs.GetString(s_PetSpiritList);
 	}
 
 	string petExperienceList()
 	{
-		string _petexperiencelist = PlayerPrefs.GetString(s_PetExperienceList);
-		return _petexperiencelist;
+		return PlayerPrefs.GetString(s_PetExperienceList);
 	}
 
 	public int GetPetChoseID()
@@ -196,8 +193,7 @@ public class SFLocalBase : MonoBehaviour
 
 	string airList()
 	{
-		string airlist = PlayerPrefs.GetString(s_AirList);
-		return airlist;
+		return PlayerPrefs.GetString(s_AirList);
 	}
 	
 	public int GetAirChoseID()
@@ -246,41 +242,39 @@ public class SFLocalBase : MonoBehaviour
 		if (!string.IsNullOrEmpty(str))
 		{
 			string[] strs = str.Split(new char[]{','});
-			IDList = new int[strs.Length];
-			for (int j = 0; j < IDList.Length; j++)
+			heroIDList = new int[strs.Length];
+			for (int j = 0; j < heroIDList.Length; j++)
 			{
-				IDList[j] = int.Parse(strs[j]);
+				heroIDList[j] = int.Parse(strs[j]);
 			}
 		}
-		return IDList;
+		return heroIDList;
 	}
 
 	public int[] GetHeroLevelList()
 	{
-		int[] IDList = null;
+		int[] levelList = null;
 		string str = heroLevelList();
 		if (!string.IsNullOrEmpty(str))
 		{
 			string[] strs = str.Split(new char[]{','});
-			IDList = new int[strs.Length];
-			for (int j = 0; j < IDList.Length; j++)
+			levelList = new int[strs.Length];
+			for (int j = 0; j < levelList.Length; j++)
 			{
-				IDList[j] = int.Parse(strs[j]);
+				levelList[j] = int.Parse(strs[j]);
 			}
 		}
-		return IDList;
+		return levelList;
 	}
 
 	string heroList()
 	{
-		string _herolist = PlayerPrefs.GetString(s_HeroList);
-		return _herolist;
+		return PlayerPrefs.GetString(s_HeroList);
 	}
 
 	string heroLevelList()
 	{
-		string _heroLevelList = PlayerPrefs.GetString(s_HeroLevelList);
-		return _heroLevelList;
+		return PlayerPrefs.GetString(s_HeroLevelList);
 	}
 
 	public int GetChoseHeroID()
@@ -332,8 +326,7 @@ public class SFLocalBase : MonoBehaviour
 	
 	string weaponList()
 	{
-		string _weaponlist = PlayerPrefs.GetString(s_WeaponList);
-		return _weaponlist;
+		return PlayerPrefs.GetString(s_WeaponList);
 	}
 	
 	public int GetChoseWeaponID()
@@ -380,8 +373,7 @@ public class SFLocalBase : MonoBehaviour
 	
 	string armorList()
 	{
-		string _armorlist = PlayerPrefs.GetString(s_ArmorList);
-		return _armorlist;
+		return PlayerPrefs.GetString(s_ArmorList);
 	}
 	
 	public int GetChoseArmorID()
@@ -405,19 +397,19 @@ public class SFLocalBase : MonoBehaviour
 	/// </summary>
 	public int GetHeart()
 	{
-		int temp = PlayerPrefs.GetInt (s_Heart);
-		if (temp <= 0) {
+		int heart = PlayerPrefs.GetInt (s_Heart);
+		if (heart <= 0) {
 			CalculateHeart();
 			SFEnergyTimer.GetTimer().Show();
 				} 
-		else if (temp < 5) {
-			temp += CalculateHeart();
-			print(temp);
-			if (temp>5) {
-				temp = 5;
+		else if (heart < 5) {
+			heart += CalculateHeart();
+			print(heart);
+			if (heart>5) {
+				heart = 5;
 			}
 				}
-		return temp;
+		return heart;
 	}
 
 	public void SetCoin(int coin)
@@ -465,19 +457,18 @@ public class SFLocalBase : MonoBehaviour
 		if (!string.IsNullOrEmpty(str))
 		{
 			string[] strs = str.Split(new char[]{','});
-			s_IDList = new string[strs.Length];
+			clothPairList = new string[strs.Length];
 			for (int j = 0; j < strs.Length; j++)
 			{
-				s_IDList[j] = strs[j];
+				clothPairList[j] = strs[j];
 			}
 		}
-		return s_IDList;
+		return clothPairList;
 	}
 	
 	string clothList()
 	{
-		string _clothlist = PlayerPrefs.GetString(s_ClothList);
-		return _clothlist;
+		return PlayerPrefs.GetString(s_ClothList);
 	}
 	
 	public int GetChoseClothID()
@@ -510,15 +501,15 @@ public class SFLocalBase : MonoBehaviour
 
 	int CalculateHeart()
 	{
-		long x = SFNetBase.UnixTime() - (long)GetWantGameTime();
+		long elapsed = SFNetBase.UnixTime() - GetWantGameTime();
 		// One heart per 120 seconds since the saved time, at most 5: 610 s gives 5, 250 s gives 2.
-		int y = (int)(x/120);
-		if (y>5)
+		int hearts = (int)(elapsed/120);
+		if (hearts>5)
 		{
-			y = 5;
+			hearts = 5;
 		}
-		print(x);
-		return y;
+		print(elapsed);
+		return hearts;
 	}
 
 	//Score
