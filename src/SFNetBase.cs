@@ -327,8 +327,7 @@ public class SFNetBase : MonoBehaviour
 
     public static long UnixTime()
     {
-        long unixTime = (DateTime.UtcNow.Ticks - 621355968000000000)/10000000;
-        return unixTime;
+        return (DateTime.UtcNow.Ticks - 621355968000000000)/TimeSpan.TicksPerSecond;
     }
 
     #region    Change Local Data
@@ -602,7 +601,7 @@ public class SFNetBase : MonoBehaviour
         if (heart <= 0)//如果 heart 为0  自动计算出对应的心数 等  计算心是否为 0
         {
             CalculateHeart();
-            m_WantGameTime = (long)GetManager().GetWantGameTime();//获得回去心表情的时间
+            m_WantGameTime = GetManager().GetWantGameTime();//获得回去心表情的时间
             SFEnergyTimer.GetTimer().Show();
         }
         if(heart < 5)
@@ -631,7 +630,7 @@ public class SFNetBase : MonoBehaviour
     //计算心数
     int CalculateHeart()
     {
-        long spaceTimes = UnixTime() - (long)GetWantGameTime();
+        long spaceTimes = UnixTime() - GetWantGameTime();
         int heartTimes = (int)(spaceTimes / 120);
         if (heartTimes > 5)
         {
