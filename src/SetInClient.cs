@@ -133,11 +133,11 @@ public class SetInClient : MonoBehaviour {
 		if(cloth != null){
 			for(int i = 0 ; i < cloth.Length ; i ++){
 				string[] info = cloth[i].Split('&');
-				int index1 = int.Parse(info[0]);
-				int index2 = int.Parse(info[1]);
-				string[] temp = ClientStaticArray.CloPrice[index1 - 1] as string[];
-				temp[index2 - 1] = "P0";
-				ClientStaticArray.CloPrice[index1 - 1] = temp;
+				int heroIndex = int.Parse(info[0]);
+				int clothIndex = int.Parse(info[1]);
+				string[] clothPrices = ClientStaticArray.CloPrice[heroIndex - 1] as string[];
+				clothPrices[clothIndex - 1] = "P0";
+				ClientStaticArray.CloPrice[heroIndex - 1] = clothPrices;
 			}
 		}
 	}
@@ -149,7 +149,7 @@ public class SetInClient : MonoBehaviour {
 
 		for(int i = 0 ;i < ClientStaticArray.PetsStage.Count ; i ++){
 			
-			string level = SetWhenLogin.GetPetStage((string)ClientStaticArray.PetsStage[i].ToString());
+			string level = SetWhenLogin.GetPetStage(ClientStaticArray.PetsStage[i].ToString());
 			list.Add(level);
 		}
 
@@ -159,7 +159,7 @@ public class SetInClient : MonoBehaviour {
 	private ArrayList GetPetStateArray(){
 		ArrayList list = new ArrayList();
 		for(int i = 0 ; i < ClientStaticArray.PetSpirit.Count ; i ++){
-			string state = GetPetState(((string)ClientStaticArray.PetSpirit[i].ToString())).ToString();							
+			string state = GetPetState(ClientStaticArray.PetSpirit[i].ToString()).ToString();							
 			list.Add(state);
 		}
 		return list;

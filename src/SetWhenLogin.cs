@@ -110,15 +110,15 @@ public class SetWhenLogin : MonoBehaviour {
 	private void UpdatePetData(){
 		JsonData playerpet = s_jd["data"]["pet"];
 		if(playerpet.Count != 0){
-			int num = 0;
+			int petCount = 0;
 			// Caps the loop at the shop size so extra server pets are ignored.
 			if((playerpet.Count > c_jd["PetMarket"].Count)){
-				num = c_jd["PetMarket"].Count;
+				petCount = c_jd["PetMarket"].Count;
 			}else{
-				num = playerpet.Count;
+				petCount = playerpet.Count;
 			}
 			
-			for(int i = 0 ; i < num; i ++){
+			for(int i = 0 ; i < petCount; i ++){
 				string id = playerpet[i]["petId"].ToString();
 				ClientStaticArray.PetsStage[int.Parse(id) - 1] = playerpet[i]["experience"].ToString();
 				ClientStaticArray.PetSpirit[int.Parse(id) - 1] = playerpet[i]["cur_power"].ToString();
@@ -213,13 +213,13 @@ public class SetWhenLogin : MonoBehaviour {
 			for(int i =0 ; i < CloID.Count ; i ++){
 				string[] clothInfo = GetMyClothIndexWithID(CloID[i]);
 				if(clothInfo[0] != null && clothInfo[0] != string.Empty){
-					int index1 = int.Parse(clothInfo[0]);
-					int index2 = int.Parse(clothInfo[1]);				
-					string[] temp = ClientStaticArray.CloPrice[index1 - 1] as string[];
+					int heroIndex = int.Parse(clothInfo[0]);
+					int clothIndex = int.Parse(clothInfo[1]);				
+					string[] clothPrices = ClientStaticArray.CloPrice[heroIndex - 1] as string[];
 					// Unlike SetInClient, the cloth index is used as stored, without subtracting
 					// one.
-					temp[index2] = "P0";
-					ClientStaticArray.CloPrice[index1 - 1] = temp;
+					clothPrices[clothIndex] = "P0";
+					ClientStaticArray.CloPrice[heroIndex - 1] = clothPrices;
 				}
 			}
 		}else{
@@ -234,9 +234,9 @@ public class SetWhenLogin : MonoBehaviour {
 	/// Returns the 1-based row of id in the idform table, or 0 when it is not found.
 	/// </summary>
 	private int GetMyIndexWithID(string market,string id){
-		JsonData temp = idform[market];
-		for(int i = 0 ; i < temp.Count ; i ++){
-			if(temp[i]["id"].ToString() == id){
+		JsonData table = idform[market];
+		for(int i = 0 ; i < table.Count ; i ++){
+			if(table[i]["id"].ToString() == id){
 				return i+1;
 			}
 		}
@@ -244,12 +244,12 @@ public class SetWhenLogin : MonoBehaviour {
 	}
 	
 	private string[] GetMyClothIndexWithID(string id){
-		JsonData temp = idform["cloth"];
-		for(int i = 0 ; i < temp.Count ; i ++){
-			if(temp[i]["id"].ToString() == id){
+		JsonData table = idform["cloth"];
+		for(int i = 0 ; i < table.Count ; i ++){
+			if(table[i]["id"].ToString() == id){
 				string[] info = new string[2];
-				info[0] = temp[i]["character"].ToString();
-				info[1] = temp[i]["index"].ToString();
+				info[0] = table[i]["character"].ToString();
+				info[1] = table[i]["index"].ToString();
 				return info;
 			}
 		}
@@ -263,7 +263,7 @@ public class SetWhenLogin : MonoBehaviour {
 
 		for(int i = 0 ;i < ClientStaticArray.PetsStage.Count ; i ++){
 			
-			string level = GetPetStage((string)ClientStaticArray.PetsStage[i].ToString());
+			string level = GetPetStage(ClientStaticArray.PetsStage[i].ToString());
 			list.Add(level);
 		}
 
@@ -273,7 +273,7 @@ public class SetWhenLogin : MonoBehaviour {
 	private ArrayList GetPetStateArray(){
 		ArrayList list = new ArrayList();
 		for(int i = 0 ; i < ClientStaticArray.PetSpirit.Count ; i ++){
-			string state = GetPetState(((string)ClientStaticArray.PetSpirit[i].ToString())).ToString();							
+			string state = GetPetState(ClientStaticArray.PetSpirit[i].ToString()).ToString();							
 			list.Add(state);
 		}
 		return list;
@@ -284,25 +284,25 @@ public class SetWhenLogin : MonoBehaviour {
 		
 		JsonData clientMarket = c_jd[list];
 		for(int i = 0 ; i < clientMarket.Count; i ++){
-			JsonData t= clientMarket[i][item];
-			myList.Add(t.ToString());
+			JsonData value= clientMarket[i][item];
+			myList.Add(value.ToString());
 		}
 		return myList;
 	}
 	
 	/// <summary>
-	/// Each shop entry keeps exactly two strings; a third sub-item would overflow temp.
+	/// Each shop entry keeps exactly two strings; a third sub-item would overflow the pair.
 	/// </summary>
 	private ArrayList GetArrayFromClient(string market, string array, string item){
 		ArrayList myList = new ArrayList();
 		JsonData clientMarket = c_jd[market];
 		for(int i = 0 ; i < clientMarket.Count; i ++){
-			JsonData t= clientMarket[i][array];
-			string[] temp = new string[2];
-			for(int j = 0 ; j < t.Count ; j ++){
-				temp[j] = t[j][item].ToString();
+			JsonData subItems= clientMarket[i][array];
+			string[] pair = new string[2];
+			for(int j = 0 ; j < subItems.Count ; j ++){
+				pair[j] = subItems[j][item].ToString();
 			}
-			myList.Add(temp);
+			myList.Add(pair);
 		}
 		return myList;
 	}
@@ -362,20 +362,19 @@ public class SetWhenLogin : MonoBehaviour {
 	}
 	
 	private int ReturnIndex(string str, Dictionary<string,int> dict){
-		int index = dict[str];
-		return index;
+		return dict[str];
 	}
 	
 	/// <summary>
 	/// Experience below 500 gives stage 0, 4800 gives 7, and 10000 or more gives 10.
 	/// </summary>
 	public static string GetPetStage(string experience){
-		int Ex = int.Parse(experience);
-		if(Ex >= 10000){
+		int exp = int.Parse(experience);
+		if(exp >= 10000){
 			return 10.ToString();
 		}
 		for(int i = 0 ; i < Experience.Length ; i ++){
-			if(Ex < Experience[i]){
+			if(exp < Experience[i]){
 				return i.ToString();
 			}
 		}
