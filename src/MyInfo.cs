@@ -22,17 +22,17 @@ public class MyInfo : MonoBehaviour {
 	private static Dictionary<string, int> fk;
 	
 	/// <summary>
-	/// Adds ex to the chosen pet's stored experience and recomputes its level, so a stored 480 plus
+	/// Adds experience to the chosen pet's stored experience and recomputes its level, so a stored 480 plus
 	/// 30 writes 510. When no pet is chosen it does nothing.
 	/// </summary>
-	public static void SetMyPetExperience(int ex)
+	public static void SetMyPetExperience(int experience)
     {
         if(MarketItem.PetChoice != 0)
         {
-		    string petExName = ClientStaticArray.PetsStage[MarketItem.PetChoice - 1].ToString();
-		    int mex = int.Parse(petExName) + ex;
-		    ClientStaticArray.PetsStage[MarketItem.PetChoice - 1] = mex.ToString();
-            ClientStaticArray.PetsLevel[MarketItem.PetChoice - 1] = SetWhenLogin.GetPetStage(mex.ToString());
+		    string storedExperience = ClientStaticArray.PetsStage[MarketItem.PetChoice - 1].ToString();
+		    int newExperience = int.Parse(storedExperience) + experience;
+		    ClientStaticArray.PetsStage[MarketItem.PetChoice - 1] = newExperience.ToString();
+            ClientStaticArray.PetsLevel[MarketItem.PetChoice - 1] = SetWhenLogin.GetPetStage(newExperience.ToString());
 		}
     }
 	
@@ -40,8 +40,8 @@ public class MyInfo : MonoBehaviour {
     {
         if(MarketItem.PetChoice > 0)
         {
-		    string spirit = ClientStaticArray.PetsStage[MarketItem.PetChoice - 1].ToString();
-		    return int.Parse(spirit);
+		    string experience = ClientStaticArray.PetsStage[MarketItem.PetChoice - 1].ToString();
+		    return int.Parse(experience);
 		}
 		return 0;
     }
@@ -50,18 +50,18 @@ public class MyInfo : MonoBehaviour {
 	/// Spends spirit from the chosen pet, clamped at zero, so 20 minus 50 stores 0. The pet state
 	/// is then recomputed from the new value.
 	/// </summary>
-	public static void DeductMyPetSpirit(int sp)
+	public static void DeductMyPetSpirit(int spent)
 	{
         if(MarketItem.PetChoice != 0)
         {
-		    string pet = ClientStaticArray.PetSpirit[MarketItem.PetChoice - 1].ToString();
-		    int my = int.Parse(pet) - sp;
-            if(my < 0)
+		    string storedSpirit = ClientStaticArray.PetSpirit[MarketItem.PetChoice - 1].ToString();
+		    int spirit = int.Parse(storedSpirit) - spent;
+            if(spirit < 0)
             {
-                my = 0;
+                spirit = 0;
             }
-		    ClientStaticArray.PetSpirit[MarketItem.PetChoice - 1] = my.ToString();
-            ClientStaticArray.PetState[MarketItem.PetChoice - 1] = SetWhenLogin.GetPetState(my.ToString());
+		    ClientStaticArray.PetSpirit[MarketItem.PetChoice - 1] = spirit.ToString();
+            ClientStaticArray.PetState[MarketItem.PetChoice - 1] = SetWhenLogin.GetPetState(spirit.ToString());
 		}
 	}
 	
@@ -153,18 +153,18 @@ public class MyInfo : MonoBehaviour {
         }
     }
 	
-	public static void SetMyTreasure(string item, int num)
+	public static void SetMyTreasure(string item, int amount)
 	{
         switch (item)
         { 
             case "coin":
-                MyTreasure.mCoin += num;
+                MyTreasure.mCoin += amount;
                 break;
             case "diamond":
-                MyTreasure.mDiamond += num;
+                MyTreasure.mDiamond += amount;
                 break;
             case "heart":
-                MyTreasure.mHeart += num;
+                MyTreasure.mHeart += amount;
                 break;
         }
 	}
