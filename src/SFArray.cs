@@ -4,7 +4,7 @@ public class SFArray : MonoBehaviour
 {
 	public struct MyListCell
 	{
-		public string nam;
+		public string name;
 		public string id;
 		public int score;
 		public Texture2D avatar;
@@ -16,7 +16,7 @@ public class SFArray : MonoBehaviour
 		MyListCell[] cell = new MyListCell[name.Length];
 		for (int i = 0; i < cell.Length; i++)
 		{
-			cell[i].nam = name[i];
+			cell[i].name = name[i];
 			cell[i].id = id[i];
 			cell[i].score = score[i];
 			cell[i].avatar = avatar[i];
@@ -25,8 +25,8 @@ public class SFArray : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sorts by score from low to high, in place and also returned. The j loop covers the whole
-	/// array, so this is not the usual descending exchange sort.
+	/// Sorts by score from high to low, in place and also returned. The j loop covers the whole
+	/// array, so this is not the usual exchange sort.
 	/// </summary>
 	public MyListCell[] Sequence(MyListCell[] list)
 	{

@@ -24,10 +24,10 @@ public class TankInit : MonoBehaviour {
 			MyInfo.TankScore[0] = MyInfo.MyScore;
 			for (int i = 1; i < id.Length; i++)
 			{
-				int s = PlayerPrefs.GetInt(MyInfo.TankId[i]);
-				if(s != 0)
+				int storedScore = PlayerPrefs.GetInt(MyInfo.TankId[i]);
+				if(storedScore != 0)
 				{
-					MyInfo.TankScore[i] = s;
+					MyInfo.TankScore[i] = storedScore;
 				}
 				else
 				{
@@ -48,24 +48,24 @@ public class TankInit : MonoBehaviour {
 			}
 		}
 
-		SFArray.MyListCell[] myCLarr = InfoArr.CreateList(name,id,MyInfo.TankScore,MyInfo.TankAvatar);
-		SFArray.MyListCell[] seqCLarr = InfoArr.Sequence(myCLarr);
+		SFArray.MyListCell[] cells = InfoArr.CreateList(name,id,MyInfo.TankScore,MyInfo.TankAvatar);
+		SFArray.MyListCell[] sortedCells = InfoArr.Sequence(cells);
 
 
 		// The sorted order is written back, so every MyInfo array then shares one index order.
-		MyInfo.TankName = new string[seqCLarr.Length];
-		MyInfo.TankId = new string[seqCLarr.Length];
+		MyInfo.TankName = new string[sortedCells.Length];
+		MyInfo.TankId = new string[sortedCells.Length];
 
-		for (int i = 0; i< seqCLarr.Length; i++)
+		for (int i = 0; i< sortedCells.Length; i++)
 		{
-			MyInfo.TankName[i] = seqCLarr[i].nam;
-			MyInfo.TankScore[i] = seqCLarr[i].score;
-			MyInfo.TankId[i] = seqCLarr[i].id;
-			MyInfo.TankAvatar[i] = seqCLarr[i].avatar;
+			MyInfo.TankName[i] = sortedCells[i].name;
+			MyInfo.TankScore[i] = sortedCells[i].score;
+			MyInfo.TankId[i] = sortedCells[i].id;
+			MyInfo.TankAvatar[i] = sortedCells[i].avatar;
 		}
 
 		// Rank is one-based; when names repeat, the last match wins.
-		for (int i = 0; i < seqCLarr.Length; i++) {
+		for (int i = 0; i < sortedCells.Length; i++) {
 			if(MyInfo.TankName[i] == MyInfo.MyName)
 				MyInfo.MyNo = i + 1;
 		}

@@ -27,7 +27,7 @@ public class WorldInfo : MonoBehaviour
 		SFArray.MyListCell[] cell = new SFArray.MyListCell[others + (signedIn ? 1 : 0)];
 		for (int i = 0; i < others; i++)
 		{
-			cell[i].nam = pk.Nickname[i];
+			cell[i].name = pk.Nickname[i];
 			if(pk.Scores != null && i < pk.Scores.Length)
 				cell[i].score = pk.Scores[i];
 			if(pk.Avatar != null && i < pk.Avatar.Length)
@@ -37,7 +37,7 @@ public class WorldInfo : MonoBehaviour
 		{
 			// The friends list holds the best score of this session; MyScore is the best at login.
 			int me = MyInfo.MyNo - 1;
-			cell[others].nam = MyInfo.MyName;
+			cell[others].name = MyInfo.MyName;
 			cell[others].score = MyInfo.MyScore;
 			if(MyInfo.TankScore != null && me >= 0 && me < MyInfo.TankScore.Length && MyInfo.TankScore[me] > MyInfo.MyScore)
 				cell[others].score = MyInfo.TankScore[me];
@@ -63,7 +63,7 @@ public class WorldInfo : MonoBehaviour
 		TankInfoArray.WorldAvatar = new Texture2D[cell.Length];
 		for (int i = 0; i < cell.Length; i++)
 		{
-			TankInfoArray.WorldName[i] = cell[i].nam;
+			TankInfoArray.WorldName[i] = cell[i].name;
 			TankInfoArray.WorldScore[i] = cell[i].score;
 			TankInfoArray.WorldAvatar[i] = cell[i].avatar;
 		}
