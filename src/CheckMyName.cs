@@ -13,9 +13,9 @@ public class CheckMyName : MonoBehaviour {
 		mName=transform.GetComponent<UILabel>();
 		mBox=transform.GetComponentInParent<UISprite>();
 		
-		string l=transform.parent.name;
-		string n=l.Substring(l.Length-1,1);
-		MyNo=int.Parse(n);
+		string parentName=transform.parent.name;
+		string lastDigit=parentName.Substring(parentName.Length-1,1);
+		MyNo=int.Parse(lastDigit);
 		scroll=GameObject.Find("MyScroll").GetComponent<UIScrollBar>();
 		
 		Invoke("SwitchScrollBar",0.5f);

@@ -9,19 +9,19 @@ public class GetFriendScoreFormServer : MonoBehaviour
 	
 	public static void GetFriendScore(string json)
 	{
-		List<string[]> _temp = new List<string[]>();
+		List<string[]> _scores = new List<string[]>();
 		
 		JsonData _json = JsonMapper.ToObject(json);
 		
 		for (int i = 0; i < _json .Count - 1; i++) 
 		{
-			string _str = _json[i.ToString()].ToString();
+			string _row = _json[i.ToString()].ToString();
 			
-			string[] _single = _str.Split(new char[]{','});
+			string[] _fields = _row.Split(new char[]{','});
 
-			_temp.Add(_single);
+			_scores.Add(_fields);
 		}
 		
-		MyInfo.SetMyFriendsScore(_temp);
+		MyInfo.SetMyFriendsScore(_scores);
 	}
 }

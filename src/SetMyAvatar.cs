@@ -17,9 +17,9 @@ public class SetMyAvatar : MonoBehaviour {
 		/// </summary>
 		public IEnumerator SetMine(string user_avatar_url)
 		{
-		WWW date = new WWW(user_avatar_url);
-		yield return date;
-		tex = date.texture;
+		WWW www = new WWW(user_avatar_url);
+		yield return www;
+		tex = www.texture;
 
 
 	}
@@ -30,13 +30,13 @@ public class SetMyAvatar : MonoBehaviour {
 	{
 		// An empty friend list still yields one slot.
 		Texture2D[] tex_arr = new Texture2D[fri_url.Length + 1];
-		WWW date = new WWW(user_avatar_url);
-		yield return date;
-		tex_arr[0] = date.texture;
+		WWW www = new WWW(user_avatar_url);
+		yield return www;
+		tex_arr[0] = www.texture;
 		for (int i = 0; i <fri_url.Length ; i++) {
-				WWW date1 = new WWW(fri_url[i]);
-				yield return date1;
-				tex_arr[i + 1] = date1.texture;
+				WWW friendWww = new WWW(fri_url[i]);
+				yield return friendWww;
+				tex_arr[i + 1] = friendWww.texture;
 		}
 		SetMyStaticAvatarArr (tex_arr);
 	}
@@ -48,8 +48,8 @@ public class SetMyAvatar : MonoBehaviour {
 
 	IEnumerator LoadAvatar(string url)
 	{
-		WWW date = new WWW(url);
-		yield return date;
-		tex = date.texture;
+		WWW www = new WWW(url);
+		yield return www;
+		tex = www.texture;
 	}
 }

@@ -30,8 +30,8 @@ public class StartGame : MonoBehaviour {
 	/// </summary>
 	private void SetMyParam(){
 		CurCha = ClientStaticArray.ChaFlag[MarketItem.ChaChoice-1].ToString();
-		string[] temp = ClientStaticArray.CloFlag[MarketItem.ChaChoice-1] as string[];
-		CurClo = temp[MarketItem.ClothChoice - 1];
+		string[] clothes = ClientStaticArray.CloFlag[MarketItem.ChaChoice-1] as string[];
+		CurClo = clothes[MarketItem.ClothChoice - 1];
 		// With no pet, PetLV keeps whatever value the previous click left.
 		if(MarketItem.PetChoice == 0){
 			CurPet = string.Empty;
@@ -44,8 +44,7 @@ public class StartGame : MonoBehaviour {
 		}else{
 			CurVeh = ClientStaticArray.VehFlag[MarketItem.VehChoice-1].ToString();	
 		}
-		string s = ClientStaticArray.ChaLevel[MarketItem.ChaChoice-1].ToString();
-		ChaLV = int.Parse(s);
+		ChaLV = int.Parse(ClientStaticArray.ChaLevel[MarketItem.ChaChoice-1].ToString());
 		if(MarketItem.WepChoice == 0){
 			CurWep = string.Empty;
 		}else{
