@@ -4,8 +4,8 @@ public class SwitchTankButton : MonoBehaviour {
 
 	public GameObject list1;
 	public GameObject list2;
-	GameObject panelinfo1;
-	GameObject panelinfo2;
+	GameObject weiboPanelInfo;
+	GameObject worldPanelInfo;
 	public GameObject forwardbutton;
 	public GameObject backbutton;
 	
@@ -18,8 +18,8 @@ public class SwitchTankButton : MonoBehaviour {
 	void Start () {
 		nextpage=	forwardbutton.GetComponent<NextPage>();
 		lastpage=	backbutton.GetComponent<LastPage>();	
-		panelinfo1 = list1.transform.FindChild("WeiboPanelInfo").gameObject;
-		panelinfo2 = list2.transform.FindChild("WorldPanelInfo").gameObject;
+		weiboPanelInfo = list1.transform.FindChild("WeiboPanelInfo").gameObject;
+		worldPanelInfo = list2.transform.FindChild("WorldPanelInfo").gameObject;
 		scroll = GameObject.Find("MyScroll").GetComponent<UIScrollBar>();
 
 	
@@ -34,29 +34,29 @@ public class SwitchTankButton : MonoBehaviour {
 		if(transform.name =="WeiboButton") {
 
 			NextPage.currentpage = 1;
-			nextpage.info=panelinfo1;
-			lastpage.info=panelinfo1;
-			panelinfo1.GetComponent<WeiboInfo>().cirNum=0;
-			panelinfo1.GetComponent<WeiboInfo>().Show();
+			nextpage.info=weiboPanelInfo;
+			lastpage.info=weiboPanelInfo;
+			weiboPanelInfo.GetComponent<WeiboInfo>().cirNum=0;
+			weiboPanelInfo.GetComponent<WeiboInfo>().Show();
 						
 			list2.SetActive(false);
 			list1.SetActive(true);
 			// The page limit is read after Show, so it reflects the data the panel has just built.
-			nextpage.MaxPage=panelinfo1.GetComponent<WeiboInfo>().pageNum;
-			lastpage.MaxPage=panelinfo1.GetComponent<WeiboInfo>().pageNum;
+			nextpage.MaxPage=weiboPanelInfo.GetComponent<WeiboInfo>().pageNum;
+			lastpage.MaxPage=weiboPanelInfo.GetComponent<WeiboInfo>().pageNum;
 			
 		}
 		if(transform.name =="WorldButton") {
 			NextPage.currentpage = 1;
-			nextpage.info=panelinfo2;
-			lastpage.info=panelinfo2;
-			panelinfo2.GetComponent<WorldInfo>().cirNum=0;
-			panelinfo2.GetComponent<WorldInfo>().Show();
-			//调用Panelinfo2的显示；
+			nextpage.info=worldPanelInfo;
+			lastpage.info=worldPanelInfo;
+			worldPanelInfo.GetComponent<WorldInfo>().cirNum=0;
+			worldPanelInfo.GetComponent<WorldInfo>().Show();
+			//调用worldPanelInfo的显示；
 			list1.SetActive(false);
 			list2.SetActive(true);
-			nextpage.MaxPage=panelinfo2.GetComponent<WorldInfo>().pageNum;
-			lastpage.MaxPage=panelinfo2.GetComponent<WorldInfo>().pageNum;
+			nextpage.MaxPage=worldPanelInfo.GetComponent<WorldInfo>().pageNum;
+			lastpage.MaxPage=worldPanelInfo.GetComponent<WorldInfo>().pageNum;
 		}
 		
 		
