@@ -60,7 +60,7 @@ public class SFEnergyTimer : MonoBehaviour
             return;
         }
         // The saved time is read every frame, because starting a game saves a new one.
-        long passed = SFNetBase.UnixTime() - (long)GetSavedTime();
+        long passed = SFNetBase.UnixTime() - GetSavedTime();
         if (passed >= recoverTime)
         {
             // More than one heart is due when the game was away for a while, e.g. 250 s gives 2.
@@ -115,10 +115,10 @@ public class SFEnergyTimer : MonoBehaviour
         // The label belongs to the scene, so it is looked up again after a scene change.
         if (!m_Label)
         {
-            GameObject obj = GameObject.Find("HeartTimer");
-            if (obj)
+            GameObject labelObject = GameObject.Find("HeartTimer");
+            if (labelObject)
             {
-                m_Label = obj.GetComponent<UILabel>();
+                m_Label = labelObject.GetComponent<UILabel>();
             }
         }
         if (m_Label)

@@ -8,16 +8,16 @@ public class SFIphone : MonoBehaviour
 {
 	
 	private Transform Player;
-	private Quaternion m_quater;
+	private Quaternion restRotation;
 	public GameObject bullet;
 	private float angle;
-	private float time;
+	private float lastShotTime;
 	private Transform Target;
 	void Start ()
 	{
 		Player = SFGameManager.Manager().GetPlayerObj().transform;
-		m_quater = Quaternion.Euler(new Vector3(0,0,-90));
-		transform.rotation = m_quater;
+		restRotation = Quaternion.Euler(new Vector3(0,0,-90));
+		transform.rotation = restRotation;
 	}
 	
 	void Update ()
@@ -31,7 +31,7 @@ public class SFIphone : MonoBehaviour
 		// rotation, then restores the resting rotation.
 		transform.right =  Target.position - transform.position;
 		Instantiate(bullet,transform.position,transform.rotation) ;
-		transform.rotation = m_quater;
+		transform.rotation = restRotation;
 	}
 	
 	void Follow()
@@ -40,20 +40,20 @@ public class SFIphone : MonoBehaviour
 		tempPos.x--;
 		tempPos.y++;
 		angle += Time.deltaTime * 15;
-		float cash = Mathf.Cos(angle);
-		cash *= 0.5f;
+		float bob = Mathf.Cos(angle);
+		bob *= 0.5f;
 		// The position starts fresh from the player each frame, so the bob never builds up. With t
 		// = deltaTime*2, at 60 fps the offset is at most about 0.5 × 0.033 ≈ 0.017 units.
-		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + cash,Time.deltaTime*2);
+		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + bob,Time.deltaTime*2);
 		transform.position = tempPos;
 	}
 	
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		// time starts at 0, so the first shot can only happen once game time passes 10 seconds.
-		if(other.gameObject.tag == "Hazard" && Time.time - time > 10)
+		// lastShotTime starts at 0, so the first shot can only happen once game time passes 10 seconds.
+		if(other.gameObject.tag == "Hazard" && Time.time - lastShotTime > 10)
 		{
-			time = Time.time;
+			lastShotTime = Time.time;
 			Target = other.transform;
 			Attack();
 		}

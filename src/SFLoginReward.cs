@@ -17,17 +17,17 @@ public class SFLoginReward : MonoBehaviour
 		
 		if (PlayerPrefs.GetInt(MyInfo.MyId + "Day") != 0)
 		{
-			int temp = (System.DateTime.Today - new System.DateTime(PlayerPrefs.GetInt(MyInfo.MyId + "Year"), PlayerPrefs.GetInt(MyInfo.MyId + "Month"), PlayerPrefs.GetInt(MyInfo.MyId + "Day"))).Days;
+			int daysSince = (System.DateTime.Today - new System.DateTime(PlayerPrefs.GetInt(MyInfo.MyId + "Year"), PlayerPrefs.GetInt(MyInfo.MyId + "Month"), PlayerPrefs.GetInt(MyInfo.MyId + "Day"))).Days;
 
-			if (temp == 1)
+			if (daysSince == 1)
 			{
 				CanGetReward();
 			}
-			else if (temp > 1)
+			else if (daysSince > 1)
 			{
 				ReSignIn();
 			}
-			else if (temp < 0)
+			else if (daysSince < 0)
 			{
 				// 把日期拆分比较。。。
 				if (System.DateTime.Today.Month - PlayerPrefs.GetInt(MyInfo.MyId + "Month") > 0)
@@ -93,10 +93,10 @@ public class SFLoginReward : MonoBehaviour
 		CanGetReward();
 	}
 	
-	public void GetReward(string s)
+	public void GetReward(string reward)
 	{
-		string rewardType = s.Substring(0, 1);
-		int rewardNum = System.Int32.Parse(s.Substring(1));
+		string rewardType = reward.Substring(0, 1);
+		int rewardNum = System.Int32.Parse(reward.Substring(1));
 		
 		switch (rewardType)
 		{

@@ -84,9 +84,9 @@ public class SFPlayerDataManager : MonoBehaviour {
 	/// <summary>
 	/// Adds rather than sets; Clean resets it to zero.
 	/// </summary>
-	public void SetDiamond(int i)
+	public void SetDiamond(int diamond)
 	{
-		m_DiamondFromGame += i;
+		m_DiamondFromGame += diamond;
 	}
 	
 	public int[] GetKoBossList()
@@ -161,9 +161,9 @@ public class SFPlayerDataManager : MonoBehaviour {
 	
 	
 	
-	public static void MusicSwitcher(bool b)
+	public static void MusicSwitcher(bool on)
 	{
-		playBGMusic = b;
+		playBGMusic = on;
 	}
 	public static bool NeedBGMusic()
 	{
