@@ -7,8 +7,8 @@ public class SFAutoSizeCamera : MonoBehaviour
 		// Screens narrower than 1.7:1 (e.g. 4:3 or 16:10) get the larger orthographic size so more
 		// of the scene fits.
 		float ratio = (float)Screen.width/(float)Screen.height;
-		float iRatio = 1.7f;
-		if(ratio < iRatio)
+		float minRatio = 1.7f;
+		if(ratio < minRatio)
 		{
 			GetComponent<Camera>().orthographicSize = 1.1f;
 		}

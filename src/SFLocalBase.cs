@@ -437,13 +437,13 @@ public class SFLocalBase : MonoBehaviour
 	{
 		string _clothlist = clothList();
 		// Stored as "hero&cloth" pairs, e.g. "3&2", and returned unsplit by GetClothList.
-		string tempStr = hero+"&"+cloth;
+		string clothPair = hero+"&"+cloth;
 		if (!string.IsNullOrEmpty(_clothlist))
 		{
-			_clothlist = _clothlist+","+tempStr;
+			_clothlist = _clothlist+","+clothPair;
 		}else
 		{
-			_clothlist = tempStr;
+			_clothlist = clothPair;
 		}
 		print(_clothlist);
 		SetCoin(MyTreasure.mCoin);

@@ -37,11 +37,11 @@ public class SFMappingList : MonoBehaviour {
 	{
 		if( !m_ListManager )
 		{
-			GameObject g = new GameObject("MappingListManager");
-			g.AddComponent<SFMappingList>();
-			m_ListManager = g.GetComponent<SFMappingList>();
+			GameObject holder = new GameObject("MappingListManager");
+			holder.AddComponent<SFMappingList>();
+			m_ListManager = holder.GetComponent<SFMappingList>();
 			m_ListManager.SFInitialize();
-			DontDestroyOnLoad(g);
+			DontDestroyOnLoad(holder);
 		}
 
 		return m_ListManager;

@@ -8,7 +8,7 @@ using System.Collections;
 
 public class StartCo : MonoBehaviour
 {
-	private static StartCo sc;
+	private static StartCo single;
 	private int avatarLength;
 	private bool hadStartGetAvatar;
 	private int loadedCount;
@@ -16,12 +16,12 @@ public class StartCo : MonoBehaviour
 	void Start ()
 	{
 		// Single returns null until this Start has run.
-		sc = GetComponent<StartCo>();
+		single = GetComponent<StartCo>();
 	}
 
 	public static StartCo Single()
 	{
-		return sc;
+		return single;
 	}
 
 	public void StartAvatarCo(string[] url)
@@ -59,11 +59,11 @@ public class StartCo : MonoBehaviour
 		}
 	}
 
-	IEnumerator ShowMyAvatar(string url,int no)
+	IEnumerator ShowMyAvatar(string url,int index)
 	{
 		WWW www = new WWW(url);
 		yield return www;
-		MyInfo.TankAvatar[no] = www.texture;
+		MyInfo.TankAvatar[index] = www.texture;
 	}
 
 }

@@ -8,9 +8,9 @@ public class TankManager : MonoBehaviour {
 	public static TankManager GetManager() {
 		if(!m_Tank)
 		{
-			GameObject newG = new GameObject("TankManager");
-			newG.AddComponent<TankManager>();
-			m_Tank = newG.GetComponent<TankManager>();
+			GameObject holder = new GameObject("TankManager");
+			holder.AddComponent<TankManager>();
+			m_Tank = holder.GetComponent<TankManager>();
 		}
 		return m_Tank;
 	}
