@@ -19,8 +19,6 @@ public class MyInfo : MonoBehaviour {
 	public static int[] TankScore;
 	public static Texture2D[] TankAvatar;
 	
-	private static Dictionary<string, int> fk;
-	
 	/// <summary>
 	/// Adds experience to the chosen pet's stored experience and recomputes its level, so a stored 480 plus
 	/// 30 writes 510. When no pet is chosen it does nothing.

@@ -61,8 +61,6 @@ public class SFLoginReward : MonoBehaviour
 		}
 	}
 
-	private static Dictionary<string, int> eu;
-	
 	public static SFLoginReward GetManager()
 	{
 		return m_LR;

@@ -13,7 +13,6 @@ public class SFNetBase : MonoBehaviour
     static SFNetBase m_SFNetBase;
     public static long m_WantGameTime;
     public int[] scoreList;
-    private static Dictionary<string, int> ew;
     #region 初始化类对象，并不销毁它（单例模式）
     public static SFNetBase GetManager()
     {
