@@ -45,24 +45,24 @@ public class SpriteChange : MonoBehaviour {
 	void Update(){
 		CheckState();
 		switch(CurrentState){
-		case 0:
+		case BoxButtonState.Normal:
 			Lock.SetActive(false);
 			click.lockin = false;
 			click.unbuy = false;
 			ismine = false;
 			break;
-		case 1:
+		case BoxButtonState.BeChose:
 			Lock.SetActive(false);
 			click.lockin = false;
 			click.unbuy = false;
 			ismine = true;
 			break;
-		case 2:
+		case BoxButtonState.Lockin:
 			Lock.SetActive(true);
 			click.lockin = true;
 			ismine = false;
 			break;
-		case 3:
+		case BoxButtonState.Unbuy:
 			ismine = false;
 			Lock.SetActive(false);
 			click.unbuy = true;
@@ -74,24 +74,24 @@ public class SpriteChange : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Locked wins over unbought, which wins over selection; state 1 needs the checkbox active, to
+	/// Locked wins over unbought, which wins over selection; BeChose needs the checkbox active, to
 	/// the right and within xoffset plus 0.1.
 	/// </summary>
 	protected void CheckState(){
 		if(lockin && !ismine){
-			CurrentState = 2;
+			CurrentState = BoxButtonState.Lockin;
 		}
 		else if(unbuy){
-			CurrentState = 3;
+			CurrentState = BoxButtonState.Unbuy;
 		}
 		else{
 				if(checkbox.position.x - transform.position.x < checkDis + 0.1f && checkbox.position.x - transform.position.x > 0 && checkbox.gameObject.activeSelf ){
-						CurrentState = 1; 
+						CurrentState = BoxButtonState.BeChose; 
 						return;
 					}
 					else{
 					
-						CurrentState = 0;
+						CurrentState = BoxButtonState.Normal;
 					}
 		}
 	}
