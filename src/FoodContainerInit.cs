@@ -23,7 +23,7 @@ public class FoodContainerInit : MonoBehaviour {
 			// Read after parenting, so the first tile is named "Box1" and uses picture FoodPic/1,
 			// matching 1-based numbering.
 			NewBox.name = "Box" + Grid.childCount;
-			NewBox.transform.FindChild("texture").GetComponent<UITexture>().mainTexture = (Texture2D)LoadPic(Grid.childCount);
+			NewBox.transform.FindChild("texture").GetComponent<UITexture>().mainTexture = LoadPic(Grid.childCount);
 			GridCPN.repositionNow = true;
 		}
 	}

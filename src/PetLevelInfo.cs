@@ -65,7 +65,7 @@ public class PetLevelInfo : MonoBehaviour
 			p = 1;
 			Percent.text = 10000 + "/" + 10000;
 		} else {
-			p = (experience - stage [s - 1]) / float.Parse ((stage [s] - stage [s - 1]).ToString ());
+			p = (experience - stage [s - 1]) / (float) (stage [s] - stage [s - 1]);
 			Percent.text = experience + "/" + stage [s].ToString ();
 		}
 		progress.localScale = new Vector3 (p, progress.localScale.y, progress.localScale.z);
@@ -98,8 +98,7 @@ public class PetLevelInfo : MonoBehaviour
 	
 	private void CalAttitute (int stage)
 	{
-		float add = 0;
-		add = 0.5f * stage + 1;
+		float add = 0.5f * stage + 1;
 		PetPanelInfo.SetIntroduction ("大招时间增加" + add + "s");
 		ClientStaticArray.PetFuntion [int.Parse (PetPanelInfo.GetNo ()) - 1] = "大招时间增加" + add + "s";
 	}

@@ -115,7 +115,7 @@ public class RaisePanelInfo : MonoBehaviour
 		// bar reaches 1 at max level. pg4 is 0.5/(1-0.05*level), also 1 at level 10.
 		pg1 = (1.2f + 0.2f * Level)/3.2f;
 		pg2 = (10 + 1 * Level)/20f;
-		pg3 = (RampageTimeInit + RampageTimeInit * Level * 0.1f)/(RampageTimeInit*2)*1f;
+		pg3 = (RampageTimeInit + RampageTimeInit * Level * 0.1f)/(RampageTimeInit*2);
 		pg4 = 0.5f * SkillRecoverTimeInit/(SkillRecoverTimeInit - SkillRecoverTimeInit * Level * 0.05f);
 	}
 

@@ -19,7 +19,7 @@ public class VehicleShow : MonoBehaviour {
 		StaticObject.TitleName.text = mPanelInfo.GetName();
 		
 		string path = "VehPic/" + index ;
-		StaticObject.ShowPic.mainTexture = (Texture2D)LoadPic(path);
+		StaticObject.ShowPic.mainTexture = LoadPic(path);
 		StaticObject.ShowPic.MakePixelPerfect();
 		
 	}
