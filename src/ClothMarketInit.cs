@@ -17,8 +17,6 @@ public class ClothMarketInit : MonoBehaviour {
 	void OnClick()
 	{
 		Invoke("InitCheck",0.2f);
-		string l=ClientStaticArray.ClothNum[MarketItem.ClothChoice-1].ToString();
-		int t=int.Parse(l);
-		PicsInit.UpdateBox(t,"ClothBox");
+		PicsInit.UpdateBox(int.Parse(ClientStaticArray.ClothNum[MarketItem.ClothChoice-1].ToString()),"ClothBox");
 	}
 }

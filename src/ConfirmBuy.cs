@@ -370,8 +370,7 @@ public class ConfirmBuy : MonoBehaviour {
 	
 	private Texture2D LoadPic(string path)
 	{
-		Texture2D tx=Resources.Load(path,typeof(Texture2D))as Texture2D;
-		return tx;
+		return Resources.Load(path,typeof(Texture2D))as Texture2D;
 	}
 	
 	public void BuyHeroComplete()
@@ -411,8 +410,7 @@ public class ConfirmBuy : MonoBehaviour {
 		SFTipeManager.GetManager().GetPurchaseSuccessTip(new Vector3(0, 0, 0));
 		if(MarketItem.PetChoice==0)
 		{
-			string l=BuyButton.GetComponentInParent<GetPanelInfo>().GetNo();
-			MarketItem.PetChoice=int.Parse(l);
+			MarketItem.PetChoice=int.Parse(BuyButton.GetComponentInParent<GetPanelInfo>().GetNo());
 			BuyButton.GetComponentInParent<SpriteChange>().Init();
 			StaticObject.ShowPic.mainTexture=Resources.Load("PetPic/"+MarketItem.PetChoice+"/1")as Texture2D;
 			StaticObject.ShowPic.MakePixelPerfect();
@@ -446,8 +444,7 @@ public class ConfirmBuy : MonoBehaviour {
 		SFTipeManager.GetManager().GetPurchaseSuccessTip(new Vector3(0, 0, 0));
 		if(MarketItem.VehChoice==0)
 		{
-			string l=BuyButton.GetComponentInParent<GetPanelInfo>().GetNo();
-			MarketItem.VehChoice=int.Parse(l);
+			MarketItem.VehChoice=int.Parse(BuyButton.GetComponentInParent<GetPanelInfo>().GetNo());
 			BuyButton.GetComponentInParent<SpriteChange>().Init();
 			StaticObject.ShowPic.mainTexture=Resources.Load("VehPic/"+MarketItem.VehChoice)as Texture2D;
 			StaticObject.ShowPic.MakePixelPerfect();

@@ -12,21 +12,18 @@ public class GetClothPanelInfo : GetPanelInfo {
 		
 		// The object name is a three-character prefix followed by a 1-based number, as in "Box3";
 		// anything else makes int.Parse throw.
-		string temp = transform.name.Substring(3,transform.name.Length - 3);
-		int temp2 = int.Parse(temp);
-		index = temp2;
+		int no = int.Parse(transform.name.Substring(3,transform.name.Length - 3));
+		index = no;
 		market = transform.parent.name;
-		SetName(market,temp2);
-		SetPrice(market,temp2);
+		SetName(market,no);
+		SetPrice(market,no);
 		
 	}
 	
 	
 	public override void SetName(string market, int no){
 		// ChaChoice is 1-based, so one is subtracted to index the characters.
-		JsonData temp = SetWhenLogin.c_jd[market][MarketItem.ChaChoice-1];
-		JsonData temp2 = temp["cloth"];
-		name = temp2[no-1]["name"].ToString();
+		name = SetWhenLogin.c_jd[market][MarketItem.ChaChoice-1]["cloth"][no-1]["name"].ToString();
 	}
 	
 	public void SetPrice(string p){
@@ -35,14 +32,12 @@ public class GetClothPanelInfo : GetPanelInfo {
 	}
 	
 	public string GetNo(){
-		string no = index.ToString();
-		return no;
+		return index.ToString();
 	}
 	
 	public override void SetPrice(string market, int no){
-		int temp = MarketItem.ChaChoice;
-		string[] myArray = ClientStaticArray.CloPrice[temp-1] as string[];
-		PriceString = myArray[no-1];
+		string[] prices = ClientStaticArray.CloPrice[MarketItem.ChaChoice-1] as string[];
+		PriceString = prices[no-1];
 		ShowPrice(PriceString);
 	}
 	
@@ -77,9 +72,9 @@ public class GetClothPanelInfo : GetPanelInfo {
 			
 			// Writes "P0" back into the shared price table so this outfit reads as owned on later
 			// loads.
-			string[] myArray = ClientStaticArray.CloPrice[MarketItem.ChaChoice-1] as string[];
-			myArray[index-1] = "P0";
-			ClientStaticArray.CloPrice[MarketItem.ChaChoice-1] = myArray;
+			string[] prices = ClientStaticArray.CloPrice[MarketItem.ChaChoice-1] as string[];
+			prices[index-1] = "P0";
+			ClientStaticArray.CloPrice[MarketItem.ChaChoice-1] = prices;
 		}
 	}
 	

@@ -34,14 +34,12 @@ public class MarketItemClick : MonoBehaviour {
         mPanelInfo = transform.GetComponent<GetPanelInfo>();
         // Box names are "Box" plus a 1-based number, e.g. "Box12" gives 12; any other name makes
         // int.Parse throw.
-        string name = transform.name.Substring(3, transform.name.Length - 3);
-        index = int.Parse(name);
+        index = int.Parse(transform.name.Substring(3, transform.name.Length - 3));
     }
 
     Texture2D LoadPic(string path)
     {
-        Texture2D _texture = Resources.Load(path, typeof(Texture2D)) as Texture2D;
-        return _texture;
+        return Resources.Load(path, typeof(Texture2D)) as Texture2D;
     }
 
     void OnClick()

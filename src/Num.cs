@@ -17,7 +17,6 @@ public class Num : MonoBehaviour
 	protected string GetMyIndex ()
 	{
 		string parentName = transform.parent.name;
-		string index = parentName.Substring (7, parentName.Length - 7);
-		return index;
+		return parentName.Substring (7, parentName.Length - 7);
 	}
 }

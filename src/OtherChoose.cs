@@ -95,11 +95,9 @@ public class OtherChoose : MonoBehaviour
     {
         StartRepeating();
         StartCountDown = true;
-        // The integer Range excludes 4, so this gives 1 to 3. The local index leaves the field
-        // untouched.
-        var indexRange = UnityEngine.Random.Range(1, 4);
-        var index = Mathf.CeilToInt(indexRange);
-        switch (index)
+        // The integer Range excludes 4, so this gives 1 to 3.
+        var pick = UnityEngine.Random.Range(1, 4);
+        switch (pick)
         {
             case 1:
                 mChoose = ChooseItem.Cloth;

@@ -45,9 +45,7 @@ public class PetLevelInfo : MonoBehaviour
 	
 	private int GetBoxNum (string name)
 	{
-		string thisNo = name.Substring (name.Length - 1, 1);
-		int No = int.Parse (thisNo);
-		return No;
+		return int.Parse (name.Substring (name.Length - 1, 1));
 	}
 	
 	/// <summary>

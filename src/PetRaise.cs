@@ -78,9 +78,7 @@ public class PetRaise : RaiseButton
 	
 	private int GetBoxNum (string name)
 	{
-		string thisNo = name.Substring (name.Length - 1, 1);
-		int No = int.Parse (thisNo);
-		return No;
+		return int.Parse (name.Substring (name.Length - 1, 1));
 	}
 	
 	public int GetNo ()

@@ -17,8 +17,7 @@ public class PetShow : MonoBehaviour
 	void Start ()
 	{
 		mPanelInfo = GetComponent<GetPanelInfo> ();
-		string picPath = transform.name.Substring (3, transform.name.Length - 3);
-		index = int.Parse (picPath);
+		index = int.Parse (transform.name.Substring (3, transform.name.Length - 3));
 	}
 	
 	void OnClick ()
@@ -29,14 +28,12 @@ public class PetShow : MonoBehaviour
 		
 		StaticObject.ShowPic.mainTexture = LoadPic (path);
         StaticObject.ShowPic.MakePixelPerfect();
-        string pl = ClientStaticArray.PetsLevel[index - 1].ToString();
-        StaticObject.ShowPic.transform.localScale = UpdatePetPic.GetPetScale(int.Parse(pl));
+        StaticObject.ShowPic.transform.localScale = UpdatePetPic.GetPetScale(int.Parse(ClientStaticArray.PetsLevel[index - 1].ToString()));
 		SFPetSound.GetSoundPlayer().PlaySound(index);
 	}
 	
 	private Texture2D LoadPic (string path)
 	{
-		Texture2D pic = Resources.Load(path, typeof(Texture2D)) as Texture2D;
-		return pic;
+		return Resources.Load(path, typeof(Texture2D)) as Texture2D;
 	}
 }

@@ -21,8 +21,7 @@ public class PropFuntion : Num
 		transform.name = "Prop" + index;
 		int PropPos = int.Parse (index);
 		if (PropInfo.instance.Prop.Length >= PropPos) {
-			string prop = PropInfo.instance.Prop [PropPos - 1].ToString ();
-			m_label.text = prop;
+			m_label.text = PropInfo.instance.Prop [PropPos - 1].ToString ();
 		}
 	}
 	

@@ -23,8 +23,7 @@ public class PropPrice : Num
 	
 		int PropPos = int.Parse (index);
 		if (PropInfo.instance.Coin.Length >= PropPos) {
-			string coin = PropInfo.instance.Coin [PropPos - 1].ToString ();
-			m_coin.text = coin + "$";
+			m_coin.text = PropInfo.instance.Coin [PropPos - 1].ToString () + "$";
 		}
 		
 	}

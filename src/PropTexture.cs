@@ -15,9 +15,7 @@ public class PropTexture : mTexture
 		
 		int PropPos = int.Parse (index);
 		if (PropInfo.instance.Avatar.Length >= PropPos) {
-			Texture texture = PropInfo.instance.Avatar [PropPos - 1];
-			
-			m_texture.mainTexture = texture;
+			m_texture.mainTexture = PropInfo.instance.Avatar [PropPos - 1];
 		}
 		
 	}

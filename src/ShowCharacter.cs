@@ -15,16 +15,14 @@ public class ShowCharacter : MonoBehaviour {
 	}
 
 	private Texture2D LoadPic(string path){
-		Texture2D temp = Resources.Load(path,typeof(Texture2D)) as Texture2D;
-		return temp;
+		return Resources.Load(path,typeof(Texture2D)) as Texture2D;
 	}
 	
 	/// <summary>
 	/// Picture path is hero number then cloth number, e.g. "ChaShowPic/2/1".
 	/// </summary>
 	private void ShowCharacterPic(){
-		string s = "ChaShowPic/" + MarketItem.ChaChoice + "/" + MarketItem.ClothChoice;
-		ChaTex.mainTexture = LoadPic(s);
+		ChaTex.mainTexture = LoadPic("ChaShowPic/" + MarketItem.ChaChoice + "/" + MarketItem.ClothChoice);
 		ChaTex.MakePixelPerfect();
 		ChaTex.transform.localScale = new Vector3(1.8f,1.8f,1.8f);
 		

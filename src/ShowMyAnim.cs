@@ -8,8 +8,7 @@ public class ShowMyAnim : MonoBehaviour {
 	void Start(){
 		mPanelInfo = transform.GetComponent<GetPanelInfo>();
 		// The object name must be three characters followed by the number, e.g. "Cha3" gives 3.
-		string s = this.transform.name.Substring(3,this.transform.name.Length - 3);
-		index = int.Parse(s);
+		index = int.Parse(this.transform.name.Substring(3,this.transform.name.Length - 3));
 	}
 	
 	private void OnClick(){

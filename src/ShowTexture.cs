@@ -23,16 +23,14 @@ public class ShowTexture : MonoBehaviour {
 	}
 
 	private Texture2D LoadPic(string path){
-		Texture2D temp = Resources.Load(path,typeof(Texture2D)) as Texture2D;
-		return temp;
+		return Resources.Load(path,typeof(Texture2D)) as Texture2D;
 	}
 	
 	/// <summary>
 	/// A pet choice of 0 means no pet, so its texture is cleared instead of loaded.
 	/// </summary>
 	private void OnClick(){
-		string s = "ChaShowPic/" + MarketItem.ChaChoice + "/" + MarketItem.ClothChoice;
-		ChaTex.mainTexture = LoadPic(s);
+		ChaTex.mainTexture = LoadPic("ChaShowPic/" + MarketItem.ChaChoice + "/" + MarketItem.ClothChoice);
 		ChaTex.MakePixelPerfect();
 		ChaTex.transform.localScale = new Vector3(1.5f,1.5f,0);
 		

@@ -16,14 +16,12 @@ public class SupplyBuyBtn : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 
-		string n = transform.name;
-
 		who = transform.tag;
 
 		// The name is split on 'D', so a name like "50D10" gives order[0] = "50" (amount) and
 		// order[1] = "10" (diamond cost); a name without 'D' leaves order one element long and
 		// ShowDiamWin fails.
-		order = n.Split ('D');
+		order = transform.name.Split ('D');
 		scw = transform.GetComponent<ShowConfirmWindow> ();
 
 	}

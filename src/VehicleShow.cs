@@ -8,9 +8,7 @@ public class VehicleShow : MonoBehaviour {
 	void Start () {
 		mPanelInfo = transform.GetComponent<GetPanelInfo>();
 		// The index is the name after three characters, so "Veh3" gives 3 and loads "VehPic/3".
-		string num = transform.name.Substring(3, transform.name.Length - 3);
-		
-		index = int.Parse(num);
+		index = int.Parse(transform.name.Substring(3, transform.name.Length - 3));
 	}
 	
 	void OnClick () {
@@ -26,8 +24,6 @@ public class VehicleShow : MonoBehaviour {
 	Texture2D LoadPic(string path)
 	{
 		// This returns null when the resource is absent.
-		Texture2D newTexture = Resources.Load(path, typeof(Texture2D)) as Texture2D;
-		
-		return newTexture;
+		return Resources.Load(path, typeof(Texture2D)) as Texture2D;
 	}
 }

@@ -24,8 +24,7 @@ public class WAMarketItemClick : MonoBehaviour {
     void Start()
     {
         sc = transform.GetComponent<WASpriteChange>();
-        string name = transform.name.Substring(3, transform.name.Length - 3);
-        index = int.Parse(name);
+        index = int.Parse(transform.name.Substring(3, transform.name.Length - 3));
     }
 
     void OnClick()

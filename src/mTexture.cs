@@ -20,8 +20,7 @@ public class mTexture : MonoBehaviour
 	protected string GetMyIndex ()
 	{
 		string parentName = transform.parent.name;
-		string index = parentName.Substring (7, parentName.Length - 7);
-		return index;
+		return parentName.Substring (7, parentName.Length - 7);
 	}
 	
 	protected virtual void GetTexture ()
