@@ -40,10 +40,10 @@ public class ClothBuyButton : RaiseButton {
 				return;
 			}
 			
-			UILabel l=transform.FindChild("Price").GetComponent<UILabel>();
-			UISprite q=transform.FindChild("PriceItem").GetComponent<UISprite>();
-			l.text="OWN";
-			q.spriteName="Check";
+			UILabel priceLabel=transform.FindChild("Price").GetComponent<UILabel>();
+			UISprite priceSprite=transform.FindChild("PriceItem").GetComponent<UISprite>();
+			priceLabel.text="OWN";
+			priceSprite.spriteName="Check";
 		}
 	}
 		

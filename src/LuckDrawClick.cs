@@ -2,7 +2,7 @@
  * Runs a paid draw on click: it passes a 30-diamond cost, then awards the current grand prize or a
  * small random reward. The grand prize comes either on a guaranteed draw count or by chance. The
  * static haveClicked flag locks out further draws and the menu button until Update's timer hides
- * the result tip. The static Timer counts paid draws across instances until a grand prize is won.
+ * the result tip. The static paidDraws counts paid draws across instances until a grand prize is won.
  * References and the first grand prize come from LuckSceneManager, whose Awake must already have
  * run.
  */
@@ -30,7 +30,7 @@ public class LuckDrawClick : MonoBehaviour
 	/// </summary>
 	private static int drawTimer = 0;
 	public static LuckSceneManager.GrandPrix grandPrix;
-	static int Timer=0;
+	static int paidDraws=0;
 
 	void Start () 
 	{
@@ -101,7 +101,7 @@ public class LuckDrawClick : MonoBehaviour
 			// must be cleared elsewhere, such as by RefreshHaveClicked.
 			if(MyTreasure.mDiamond>=30)
 			{
-				Timer++;
+				paidDraws++;
 				LuckdrawManager.GetSingle().LuckDraw("diamond","-30");
 			}
 			else
@@ -109,14 +109,14 @@ public class LuckDrawClick : MonoBehaviour
 				MyConfirmWin.ShowConfirmWin(ConfirmTweenScale,ConfirmTweenAlpha);
 				return;
 			}
-			Debug.Log(Timer.ToString());
+			Debug.Log(paidDraws.ToString());
 			// Once the paid-draw count reaches the prize's DrawTimer the prize is guaranteed, and
 			// Success resets the count to zero.
 			if(LuckdrawManager.GetSingle().LuckCheckWhetherExist(grandPrix.Type,grandPrix.Detail))
 			{
 				Fail();
 			}
-			else if(Timer==grandPrix.DrawTimer)
+			else if(paidDraws==grandPrix.DrawTimer)
 			{
 				success=true;
 				Success(grandPrix.Type,grandPrix.Detail);
@@ -130,11 +130,11 @@ public class LuckDrawClick : MonoBehaviour
 
 	void LuckTry(int DrawTimer)
 	{
-		int LuckTryOne=Random.Range(0,DrawTimer);
-		Debug.Log(DrawTimer.ToString()+"             " + LuckTryOne);
+		int roll=Random.Range(0,DrawTimer);
+		Debug.Log(DrawTimer.ToString()+"             " + roll);
 		// Random.Range with ints excludes the upper bound, so only the value DrawTimer - 1 wins;
 		// with 20 that is a 1 in 20 chance.
-		if(LuckTryOne <DrawTimer - 1)
+		if(roll <DrawTimer - 1)
 		{
 			Fail();
 		}
@@ -147,7 +147,7 @@ public class LuckDrawClick : MonoBehaviour
 
 	void Success(string Type,string detail)
 	{
-		Timer=0;
+		paidDraws=0;
 		Debug.Log("抽中特等奖:"+Type+detail);
 		LuckdrawManager.GetSingle().LuckDraw(Type,detail);
 	}

@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class LuckSceneManager : MonoBehaviour 
 {
-	private static LuckSceneManager luck;
+	private static LuckSceneManager single;
 
 	/// <summary>
 	/// A value type, so publishing an entry hands out a copy rather than a shared reference.
@@ -42,7 +42,7 @@ public class LuckSceneManager : MonoBehaviour
 	/// </summary>
 	public static LuckSceneManager Single()
 	{		
-		return luck;
+		return single;
 	}
 	public void CreateNewGrandPrix()
 	{
@@ -53,8 +53,7 @@ public class LuckSceneManager : MonoBehaviour
 		{
 			string type = Single().grandPrix [i].Type;
 			string detail = Single().grandPrix [i].Detail;
-			bool WhetherExist = WhetherExisted(type,detail);
-			if (WhetherExist == false) 
+			if (WhetherExisted(type,detail) == false) 
 			{
 				LuckDrawClick.grandPrix = Single().grandPrix [i];
 				TimesDrawBingo.grandPrix = Single().grandPrix [i];
@@ -78,7 +77,7 @@ public class LuckSceneManager : MonoBehaviour
 
 	void Awake()
 	{
-		luck=GetComponent<LuckSceneManager>();
+		single=GetComponent<LuckSceneManager>();
 		ConfirmTweenAlpha=GameObject.Find("Mask").GetComponent<TweenAlpha>();
 		ConfirmTweenScale=GameObject.Find("ConnConfirmWin").GetComponent<TweenScale>();
 		scw=GetComponent<ShowConfirmWindow>();

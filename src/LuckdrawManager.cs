@@ -256,10 +256,10 @@ public class LuckdrawManager : MonoBehaviour
 		SetTreasureText("heartnum", MyTreasure.mHeart);
 	}
 
-	void SetTreasureText(string obj, int num)
+	void SetTreasureText(string labelName, int amount)
 	{
-		GameObject label = GameObject.Find(obj);
+		GameObject label = GameObject.Find(labelName);
 		if(label != null && label.GetComponent<mTreasure>() != null)
-			label.GetComponent<mTreasure>().SetText(num.ToString());
+			label.GetComponent<mTreasure>().SetText(amount.ToString());
 	}
 }

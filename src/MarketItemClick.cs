@@ -83,10 +83,10 @@ public class MarketItemClick : MonoBehaviour {
                     StaticObject.TitleName.text = mPanelInfo.GetName();
 
                     //宠物图片在显示区显示
-                    string PetName = ClientStaticArray.PetState[index - 1].ToString();
+                    string PetState = ClientStaticArray.PetState[index - 1].ToString();
                     // The picture path is folder per pet, then file per state, e.g. pet 3 in state
                     // 2 loads "PetPic/3/2".
-                    string PetPath = "PetPic/" + MarketItem.PetChoice + "/" + PetName;
+                    string PetPath = "PetPic/" + MarketItem.PetChoice + "/" + PetState;
                     StaticObject.ShowPic.mainTexture = LoadPic(PetPath);
                     StaticObject.ShowPic.MakePixelPerfect();
                     string Petlevel = ClientStaticArray.PetsLevel[index - 1].ToString();

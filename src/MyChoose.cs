@@ -98,15 +98,15 @@ public class MyChoose : MonoBehaviour {
     public void CalResult()
     {
         CanBeChose = true;
-        int mci = (int)mChoose;
-        Debug.Log("我出：" + mci + "   对手出：" + other);
+        int myChoice = (int)mChoose;
+        Debug.Log("我出：" + myChoice + "   对手出：" + other);
 
         // Values are cloth -1, scissors 0, harmer 1. When magnitudes differ, the pair is scissors
         // against one of the others and the larger value wins, e.g. harmer 1 beats scissors 0,
         // scissors 0 beats cloth -1.
-        if (Mathf.Abs(mci) != Mathf.Abs(other))
+        if (Mathf.Abs(myChoice) != Mathf.Abs(other))
         {
-            if (mci > other)
+            if (myChoice > other)
             {
                 Debug.Log("Im Win");
                 mSidelabel.text = "Win";
@@ -119,13 +119,13 @@ public class MyChoose : MonoBehaviour {
                 aSidelabel.text = "Win";
             }
         }
-        else if (mci == other)
+        else if (myChoice == other)
         {
             Debug.Log("The same");
             mSidelabel.text = "Draw";
             aSidelabel.text = "Draw";
         }
-        else if (mci < other)
+        else if (myChoice < other)
         {
             Debug.Log("Im Win");
             mSidelabel.text = "Win";

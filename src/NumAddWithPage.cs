@@ -8,19 +8,19 @@ public class NumAddWithPage : MonoBehaviour
 {
 	private UILabel m_label;
 	
-	private int num;
+	private int rowNo;
 	
 	public int AmmountPerPage;
 	// Use this for initialization
 	void Start ()
 	{
 		m_label = GetComponent<UILabel> ();
-		int.TryParse (m_label.text, out num);
+		int.TryParse (m_label.text, out rowNo);
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		m_label.text = (num + (NextPage.currentpage-1) * AmmountPerPage).ToString ();
+		m_label.text = (rowNo + (NextPage.currentpage-1) * AmmountPerPage).ToString ();
 	}
 }

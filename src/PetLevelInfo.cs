@@ -52,19 +52,19 @@ public class PetLevelInfo : MonoBehaviour
 	/// Level 0 fills against a fixed 500 and level 10 is always full. Other levels fill within
 	/// their band: with thresholds 500 and 1200, experience 700 gives 200/700, about 0.29.
 	/// </summary>
-	private void ShowProgress (int s)
+	private void ShowProgress (int level)
 	{
 		float p = 0;
-		if (s == 0) {
+		if (level == 0) {
 			p = experience / 500f;
 			Percent.text = experience + "/" + "500";
            
-		} else if (s == 10) {
+		} else if (level == 10) {
 			p = 1;
 			Percent.text = 10000 + "/" + 10000;
 		} else {
-			p = (experience - stage [s - 1]) / (float) (stage [s] - stage [s - 1]);
-			Percent.text = experience + "/" + stage [s].ToString ();
+			p = (experience - stage [level - 1]) / (float) (stage [level] - stage [level - 1]);
+			Percent.text = experience + "/" + stage [level].ToString ();
 		}
 		progress.localScale = new Vector3 (p, progress.localScale.y, progress.localScale.z);
 	}

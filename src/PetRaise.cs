@@ -113,10 +113,10 @@ public class PetRaise : RaiseButton
 		ShowProgress (SpiritValue);
 	}
 	
-	private void ShowProgress (int s)
+	private void ShowProgress (int spirit)
 	{
-        float p = s / (float) PetMaxValue;
-        SpiritLabel.text = s + "/" + PetMaxValue;
+        float p = spirit / (float) PetMaxValue;
+        SpiritLabel.text = spirit + "/" + PetMaxValue;
         SpiritFG.localScale = new Vector3(p, SpiritFG.localScale.y, SpiritFG.localScale.z);
 	}
 	

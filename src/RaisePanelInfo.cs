@@ -90,10 +90,10 @@ public class RaisePanelInfo : MonoBehaviour
 						return;
 				}
 
-		int TempLevel = int.Parse(MyLevel) + 1;
-		MyLevel = TempLevel.ToString();
+		int newLevel = int.Parse(MyLevel) + 1;
+		MyLevel = newLevel.ToString();
 		// Also written back to the card's GetPanelInfo, so the card reads the new level.
-		gpi.SetLevel(TempLevel);
+		gpi.SetLevel(newLevel);
 		UpdateProgress();
 	}
 	//Hero's parameters are measure starting with lv time one point
@@ -121,21 +121,21 @@ public class RaisePanelInfo : MonoBehaviour
 
 	public string GetPrice()
 	{
-		int temp = int.Parse(MyLevel);
+		int level = int.Parse(MyLevel);
 		string price = string.Empty;
 		// Levels 0-6 cost coins, 200*(level+1)^2: level 3 gives "C3200".
-		if(temp <= 6)//lv1-7
+		if(level <= 6)//lv1-7
 		{
-			int tempPrice = 200 * (temp + 1) * (temp + 1);
-			price = "C" + tempPrice;
+			int amount = 200 * (level + 1) * (level + 1);
+			price = "C" + amount;
 		}
-		else if(temp <= 9)//lv8-10
+		else if(level <= 9)//lv8-10
 		{
 			// Levels 7-9 cost diamonds, 20*2^(level-7): level 9 gives "D80".
-			float tempPrice = 20f * Mathf.Pow(2, temp-7);
-			price = "D" + tempPrice;
+			float amount = 20f * Mathf.Pow(2, level-7);
+			price = "D" + amount;
 		}
-		else if (temp == 10)
+		else if (level == 10)
 		{
 			// "P0" marks max level. Levels above 10 return an empty string.
 			price = "P" + 0;

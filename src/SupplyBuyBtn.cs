@@ -10,7 +10,7 @@ public class SupplyBuyBtn : MonoBehaviour {
 	TweenScale DiamScale;
 	UILabel DiamLabel;
 	ConfirmBuy DiamCB;
-	string[] order;
+	string[] parts;
 	string who;
 	ShowConfirmWindow scw;
 	// Use this for initialization
@@ -18,10 +18,10 @@ public class SupplyBuyBtn : MonoBehaviour {
 
 		who = transform.tag;
 
-		// The name is split on 'D', so a name like "50D10" gives order[0] = "50" (amount) and
-		// order[1] = "10" (diamond cost); a name without 'D' leaves order one element long and
+		// The name is split on 'D', so a name like "50D10" gives parts[0] = "50" (amount) and
+		// parts[1] = "10" (diamond cost); a name without 'D' leaves parts one element long and
 		// ShowDiamWin fails.
-		order = transform.name.Split ('D');
+		parts = transform.name.Split ('D');
 		scw = transform.GetComponent<ShowConfirmWindow> ();
 
 	}
@@ -39,17 +39,17 @@ public class SupplyBuyBtn : MonoBehaviour {
 	}
 	void ShowDiamWin()
 	{
-		DiamCB.SetButton (order [0], order [1] , who,"SupplyMarket");
+		DiamCB.SetButton (parts [0], parts [1] , who,"SupplyMarket");
 		scw.ShowConfirmWin (DiamScale, DiamAlpha);
 		// Only the "HeartBox" and "CoinBox" tags set the label; any other tag leaves the previous
 		// text showing.
 		switch (who)
 		{
 		case "HeartBox":
-			DiamLabel.text = "Would you cost " + order [1] + " diamonds to purchase: " + order[0] + " peaches";
+			DiamLabel.text = "Would you cost " + parts [1] + " diamonds to purchase: " + parts[0] + " peaches";
 			break;
 		case "CoinBox":
-			DiamLabel.text = "Would you cost " + order [1] + " diamonds to purchase: " + order[0] + " coins";
+			DiamLabel.text = "Would you cost " + parts [1] + " diamonds to purchase: " + parts[0] + " coins";
 			break;
 		}
 

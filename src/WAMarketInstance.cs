@@ -56,9 +56,9 @@ public class WAMarketInstance : MonoBehaviour {
 		}
 		
 	}
-	public void ShowList(string s)
+	public void ShowList(string list)
 	{
-		if (s.Equals("Weapon"))
+		if (list.Equals("Weapon"))
 		{
 			title.spriteName = "军火title";
 			WepScrollView.SetActive(true);
@@ -72,7 +72,7 @@ public class WAMarketInstance : MonoBehaviour {
 			else
 				wa_intro.text = SetWhenLogin.c_jd["WeaponMarket"][MarketItem.WepChoice-1]["funtion"].ToString();
 		}
-		else if (s.Equals("Armor"))
+		else if (list.Equals("Armor"))
 		{
 			title.spriteName = "战甲title";
 			WepScrollView.SetActive(false);
