@@ -12,10 +12,10 @@ public class FoodContainerInit : MonoBehaviour {
 		LoadBox(SetWhenLogin.c_jd["FoodMarket"].Count);
 	}
 	
-	void LoadBox(int AryLg){
+	void LoadBox(int count){
 		// Adds tiles until the grid holds that many children; tiles already present are kept, and
 		// extra ones are never removed.
-		while(Grid.childCount < AryLg){
+		while(Grid.childCount < count){
 			GameObject NewBox = Instantiate(Resources.Load("Foodbox",typeof(GameObject))) as GameObject;
 			NewBox.transform.parent = Grid;
 			NewBox.transform.localScale = new Vector3(0.9f,0.9f,0.9f);

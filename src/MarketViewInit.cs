@@ -25,13 +25,13 @@ public class MarketViewInit : MonoBehaviour {
     /// <summary>
     /// 装备更新(从本地获取)
     /// </summary>
-    /// <param name="AryLg"></param>
+    /// <param name="count"></param>
     /// <param name="prefab"></param>
-    public void UpdateBox(int AryLg, string prefab)
+    public void UpdateBox(int count, string prefab)
     {
-        // Boxes "Box1".."Box{AryLg}" must already exist; a missing one makes FindChild return null
+        // Boxes "Box1".."Box{count}" must already exist; a missing one makes FindChild return null
         // and this throws.
-        for (int i = 0; i < AryLg; i++)
+        for (int i = 0; i < count; i++)
         {
             //取Box
             Transform box = Grid.FindChild("Box" + (i + 1));
@@ -54,17 +54,17 @@ public class MarketViewInit : MonoBehaviour {
     /// <summary>
     /// 商店界面加载
     /// </summary>
-    /// <param name="AryLg"></param>
+    /// <param name="count"></param>
     /// <param name="mIndex"></param>
     /// <param name="prefab"></param>
-    public void LoadBox(int AryLg, int mIndex ,string prefab)
+    public void LoadBox(int count, int mIndex ,string prefab)
     {
         // An outfit grid that already has every box only swaps its textures, because the pictures
         // depend on the current hero.
-        if (Grid.childCount == AryLg && prefab.Equals("ClothBox"))
+        if (Grid.childCount == count && prefab.Equals("ClothBox"))
         {
 
-            for (int i = 0; i < AryLg; i++)
+            for (int i = 0; i < count; i++)
             {
                 //取Box
                 Transform box = Grid.FindChild("Box" + (i + 1));
@@ -77,8 +77,8 @@ public class MarketViewInit : MonoBehaviour {
         }
         else
         {
-            // Other grids are only ever grown, never shrunk, to reach AryLg boxes.
-            while (Grid.childCount < AryLg)
+            // Other grids are only ever grown, never shrunk, to reach count boxes.
+            while (Grid.childCount < count)
             {
                 //实例化
                 GameObject mBox = Instantiate(Resources.Load(prefab, typeof(GameObject))) as GameObject;
@@ -129,9 +129,9 @@ public class MarketViewInit : MonoBehaviour {
     /// <summary>
     /// num is the 1-based box number; pets always show their first-state picture in the grid.
     /// </summary>
-    Texture2D LoadPic(int num, string pre)
+    Texture2D LoadPic(int num, string prefab)
     {
-        switch (pre)
+        switch (prefab)
         {
             case "ChaBox":
                 return Resources.Load("ChaPic/" + num, typeof(Texture2D)) as Texture2D;
@@ -155,9 +155,9 @@ public class MarketViewInit : MonoBehaviour {
     /// <summary>
     /// New boxes take the rotation of their category's view so they face the same way.
     /// </summary>
-    Vector3 RotateView(string pre)
+    Vector3 RotateView(string prefab)
     {
-        switch (pre)
+        switch (prefab)
         {
             case "ChaBox":
                 return ChaView.eulerAngles;

@@ -38,19 +38,19 @@ public class WAMarketViewInit : MonoBehaviour {
     if ((sum - 1) % 3 != 0) {
       // This needs a row with this exact name to be a direct child of Grid, made earlier by
       // LoadBox or AddBox.
-      Transform father = Grid.FindChild ("HGrid" + ((sum-1)/3+1));
-      GameObject Thisone = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
-      Thisone.GetComponent<WASpriteChange>().checkbox = m_checkmark;
-      WAMarketItemClick titem = Thisone.GetComponent<WAMarketItemClick>();   
-      titem.checkmark = m_checkmark; titem.WepGrid = WepView; titem.ArmGrid = ArmView;
-      Thisone.transform.parent = father;
-      Thisone.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-      Thisone.transform.eulerAngles = RotateView(boxname);
-      Thisone.name = "Box" + sum;
-      Thisone.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(sum, boxname);
+      Transform row = Grid.FindChild ("HGrid" + ((sum-1)/3+1));
+      GameObject tile = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
+      tile.GetComponent<WASpriteChange>().checkbox = m_checkmark;
+      WAMarketItemClick click = tile.GetComponent<WAMarketItemClick>();   
+      click.checkmark = m_checkmark; click.WepGrid = WepView; click.ArmGrid = ArmView;
+      tile.transform.parent = row;
+      tile.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+      tile.transform.eulerAngles = RotateView(boxname);
+      tile.name = "Box" + sum;
+      tile.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(sum, boxname);
       // repositionNow makes NGUI lay out the row again on its next update, so the new tile takes
       // its slot.
-      father.GetComponent<UIGrid>().repositionNow = true;
+      row.GetComponent<UIGrid>().repositionNow = true;
     } else {
       GameObject HGrid = Instantiate(Resources.Load("HGrid", typeof(GameObject))) as GameObject;
       HGrid.transform.parent = Grid.transform;
@@ -58,28 +58,28 @@ public class WAMarketViewInit : MonoBehaviour {
       HGrid.transform.eulerAngles = RotateView(boxname);
       // Here sum is 1, 4, 7 and so on, so sum/3+1 gives the next row number: sum 4 gives "HGrid2".
       HGrid.name = "HGrid" + (sum/3+1);
-      GameObject Thisone = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject; 
-      Thisone.GetComponent<WASpriteChange>().checkbox = m_checkmark;
-      WAMarketItemClick titem = Thisone.GetComponent<WAMarketItemClick>();   
-      titem.checkmark = m_checkmark; titem.WepGrid = WepView; titem.ArmGrid = ArmView;
-      Thisone.transform.parent = HGrid.transform;
-      Thisone.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f); 
-      Thisone.transform.eulerAngles = RotateView(boxname);
-      Thisone.name = "Box" + sum;
-      Thisone.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(sum, boxname);
+      GameObject tile = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject; 
+      tile.GetComponent<WASpriteChange>().checkbox = m_checkmark;
+      WAMarketItemClick click = tile.GetComponent<WAMarketItemClick>();   
+      click.checkmark = m_checkmark; click.WepGrid = WepView; click.ArmGrid = ArmView;
+      tile.transform.parent = HGrid.transform;
+      tile.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f); 
+      tile.transform.eulerAngles = RotateView(boxname);
+      tile.name = "Box" + sum;
+      tile.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(sum, boxname);
       HGrid.GetComponent<UIGrid>().repositionNow = true;
       // The outer grid is repositioned too, because it has gained a whole row.
       VGrid.repositionNow = true;
     }
   }
 
-  /// <param name="AryLg">数组长度（能力卡总长度） </param>
-  public void LoadBox (int AryLg, int mIndex, string boxname) {
+  /// <param name="count">数组长度（能力卡总长度） </param>
+  public void LoadBox (int count, int mIndex, string boxname) {
     if (!firstload)  return;
     firstload = false;
-    // AryLg 7 gives two full rows, Box1 to Box6, and a third row holding only Box7.
-    int quotient = AryLg / 3;
-    int remainder = AryLg % 3;
+    // count 7 gives two full rows, Box1 to Box6, and a third row holding only Box7.
+    int quotient = count / 3;
+    int remainder = count % 3;
     
     for (int i = 1; i <= quotient; i++) {
       GameObject HGrid = Instantiate(Resources.Load("HGrid", typeof(GameObject))) as GameObject;
@@ -88,25 +88,25 @@ public class WAMarketViewInit : MonoBehaviour {
       HGrid.transform.eulerAngles = RotateView(boxname);
       HGrid.name = "HGrid" + i;
       for (int j = 1; j <= 3; j++) {
-        GameObject Thisone = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
-        Thisone.GetComponent<WASpriteChange>().checkbox = m_checkmark;
-        WAMarketItemClick titem = Thisone.GetComponent<WAMarketItemClick>();
-        titem.checkmark = m_checkmark; titem.WepGrid = WepView; titem.ArmGrid = ArmView;
-        Thisone.transform.parent = HGrid.transform;
-        Thisone.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f); 
-        Thisone.transform.eulerAngles = RotateView(boxname);
+        GameObject tile = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
+        tile.GetComponent<WASpriteChange>().checkbox = m_checkmark;
+        WAMarketItemClick click = tile.GetComponent<WAMarketItemClick>();
+        click.checkmark = m_checkmark; click.WepGrid = WepView; click.ArmGrid = ArmView;
+        tile.transform.parent = HGrid.transform;
+        tile.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f); 
+        tile.transform.eulerAngles = RotateView(boxname);
         // Tile numbers are 1-based and run across rows; num-1 indexes the owned arrays, so they
-        // need at least AryLg entries.
+        // need at least count entries.
         int num = j + (i - 1) * 3;
-        Thisone.name = "Box" + num;
-        Thisone.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(num, boxname);
+        tile.name = "Box" + num;
+        tile.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(num, boxname);
         // The item matches when mIndex and the owned entry give the same string.
         if (boxname.Equals("WepBox") && mIndex.ToString().Equals(ClientStaticArray.WepOwn[num-1].ToString())) {
           // In full rows, the matching weapon tile is kept in WepSC too.
-          WepSC = Thisone.GetComponent<WASpriteChange>();
+          WepSC = tile.GetComponent<WASpriteChange>();
         } else if (boxname.Equals("ArmBox") && mIndex.ToString().Equals(ClientStaticArray.ArmOwn[num-1].ToString())) {
           // The matching armour tile is kept so GetWASpriteChange can return it.
-          ArmSC = Thisone.GetComponent<WASpriteChange>();
+          ArmSC = tile.GetComponent<WASpriteChange>();
         }
       }
       HGrid.GetComponent<UIGrid>().repositionNow = true;
@@ -123,22 +123,22 @@ public class WAMarketViewInit : MonoBehaviour {
     }
     if (NHGrid != null) {
       for (int k = 1; k <= remainder; k++) {
-        GameObject Thisone = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
-        Thisone.GetComponent<WASpriteChange>().checkbox = m_checkmark;
-        WAMarketItemClick titem = Thisone.GetComponent<WAMarketItemClick>();
-        titem.checkmark = m_checkmark; titem.WepGrid = WepView; titem.ArmGrid = ArmView;
-        Thisone.transform.parent = NHGrid.transform;
-        Thisone.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        Thisone.transform.eulerAngles = RotateView(boxname);
+        GameObject tile = Instantiate(Resources.Load(boxname, typeof(GameObject))) as GameObject;
+        tile.GetComponent<WASpriteChange>().checkbox = m_checkmark;
+        WAMarketItemClick click = tile.GetComponent<WAMarketItemClick>();
+        click.checkmark = m_checkmark; click.WepGrid = WepView; click.ArmGrid = ArmView;
+        tile.transform.parent = NHGrid.transform;
+        tile.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        tile.transform.eulerAngles = RotateView(boxname);
         // Numbering goes on after the full rows: quotient 2, k 1 gives Box7.
         int num = 3*quotient + k;
-        Thisone.name = "Box" + num;
-        Thisone.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(num, boxname);
+        tile.name = "Box" + num;
+        tile.transform.FindChild ("texture").GetComponent<UITexture>().mainTexture = LoadPic(num, boxname);
         if (boxname.Equals("WepBox") && mIndex.ToString().Equals(ClientStaticArray.WepOwn[num-1].ToString())) {
           // In the partial row, the matching weapon tile is kept in WepSC.
-          WepSC = Thisone.GetComponent<WASpriteChange>();
+          WepSC = tile.GetComponent<WASpriteChange>();
         }else if (boxname.Equals("ArmBox") && mIndex.ToString().Equals(ClientStaticArray.ArmOwn[num-1].ToString())) {
-          ArmSC = Thisone.GetComponent<WASpriteChange>();
+          ArmSC = tile.GetComponent<WASpriteChange>();
         }
       }
       NHGrid.GetComponent<UIGrid>().repositionNow = true;
@@ -159,17 +159,17 @@ public class WAMarketViewInit : MonoBehaviour {
   /// The picture path is a folder plus the owned entry for this tile. The as-cast gives null if no
   /// texture is found there. An unknown prefab name gets a blank 1x1 texture.
   /// </summary>
-  private Texture2D LoadPic (int num, string pre)
+  private Texture2D LoadPic (int num, string boxname)
   {
-    Texture2D temp;
-    switch (pre) {
-    case "WepBox": string item1 = ClientStaticArray.WepOwn[num-1].ToString(); 
-      temp = Resources.Load("WepPic/"+item1, typeof(Texture2D)) as Texture2D; break;
-    case "ArmBox": item1 = ClientStaticArray.ArmOwn[num-1].ToString(); 
-      temp = Resources.Load("ArmPic/"+item1, typeof(Texture2D)) as Texture2D; break;
+    Texture2D pic;
+    switch (boxname) {
+    case "WepBox": string owned = ClientStaticArray.WepOwn[num-1].ToString(); 
+      pic = Resources.Load("WepPic/"+owned, typeof(Texture2D)) as Texture2D; break;
+    case "ArmBox": owned = ClientStaticArray.ArmOwn[num-1].ToString(); 
+      pic = Resources.Load("ArmPic/"+owned, typeof(Texture2D)) as Texture2D; break;
     default: return new Texture2D(1, 1);
     }
-    return temp;
+    return pic;
   }
   
   /// <summary>
