@@ -12,10 +12,10 @@ public class FoodContainerInit : MonoBehaviour {
 		LoadBox(SetWhenLogin.c_jd["FoodMarket"].Count);
 	}
 	
-	void LoadBox(int AryLg){
+	void LoadBox(int count){
 		// Adds tiles until the grid holds that many children; tiles already present are kept, and
 		// extra ones are never removed.
-		while(Grid.childCount < AryLg){
+		while(Grid.childCount < count){
 			GameObject NewBox = Instantiate(Resources.Load("Foodbox",typeof(GameObject))) as GameObject;
 			NewBox.transform.parent = Grid;
 			NewBox.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
@@ -23,7 +23,7 @@ public class FoodContainerInit : MonoBehaviour {
 			// Read after parenting, so the first tile is named "Box1" and uses picture FoodPic/1,
 			// matching 1-based numbering.
 			NewBox.name = "Box" + Grid.childCount;
-			NewBox.transform.FindChild("texture").GetComponent<UITexture>().mainTexture = (Texture2D)LoadPic(Grid.childCount);
+			NewBox.transform.FindChild("texture").GetComponent<UITexture>().mainTexture = LoadPic(Grid.childCount);
 			GridCPN.repositionNow = true;
 		}
 	}

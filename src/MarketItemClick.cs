@@ -34,14 +34,12 @@ public class MarketItemClick : MonoBehaviour {
         mPanelInfo = transform.GetComponent<GetPanelInfo>();
         // Box names are "Box" plus a 1-based number, e.g. "Box12" gives 12; any other name makes
         // int.Parse throw.
-        string name = transform.name.Substring(3, transform.name.Length - 3);
-        index = int.Parse(name);
+        index = int.Parse(transform.name.Substring(3, transform.name.Length - 3));
     }
 
     Texture2D LoadPic(string path)
     {
-        Texture2D _texture = Resources.Load(path, typeof(Texture2D)) as Texture2D;
-        return _texture;
+        return Resources.Load(path, typeof(Texture2D)) as Texture2D;
     }
 
     void OnClick()
@@ -85,10 +83,10 @@ public class MarketItemClick : MonoBehaviour {
                     StaticObject.TitleName.text = mPanelInfo.GetName();
 
                     //宠物图片在显示区显示
-                    string PetName = ClientStaticArray.PetState[index - 1].ToString();
+                    string PetState = ClientStaticArray.PetState[index - 1].ToString();
                     // The picture path is folder per pet, then file per state, e.g. pet 3 in state
                     // 2 loads "PetPic/3/2".
-                    string PetPath = "PetPic/" + MarketItem.PetChoice + "/" + PetName;
+                    string PetPath = "PetPic/" + MarketItem.PetChoice + "/" + PetState;
                     StaticObject.ShowPic.mainTexture = LoadPic(PetPath);
                     StaticObject.ShowPic.MakePixelPerfect();
                     string Petlevel = ClientStaticArray.PetsLevel[index - 1].ToString();

@@ -45,28 +45,26 @@ public class PetLevelInfo : MonoBehaviour
 	
 	private int GetBoxNum (string name)
 	{
-		string thisNo = name.Substring (name.Length - 1, 1);
-		int No = int.Parse (thisNo);
-		return No;
+		return int.Parse (name.Substring (name.Length - 1, 1));
 	}
 	
 	/// <summary>
 	/// Level 0 fills against a fixed 500 and level 10 is always full. Other levels fill within
 	/// their band: with thresholds 500 and 1200, experience 700 gives 200/700, about 0.29.
 	/// </summary>
-	private void ShowProgress (int s)
+	private void ShowProgress (int level)
 	{
 		float p = 0;
-		if (s == 0) {
+		if (level == 0) {
 			p = experience / 500f;
 			Percent.text = experience + "/" + "500";
            
-		} else if (s == 10) {
+		} else if (level == 10) {
 			p = 1;
 			Percent.text = 10000 + "/" + 10000;
 		} else {
-			p = (experience - stage [s - 1]) / float.Parse ((stage [s] - stage [s - 1]).ToString ());
-			Percent.text = experience + "/" + stage [s].ToString ();
+			p = (experience - stage [level - 1]) / (float) (stage [level] - stage [level - 1]);
+			Percent.text = experience + "/" + stage [level].ToString ();
 		}
 		progress.localScale = new Vector3 (p, progress.localScale.y, progress.localScale.z);
 	}
@@ -98,8 +96,7 @@ public class PetLevelInfo : MonoBehaviour
 	
 	private void CalAttitute (int stage)
 	{
-		float add = 0;
-		add = 0.5f * stage + 1;
+		float add = 0.5f * stage + 1;
 		PetPanelInfo.SetIntroduction ("大招时间增加" + add + "s");
 		ClientStaticArray.PetFuntion [int.Parse (PetPanelInfo.GetNo ()) - 1] = "大招时间增加" + add + "s";
 	}

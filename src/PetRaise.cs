@@ -78,9 +78,7 @@ public class PetRaise : RaiseButton
 	
 	private int GetBoxNum (string name)
 	{
-		string thisNo = name.Substring (name.Length - 1, 1);
-		int No = int.Parse (thisNo);
-		return No;
+		return int.Parse (name.Substring (name.Length - 1, 1));
 	}
 	
 	public int GetNo ()
@@ -115,10 +113,10 @@ public class PetRaise : RaiseButton
 		ShowProgress (SpiritValue);
 	}
 	
-	private void ShowProgress (int s)
+	private void ShowProgress (int spirit)
 	{
-        float p = s / (float) PetMaxValue;
-        SpiritLabel.text = s + "/" + PetMaxValue;
+        float p = spirit / (float) PetMaxValue;
+        SpiritLabel.text = spirit + "/" + PetMaxValue;
         SpiritFG.localScale = new Vector3(p, SpiritFG.localScale.y, SpiritFG.localScale.z);
 	}
 	
