@@ -204,16 +204,14 @@ public class SFBossSkeeter : SFBoss
     /// <returns></returns>
     float ConvertAngle()
     {
-        // The names are swapped: dy holds the x gap (offset by 4) and dx the y gap; Atan2(dx, dy)
-        // therefore gives the angle of the y gap over the x gap.
-        float dy = ShootPoint.x - Player.position.x-4;
-        float dx = ShootPoint.y - Player.position.y;
+        float dx = ShootPoint.x - Player.position.x-4;
+        float dy = ShootPoint.y - Player.position.y;
 
-        float rad = Mathf.Atan2(dx, dy);
+        float rad = Mathf.Atan2(dy, dx);
 
-        float anger = rad * 180 / Mathf.PI;
+        float angle = rad * 180 / Mathf.PI;
 
-        return anger;
+        return angle;
     }
 
     void Fly()

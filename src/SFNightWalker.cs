@@ -220,9 +220,9 @@ public class SFNightWalker : SFBoss
 
         float rad = Mathf.Atan2(dy, dx);
 
-        float anger = rad * 180 / Mathf.PI;
+        float angle = rad * 180 / Mathf.PI;
 
-        return anger;
+        return angle;
     }
 
     void OnCollisionEnter2D(Collision2D other)
