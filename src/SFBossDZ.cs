@@ -305,9 +305,9 @@ public class SFBossDZ : SFBoss
 		float yy = transform.position.y-Player.position.y;
 		// Arguments are (x, y), the reverse of the usual Atan2(y, x), so the angle is measured
 		// from the vertical; the caller negates it for the Z rotation.
-		float angleOne = Mathf.Atan2(xx,yy);
-		float AngleTwo = angleOne*180.0f/3.1415927f;
-		return AngleTwo; 
+		float rad = Mathf.Atan2(xx,yy);
+		float angle = rad*180.0f/Mathf.PI;
+		return angle; 
 	}
 
 	void OnCollisionEnter2D(Collision2D other)

@@ -288,8 +288,8 @@ public class SFBossIce : SFBoss {
 		float xx = ShootPoint.x-Player.position.x;
 		float yy = ShootPoint.y-Player.position.y;
 		// Angle from the player to the shoot point, in degrees, used as the icicle's Z rotation.
-		float angleOne = Mathf.Atan2(yy,xx);
-		float AngleTwo = angleOne*180.0f/3.1415927f;
-		return AngleTwo;
+		float rad = Mathf.Atan2(yy,xx);
+		float angle = rad*180.0f/Mathf.PI;
+		return angle;
 	}
 }

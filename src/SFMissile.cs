@@ -56,10 +56,10 @@ public class SFMissile : MonoBehaviour
 		// Target (0,0) gives 0 degrees.
 		float dx = this.transform.position.x - Target.position.x;
 		float dy = this.transform.position.y - Target.position.y;
-		float convertAngle = Mathf.Atan2(dy, dx);
+		float rad = Mathf.Atan2(dy, dx);
 		//弧度转角度
-		float fAngle = convertAngle * 180.0F / Mathf.PI;
-		return fAngle;
+		float degrees = rad * 180.0F / Mathf.PI;
+		return degrees;
 	}
 
 	//On Collider With Player
