@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Boss shot moving left at direct units per second, 3 by default.
+/// Boss shot moving left at speed units per second, 3 by default.
 /// </summary>
 public class EnermyArmmo : MonoBehaviour {
 
-	private int direct=3;
+	private int speed=3;
 	
 	// Update is called once per frame
 	void Update () {
@@ -23,7 +23,7 @@ public class EnermyArmmo : MonoBehaviour {
 	
 	void EnermyArmo()
 	{
-		transform.Translate(Vector3.left*Time.deltaTime*direct);
+		transform.Translate(Vector3.left*Time.deltaTime*speed);
 		// More than 6 units behind the camera counts as a miss for the boss.
 		if (Camera.main.transform.position.x-transform.position.x>6) {
 			MissTarget();
@@ -36,8 +36,8 @@ public class EnermyArmmo : MonoBehaviour {
 		SFGameManager.Manager().BossAttackMiss();
 	}
 	
-	public void SetDirect(int d)
+	public void SetSpeed(int d)
 	{
-		direct=d;
+		speed=d;
 	}
 }

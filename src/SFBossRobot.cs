@@ -184,13 +184,13 @@ public class SFBossRobot : SFBoss
         anim.Play("CtrAttack");
     }
 
-    void Shoot(int direct)
+    void Shoot(int shotSpeed)
     {
         // Integer Range excludes the max, so any element may be picked.
         int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
         GameObject obj = m_Watermelon[i];
         GameObject BarRampage = Instantiate(obj, attackPos.position, transform.rotation) as GameObject;
-        BarRampage.GetComponent<SFWatermalone>().SetDirect(direct);
+        BarRampage.GetComponent<SFWatermalone>().SetSpeed(shotSpeed);
         gunShootTime = Time.time;
         anim.Play("GunAttack");
     }
@@ -209,7 +209,7 @@ public class SFBossRobot : SFBoss
         int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
         GameObject obj = m_Watermelon[i];
         GameObject BarRampage = Instantiate(obj, CannonPos.position, transform.rotation) as GameObject;
-        BarRampage.GetComponent<SFWatermalone>().SetDirect(0);
+        BarRampage.GetComponent<SFWatermalone>().SetSpeed(0);
         // Launch velocity grows with the gap: at a distance of 5 it is (-6, 5), aiming the arc
         // back toward the player.
         BarRampage.rigidbody2D.velocity = new Vector2(-distance-1,distance);

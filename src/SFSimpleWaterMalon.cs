@@ -6,7 +6,7 @@ using UnityEngine;
 public class SFSimpleWaterMalon : MonoBehaviour {
 
 	private bool beHitBack=false;
-	private int direct=6;
+	private int speed=6;
 	// Update is called once per frame
 	void Update () {
 		if (!beHitBack) {
@@ -45,14 +45,14 @@ public class SFSimpleWaterMalon : MonoBehaviour {
 	
 	void EnermyArmo()
 	{
-		transform.Translate(Vector3.left*Time.deltaTime*direct,Space.Self);
+		transform.Translate(Vector3.left*Time.deltaTime*speed,Space.Self);
 		if (Camera.main.transform.position.x-transform.position.x>6) {
 			Destroy(gameObject);
 		}
 	}
 	
-	public void SetDirect(int d)
+	public void SetSpeed(int d)
 	{
-		direct=d;
+		speed=d;
 	}
 }

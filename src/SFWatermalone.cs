@@ -6,7 +6,7 @@ using UnityEngine;
 public class SFWatermalone : MonoBehaviour {
 
 	private bool beHitBack=false;
-	private int direct=3;
+	private int speed=3;
 	// Update is called once per frame
 	void Update () {
 		if (!beHitBack) {
@@ -42,7 +42,7 @@ public class SFWatermalone : MonoBehaviour {
 	
 	void EnermyArmo()
 	{
-		transform.Translate(Vector3.left*Time.deltaTime*direct,Space.Self);
+		transform.Translate(Vector3.left*Time.deltaTime*speed,Space.Self);
 		// Flying more than 6 units past the camera reports a boss miss.
 		if (Camera.main.transform.position.x-transform.position.x>6) {
 			MissTarget();
@@ -55,8 +55,8 @@ public class SFWatermalone : MonoBehaviour {
 		SFGameManager.Manager().BossAttackMiss();
 	}
 	
-	public void SetDirect(int d)
+	public void SetSpeed(int d)
 	{
-		direct=d;
+		speed=d;
 	}
 }
