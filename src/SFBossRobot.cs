@@ -16,7 +16,7 @@ public class SFBossRobot : SFBoss
     bool scape;
     float attackTime;
     float attackTimes;
-    float length = 1;
+    float shootInterval = 1;
     void Awake()
     {
         PushSound = Resources.Load("Sound/PushBar") as AudioClip;
@@ -92,9 +92,9 @@ public class SFBossRobot : SFBoss
                 {
                     TurnLeft();
                 }
-                // One shot per length seconds (1 by default); Shoot and Cannon both reset
+                // One shot per shootInterval seconds (1 by default); Shoot and Cannon both reset
                 // gunShootTime.
-                if (Time.time - gunShootTime > length)
+                if (Time.time - gunShootTime > shootInterval)
                 {
                     // Range(0, 9) gives 0..8, so values 6..8 (3 in 9) fire a straight shot and the
                     // rest fire the cannon.
@@ -188,9 +188,8 @@ public class SFBossRobot : SFBoss
     {
         // Integer Range excludes the max, so any element may be picked.
         int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
-        GameObject obj = m_Watermelon[i];
-        GameObject BarRampage = Instantiate(obj, attackPos.position, transform.rotation) as GameObject;
-        BarRampage.GetComponent<SFWatermalone>().SetSpeed(shotSpeed);
+        GameObject melon = Instantiate(m_Watermelon[i], attackPos.position, transform.rotation) as GameObject;
+        melon.GetComponent<SFWatermalone>().SetSpeed(shotSpeed);
         gunShootTime = Time.time;
         anim.Play("GunAttack");
     }
@@ -207,14 +206,13 @@ public class SFBossRobot : SFBoss
 
         float distance = transform.position.x - Player.position.x;
         int i = UnityEngine.Random.Range(0, m_Watermelon.Length);
-        GameObject obj = m_Watermelon[i];
-        GameObject BarRampage = Instantiate(obj, CannonPos.position, transform.rotation) as GameObject;
-        BarRampage.GetComponent<SFWatermalone>().SetSpeed(0);
+        GameObject melon = Instantiate(m_Watermelon[i], CannonPos.position, transform.rotation) as GameObject;
+        melon.GetComponent<SFWatermalone>().SetSpeed(0);
         // Launch velocity grows with the gap: at a distance of 5 it is (-6, 5), aiming the arc
         // back toward the player.
-        BarRampage.rigidbody2D.velocity = new Vector2(-distance-1,distance);
+        melon.rigidbody2D.velocity = new Vector2(-distance-1,distance);
         // The prefab is expected kinematic until fired; turning it off lets gravity shape the arc.
-        BarRampage.rigidbody2D.isKinematic = false;
+        melon.rigidbody2D.isKinematic = false;
         gunShootTime = Time.time;
         anim.Play("CannonAttack");
     }
