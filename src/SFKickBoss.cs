@@ -15,7 +15,7 @@ public class SFKickBoss : SFTouchSystem
 	GameObject HitChecker;
 	GameObject m_SlashTip;
 	static SFKickBoss m_Kick;
-	int num;
+	int slashCount;
 	public static bool isTraining;
 	float tipTime; 
 	GameObject boss;
@@ -52,7 +52,7 @@ public class SFKickBoss : SFTouchSystem
 			{
 				if (boss)
 				{
-					SFGameManager.Manager().AttackBoss(num*15);
+					SFGameManager.Manager().AttackBoss(slashCount*15);
 					SFPopNumManager.GetManager().GetBoomTip( boss.transform.position );
 				}
 				Destroy(LineTrail);
@@ -64,8 +64,8 @@ public class SFKickBoss : SFTouchSystem
 			}
 		}
 
-		OldSlice();
-		Mac();
+		TouchSlice();
+		MouseSlice();
 	}
 
 	public void SetBoss( GameObject g)
@@ -73,7 +73,7 @@ public class SFKickBoss : SFTouchSystem
 		boss = g;
 	}
 
-	void Mac()
+	void MouseSlice()
 	{
 		// Mouse input path, used only in the editor.
 		if (Application.platform == RuntimePlatform.OSXEditor  ||
@@ -100,8 +100,8 @@ public class SFKickBoss : SFTouchSystem
 						SFGameManager.Manager().AttackBoss(25);
 						SFGameManager.Manager().PlayerAttackAnim();
 						SFEffectCreator.GetSingleTone().GetSlashEffect(boss.transform);
-						num ++;
-						SFPopNumManager.GetManager().PopHitNum(num);
+						slashCount ++;
+						SFPopNumManager.GetManager().PopHitNum(slashCount);
 						startSlice = false;
 					}
 				}
@@ -112,7 +112,7 @@ public class SFKickBoss : SFTouchSystem
 		}
 	}
 
-	void OldSlice()
+	void TouchSlice()
 	{
 		if (HitChecker && Input.touchCount > 0)
 		{
@@ -137,8 +137,8 @@ public class SFKickBoss : SFTouchSystem
 			    			SFGameManager.Manager().AttackBoss(30);
 			    			SFGameManager.Manager().PlayerAttackAnim();
 			    			SFEffectCreator.GetSingleTone().GetSlashEffect(boss.transform);
-			    			num ++;
-			    			SFPopNumManager.GetManager().PopHitNum(num);
+			    			slashCount ++;
+			    			SFPopNumManager.GetManager().PopHitNum(slashCount);
 			    			startSlice = false;
 			    		}
 			    	}
