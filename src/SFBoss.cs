@@ -164,7 +164,7 @@ public class SFBoss : SFHealth {
     public virtual void FinalSkill()
     {
     }
-    public virtual void MissAttackBehaviour(int i)
+    public virtual void MissAttackBehaviour(int missTimes)
     {
 
     }
@@ -176,9 +176,9 @@ public class SFBoss : SFHealth {
     {
         if (transform.localScale.x > 0f)
         {
-            Vector3 g_scale = transform.localScale;
-            g_scale.x = -1f * Mathf.Abs(g_scale.x);
-            transform.localScale = g_scale;
+            Vector3 scale = transform.localScale;
+            scale.x = -1f * Mathf.Abs(scale.x);
+            transform.localScale = scale;
             FrontAttackBehaviour();
             Miss();
         }
@@ -188,9 +188,9 @@ public class SFBoss : SFHealth {
     {
         if (transform.localScale.x < 0f)
         {
-            Vector3 g_scale = transform.localScale;
-            g_scale.x = Mathf.Abs(g_scale.x);
-            transform.localScale = g_scale;
+            Vector3 scale = transform.localScale;
+            scale.x = Mathf.Abs(scale.x);
+            transform.localScale = scale;
             Miss();
         }
        
@@ -204,10 +204,10 @@ public class SFBoss : SFHealth {
     {
         if (transform.localScale.x < 0f)
         {
-            Vector3 g_scale = transform.localScale;
-            g_scale.x =1f;
-            g_scale.y = 1f;
-            transform.localScale = g_scale;
+            Vector3 scale = transform.localScale;
+            scale.x =1f;
+            scale.y = 1f;
+            transform.localScale = scale;
         }
         if (rigidbody2D.velocity.x > 0f)
         {
@@ -350,15 +350,15 @@ public class SFBoss : SFHealth {
     }
     public void TurnLeft()
     {
-        Vector3 _scale = transform.localScale;
-        _scale.x = -1f * Mathf.Abs(transform.localScale.x);
-        transform.localScale = _scale;
+        Vector3 scale = transform.localScale;
+        scale.x = -1f * Mathf.Abs(transform.localScale.x);
+        transform.localScale = scale;
     }
     public void TurnRight()
     {
-        Vector3 _scale = transform.localScale;
-        _scale.x = Mathf.Abs(transform.localScale.x);
-        transform.localScale = _scale;
+        Vector3 scale = transform.localScale;
+        scale.x = Mathf.Abs(transform.localScale.x);
+        transform.localScale = scale;
     }
     public Vector3 GetGroundCheck()
     {
