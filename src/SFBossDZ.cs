@@ -18,11 +18,11 @@ public class SFBossDZ : SFBoss
 	bool hadCallTine = false;	//是否有发生过大招
 	float speed;
 	bool running;
-	float spawTime;
+	float spawnTime;
 
 	Vector3 attackPoint;		//发动拼接攻击的目标点
 	bool isLightAttack;			//是否正在发动砸下的攻击
-	GameObject darWindClone;
+	GameObject darkWindClone;
 
 	public override void LoadSpecial ()
 	{
@@ -127,8 +127,8 @@ public class SFBossDZ : SFBoss
 			{
 				// The aim point is shifted ahead by the level speed so the strike lands where the
 				// player will be.
-				Vector3 playerPos = new Vector3(SFGameManager.Manager().GetLevelSpeed(),0.0f,0.0f);
-				attackPoint = Player.position+playerPos;
+				Vector3 lead = new Vector3(SFGameManager.Manager().GetLevelSpeed(),0.0f,0.0f);
+				attackPoint = Player.position+lead;
 				//开始放技能
 				transform.rotation = Quaternion.Euler(0,0,-ConvertAngle());
 				// The distance to the target is stored as speed, so the dive in LightingAttack
@@ -140,10 +140,10 @@ public class SFBossDZ : SFBoss
 					Stage = 3;
 				}
 				// Only one dark-wind effect is kept; it is destroyed when the dive hits something.
-				if(!darWindClone)
+				if(!darkWindClone)
 				{
-					darWindClone = Instantiate(DarkWind,transform.position,transform.rotation) as GameObject;
-					darWindClone.transform.parent = transform;
+					darkWindClone = Instantiate(DarkWind,transform.position,transform.rotation) as GameObject;
+					darkWindClone.transform.parent = transform;
 				}
 				GetComponent<Animator>().Play("DarkWind");
 			}
@@ -255,14 +255,14 @@ public class SFBossDZ : SFBoss
 		// one every 1.25 seconds.
 		if(transform.position.x - Player.position.x>2.0f)
 		{
-			if(Time.time-spawTime>1.25f)
+			if(Time.time-spawnTime>1.25f)
 			{
 				Vector3 Pos = new Vector3(transform.position.x-1.0f,0,0);
-				GameObject o = Instantiate(m_Bomb,Pos,Quaternion.identity) as GameObject;
-				o.rigidbody2D.velocity = new Vector2(2.0f,5.0f);
-				Destroy(o,4.0f);
+				GameObject bomb = Instantiate(m_Bomb,Pos,Quaternion.identity) as GameObject;
+				bomb.rigidbody2D.velocity = new Vector2(2.0f,5.0f);
+				Destroy(bomb,4.0f);
 				m_Face.Complacent();
-				spawTime = Time.time;
+				spawnTime = Time.time;
 			}	
 		}
 		
@@ -323,7 +323,7 @@ public class SFBossDZ : SFBoss
 			Miss ();
 			Stage = 1;
 			m_state = State.FrontAttack;
-			Destroy(darWindClone);
+			Destroy(darkWindClone);
 			Instantiate(Wind,transform.position,Quaternion.identity);
 		}
 	}
