@@ -16,7 +16,7 @@ public class SFNightWalker : SFBoss
     private bool hadCallTine;
     float speed;
     bool running;
-    float spawTime;
+    float spawnTime;
     public override void MissAttackBehaviour(int missTimes)
     {
         // Checks go in rising order so the highest threshold reached sets skillType; a chosen
@@ -272,16 +272,16 @@ public class SFNightWalker : SFBoss
     {
         // While at least 2 units ahead, spawns three spikes one unit apart on the ground every 2
         // seconds; each lasts 4 seconds.
-        if (transform.position.x - Player.position.x > 2 && Time.time - spawTime > 2f)
+        if (transform.position.x - Player.position.x > 2 && Time.time - spawnTime > 2f)
         {
             for (int i = 0; i < 3; i++)
             {
                 Vector3 pos = new Vector3(transform.position.x+i, -1.2f, 0);
-                GameObject obj = Instantiate(m_Tine, pos, Quaternion.identity) as GameObject;
-                obj.transform.localScale = transform.localScale;
-                Destroy(obj, 4);
+                GameObject tine = Instantiate(m_Tine, pos, Quaternion.identity) as GameObject;
+                tine.transform.localScale = transform.localScale;
+                Destroy(tine, 4);
             }
-            spawTime = Time.time;
+            spawnTime = Time.time;
         }
         wanted_state = State.FrontAttack;
         if (!running)
