@@ -98,10 +98,10 @@ public class SFBossMummy : SFBoss
 
 		Vector3 pos = Camera.main.transform.position+offset;
 		angle+=Time.deltaTime*15;
-		float num = Mathf.Cos(angle);
-		num*=0.5f;
+		float bob = Mathf.Cos(angle);
+		bob*=0.5f;
 		// Cos(angle) times 0.5 adds a small bob; angle grows 15 radians per second.
-		pos.y = Mathf.Lerp(pos.y,(offset.y+num),Time.deltaTime*2);
+		pos.y = Mathf.Lerp(pos.y,(offset.y+bob),Time.deltaTime*2);
 		pos.z = 0;
 		transform.position = Vector3.Lerp(transform.position,pos,Time.deltaTime*5);
 
@@ -115,9 +115,9 @@ public class SFBossMummy : SFBoss
 			}
 
 			// Vertical velocity is cleared so the hover holds at the height reached.
-			Vector3 zero = rigidbody2D.velocity;
-			zero.y = 0.0f;
-			rigidbody2D.velocity = zero;
+			Vector3 velocity = rigidbody2D.velocity;
+			velocity.y = 0.0f;
+			rigidbody2D.velocity = velocity;
 		}
 	}
 
@@ -176,9 +176,9 @@ public class SFBossMummy : SFBoss
 		
 		Vector3 pos = Camera.main.transform.position+flyOffSet;
 		angle+=Time.deltaTime*15;
-		float num = Mathf.Cos(angle);
-		num*=1f;
-		pos.y = Mathf.Lerp(pos.y,(flyOffSet.y+num),Time.deltaTime*2);
+		float bob = Mathf.Cos(angle);
+		bob*=1f;
+		pos.y = Mathf.Lerp(pos.y,(flyOffSet.y+bob),Time.deltaTime*2);
 		pos.z = 0;
 		transform.position = Vector3.Lerp(transform.position,pos,Time.deltaTime*5);
 

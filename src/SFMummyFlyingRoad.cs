@@ -24,9 +24,9 @@ public class SFMummyFlyingRoad : MonoBehaviour {
 			angle+=Time.deltaTime*5;
 			// Cosine of the angle in radians, scaled to plus or minus 0.5, so the target height
 			// swings between 0 and 1.
-			float posy=Mathf.Cos(angle);
-			posy *=0.5f;
-			pos.y=Mathf.Lerp(pos.y,0.5f+posy,Time.deltaTime*2);
+			float bob=Mathf.Cos(angle);
+			bob *=0.5f;
+			pos.y=Mathf.Lerp(pos.y,0.5f+bob,Time.deltaTime*2);
 			transform.position=pos;
 		}
 		// Drops when it is above the player and its x is less than 0.5 ahead of or behind the
