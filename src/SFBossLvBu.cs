@@ -13,7 +13,7 @@ public class SFBossLvBu : SFBoss
 	private Vector3 armSpawnPos;
 	public GameObject m_Rampage;
 	private float preAttackTime;
-	private int[] array = new int[3];
+	private int[] digits = new int[3];
 	private int attakTimes;
 
 
@@ -133,8 +133,8 @@ public class SFBossLvBu : SFBoss
 				else if(attakTimes>10&&attakTimes<=15)
 				{
 					//3个里随机发射
-					int random = Random.Range(0,armmo_Arrange.Length);
-					int[] values = SpliteTheNum(armmo_Arrange[random]);
+					int pattern = Random.Range(0,armmo_Arrange.Length);
+					int[] values = SplitDigits(armmo_Arrange[pattern]);
 					for(int i=0;i<values.Length;i++)
 					{
 						Vector3 pos = new Vector3(3.56f*i,1.5f*values[i],0);
@@ -154,20 +154,20 @@ public class SFBossLvBu : SFBoss
 	{
 		GetComponent<Animator>().Play("RemoteAttack");
 		preAttackTime = Time.time;
-		GameObject m = Instantiate(Armo,pos,Quaternion.identity) as GameObject;
-		m.transform.localScale = armoDir;
+		GameObject shot = Instantiate(Armo,pos,Quaternion.identity) as GameObject;
+		shot.transform.localScale = armoDir;
 		attakTimes++;
 	}
 
 	//拆分个位十位和百位并存放到数组
-	int[] SpliteTheNum (int num)
+	int[] SplitDigits (int num)
 	{
 		// Reuses one shared array, so the result is overwritten on the next call.
-		array[0] = num/100;
-		array[1] = (num-array[0]*100)/10;
+		digits[0] = num/100;
+		digits[1] = (num-digits[0]*100)/10;
 		
-		array[2] = num-array[0]*100 - array[1]*10;
-		return array;
+		digits[2] = num-digits[0]*100 - digits[1]*10;
+		return digits;
 	}
 
 
