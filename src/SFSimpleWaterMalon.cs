@@ -30,14 +30,12 @@ public class SFSimpleWaterMalon : MonoBehaviour {
 			if (!beHitBack) {
 				rigidbody2D.isKinematic=false;
 				beHitBack=true;
-				Vector2 v2=new Vector2(15,10);
-				rigidbody2D.velocity=v2;
+				rigidbody2D.velocity=new Vector2(15,10);
 			}
 		}
 		// A batted melon deals a fixed 30 to enemies.
 		if (beHitBack && other.tag=="Enermy") {
-			int d=30;
-			other.gameObject.SendMessage("UnderAttack",d);
+			other.gameObject.SendMessage("UnderAttack",30);
 			SFEffectCreator.GetSingleTone().GetXiaoYAttackEffect(transform.position);
 			Destroy(gameObject);
 		}

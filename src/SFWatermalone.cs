@@ -27,14 +27,13 @@ public class SFWatermalone : MonoBehaviour {
 			if (!beHitBack) {
 				rigidbody2D.isKinematic=false;
 				beHitBack=true;
-				Vector2 v2=new Vector2(15,10);
-				rigidbody2D.velocity=v2;
+				rigidbody2D.velocity=new Vector2(15,10);
 			}
 		}
 		if (beHitBack && other.tag=="Enermy") {
 			// Random.Range on ints excludes the maximum, so damage is 90 to 149.
-			int d=Random.Range(90,150);
-			other.gameObject.SendMessage("UnderAttack",d);
+			int damage=Random.Range(90,150);
+			other.gameObject.SendMessage("UnderAttack",damage);
 			SFEffectCreator.GetSingleTone().GetXiaoYAttackEffect(transform.position);
 			Destroy(gameObject);
 		}
