@@ -9,13 +9,13 @@ public class SFShark : MonoBehaviour
 	
 	private bool attack;
 	
-	private float v;
+	private float jumpSpeed;
 	
 	// Use this for initialization
 	void Start () 
 	{
 		Player = SFGameManager.Manager().GetPlayerObj();
-		v = Mathf.Sqrt(height * 2 * 40f);
+		jumpSpeed = Mathf.Sqrt(height * 2 * 40f);
 		rigidbody2D.isKinematic = true;
 	}
 	
@@ -61,8 +61,7 @@ public class SFShark : MonoBehaviour
 	void Attack()
 	{
 		rigidbody2D.isKinematic = false;
-		Vector3 speed = new Vector3(0,v,0);
-		rigidbody2D.velocity = speed;
+		rigidbody2D.velocity = new Vector3(0,jumpSpeed,0);
 		attack = true;
 	}
 	
