@@ -6,10 +6,10 @@ public class SFBossIce : SFBoss {
 	private Vector3 punchPos = Vector3.zero;
 	private Vector3 armSpawnPos;
 	private Vector3 offset = new Vector3(5,0,0);
-	private Vector3 icileOffset = new Vector3(0,3,0);
+	private Vector3 icicleOffset = new Vector3(0,3,0);
 	public GameObject m_Icicle;
 	float preSpawnTime;
-	int icileTimes;					//召唤冰柱的次数
+	int icicleTimes;				//召唤冰柱的次数
 	public GameObject SnowBall;		//前置攻击的雪球技能
 
 	bool scape = false;			//是否可以逃跑
@@ -200,17 +200,17 @@ public class SFBossIce : SFBoss {
 	void CallTheIcicle()
 	{
 		//限定召唤次数
-		if(icileTimes<3)
+		if(icicleTimes<3)
 		{
 			//限定召唤的频率
 			if(Time.time-preSpawnTime >=3.0f)
 			{
-				ShootPoint = transform.position+icileOffset;
+				ShootPoint = transform.position+icicleOffset;
 				GameObject ice = Instantiate(m_Icicle,ShootPoint,Quaternion.Euler(0,0,ConvertAngle())) as GameObject;
 				// Parented to the camera so the icicle scrolls with the view.
 				ice.transform.parent = Camera.main.transform;
 				preSpawnTime = Time.time;
-				icileTimes++;
+				icicleTimes++;
 				m_Voice.Attack();
 				anim.Play("SnowBallAttack");
 			}
@@ -222,7 +222,7 @@ public class SFBossIce : SFBoss {
 			{
 				wanted_state = State.FrontAttack;
 				m_state = State.FrontAttack;
-				icileTimes = 0;
+				icicleTimes = 0;
 				Miss();
 			}
 		}
@@ -260,20 +260,20 @@ public class SFBossIce : SFBoss {
 		TurnLeft();
 		punchTime = Time.time;
 		anim.Play("Attack");
-		RaycastHit2D point = Physics2D.Raycast(pos,-Vector2.up);
-		if(point.transform)
+		RaycastHit2D hit = Physics2D.Raycast(pos,-Vector2.up);
+		if(hit.transform)
 		{
-			if(point.transform.gameObject.layer == LayerMask.NameToLayer("Ground"))
+			if(hit.transform.gameObject.layer == LayerMask.NameToLayer("Ground"))
 			{
 				// Ground without SFRoad gets the fall-down behaviour and a crack 1.25 units above
 				// its origin.
-				if(!point.transform.GetComponent<SFRoad>())
+				if(!hit.transform.GetComponent<SFRoad>())
 				{
-					point.transform.gameObject.AddComponent<SFTouchFallDownRoad>();
-					GameObject Crack = Instantiate(SFLoader.GetLoader().GetCrack(),point.transform.position+new Vector3(0.0f,1.25f,0.0f),Quaternion.identity) as GameObject;
-					Crack.transform.parent = point.transform;
+					hit.transform.gameObject.AddComponent<SFTouchFallDownRoad>();
+					GameObject Crack = Instantiate(SFLoader.GetLoader().GetCrack(),hit.transform.position+new Vector3(0.0f,1.25f,0.0f),Quaternion.identity) as GameObject;
+					Crack.transform.parent = hit.transform;
 				}
-				punchPos = point.transform.position;
+				punchPos = hit.transform.position;
 			}
 		}
 		else
