@@ -174,11 +174,11 @@ public class SFBossSkeeter : SFBoss
         for (int i = 0; i < 5; i++)
         {
             Vector3 callPos = new Vector3(Random.Range(-range,range), Random.Range(-range, range),Random.Range(-range, range));
-            GameObject obj = Instantiate(littleSkeeter, transform.position+callPos, Quaternion.identity) as GameObject;
-            obj.GetComponent<SFMissile>().Target = Player;
+            GameObject skeeter = Instantiate(littleSkeeter, transform.position+callPos, Quaternion.identity) as GameObject;
+            skeeter.GetComponent<SFMissile>().Target = Player;
             // Summoned mosquitoes are parented to the boss and move with it.
             callSkeeterTime = Time.time;
-            obj.transform.parent = transform;
+            skeeter.transform.parent = transform;
         }
     }
 
