@@ -301,11 +301,11 @@ public class SFBossDZ : SFBoss
 
 	float ConvertAngle()
 	{
-		float xx = transform.position.x-attackPoint.x;
-		float yy = transform.position.y-Player.position.y;
+		float dx = transform.position.x-attackPoint.x;
+		float dy = transform.position.y-Player.position.y;
 		// Arguments are (x, y), the reverse of the usual Atan2(y, x), so the angle is measured
 		// from the vertical; the caller negates it for the Z rotation.
-		float rad = Mathf.Atan2(xx,yy);
+		float rad = Mathf.Atan2(dx,dy);
 		float angle = rad*180.0f/Mathf.PI;
 		return angle; 
 	}

@@ -285,10 +285,10 @@ public class SFBossIce : SFBoss {
 
 	float ConvertAngle()
 	{
-		float xx = ShootPoint.x-Player.position.x;
-		float yy = ShootPoint.y-Player.position.y;
+		float dx = ShootPoint.x-Player.position.x;
+		float dy = ShootPoint.y-Player.position.y;
 		// Angle from the player to the shoot point, in degrees, used as the icicle's Z rotation.
-		float rad = Mathf.Atan2(yy,xx);
+		float rad = Mathf.Atan2(dy,dx);
 		float angle = rad*180.0f/Mathf.PI;
 		return angle;
 	}
