@@ -28,8 +28,7 @@ public class SFKickBoss : SFTouchSystem
 		// A 3x3 trigger box is parented to the boss so swipes are tested at the boss's position
 		// while it moves.
 		HitChecker.AddComponent<BoxCollider2D>();
-		BoxCollider2D boxCollider2D = HitChecker.GetComponent<BoxCollider2D>();
-		boxCollider2D.size = colliderSize;
+		HitChecker.GetComponent<BoxCollider2D>().size = colliderSize;
 		HitChecker.GetComponent<BoxCollider2D>().isTrigger = true;
 		HitChecker.transform.position = boss.transform.position;
 		HitChecker.transform.parent = boss.transform;
