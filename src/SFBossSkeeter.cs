@@ -174,11 +174,11 @@ public class SFBossSkeeter : SFBoss
         for (int i = 0; i < 5; i++)
         {
             Vector3 callPos = new Vector3(Random.Range(-range,range), Random.Range(-range, range),Random.Range(-range, range));
-            GameObject obj = Instantiate(littleSkeeter, transform.position+callPos, Quaternion.identity) as GameObject;
-            obj.GetComponent<SFMissile>().Target = Player;
+            GameObject skeeter = Instantiate(littleSkeeter, transform.position+callPos, Quaternion.identity) as GameObject;
+            skeeter.GetComponent<SFMissile>().Target = Player;
             // Summoned mosquitoes are parented to the boss and move with it.
             callSkeeterTime = Time.time;
-            obj.transform.parent = transform;
+            skeeter.transform.parent = transform;
         }
     }
 
@@ -204,16 +204,14 @@ public class SFBossSkeeter : SFBoss
     /// <returns></returns>
     float ConvertAngle()
     {
-        // The names are swapped: dy holds the x gap (offset by 4) and dx the y gap; Atan2(dx, dy)
-        // therefore gives the angle of the y gap over the x gap.
-        float dy = ShootPoint.x - Player.position.x-4;
-        float dx = ShootPoint.y - Player.position.y;
+        float dx = ShootPoint.x - Player.position.x-4;
+        float dy = ShootPoint.y - Player.position.y;
 
-        float rad = Mathf.Atan2(dx, dy);
+        float rad = Mathf.Atan2(dy, dx);
 
-        float anger = rad * 180 / Mathf.PI;
+        float angle = rad * 180 / Mathf.PI;
 
-        return anger;
+        return angle;
     }
 
     void Fly()

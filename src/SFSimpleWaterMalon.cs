@@ -6,7 +6,7 @@ using UnityEngine;
 public class SFSimpleWaterMalon : MonoBehaviour {
 
 	private bool beHitBack=false;
-	private int direct=6;
+	private int speed=6;
 	// Update is called once per frame
 	void Update () {
 		if (!beHitBack) {
@@ -30,14 +30,12 @@ public class SFSimpleWaterMalon : MonoBehaviour {
 			if (!beHitBack) {
 				rigidbody2D.isKinematic=false;
 				beHitBack=true;
-				Vector2 v2=new Vector2(15,10);
-				rigidbody2D.velocity=v2;
+				rigidbody2D.velocity=new Vector2(15,10);
 			}
 		}
 		// A batted melon deals a fixed 30 to enemies.
 		if (beHitBack && other.tag=="Enermy") {
-			int d=30;
-			other.gameObject.SendMessage("UnderAttack",d);
+			other.gameObject.SendMessage("UnderAttack",30);
 			SFEffectCreator.GetSingleTone().GetXiaoYAttackEffect(transform.position);
 			Destroy(gameObject);
 		}
@@ -45,14 +43,14 @@ public class SFSimpleWaterMalon : MonoBehaviour {
 	
 	void EnermyArmo()
 	{
-		transform.Translate(Vector3.left*Time.deltaTime*direct,Space.Self);
+		transform.Translate(Vector3.left*Time.deltaTime*speed,Space.Self);
 		if (Camera.main.transform.position.x-transform.position.x>6) {
 			Destroy(gameObject);
 		}
 	}
 	
-	public void SetDirect(int d)
+	public void SetSpeed(int d)
 	{
-		direct=d;
+		speed=d;
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class SFWatermalone : MonoBehaviour {
 
 	private bool beHitBack=false;
-	private int direct=3;
+	private int speed=3;
 	// Update is called once per frame
 	void Update () {
 		if (!beHitBack) {
@@ -27,14 +27,13 @@ public class SFWatermalone : MonoBehaviour {
 			if (!beHitBack) {
 				rigidbody2D.isKinematic=false;
 				beHitBack=true;
-				Vector2 v2=new Vector2(15,10);
-				rigidbody2D.velocity=v2;
+				rigidbody2D.velocity=new Vector2(15,10);
 			}
 		}
 		if (beHitBack && other.tag=="Enermy") {
 			// Random.Range on ints excludes the maximum, so damage is 90 to 149.
-			int d=Random.Range(90,150);
-			other.gameObject.SendMessage("UnderAttack",d);
+			int damage=Random.Range(90,150);
+			other.gameObject.SendMessage("UnderAttack",damage);
 			SFEffectCreator.GetSingleTone().GetXiaoYAttackEffect(transform.position);
 			Destroy(gameObject);
 		}
@@ -42,7 +41,7 @@ public class SFWatermalone : MonoBehaviour {
 	
 	void EnermyArmo()
 	{
-		transform.Translate(Vector3.left*Time.deltaTime*direct,Space.Self);
+		transform.Translate(Vector3.left*Time.deltaTime*speed,Space.Self);
 		// Flying more than 6 units past the camera reports a boss miss.
 		if (Camera.main.transform.position.x-transform.position.x>6) {
 			MissTarget();
@@ -55,8 +54,8 @@ public class SFWatermalone : MonoBehaviour {
 		SFGameManager.Manager().BossAttackMiss();
 	}
 	
-	public void SetDirect(int d)
+	public void SetSpeed(int d)
 	{
-		direct=d;
+		speed=d;
 	}
 }
