@@ -71,7 +71,7 @@ public class SFCharactor : MonoBehaviour {
 	
 	[HideInInspector] public SFFaceController m_Face;
 	[HideInInspector] public SFVoiceBase m_Voice;
-	[HideInInspector] private SFWeaponBase m_Weapoon;
+	[HideInInspector] private SFWeaponBase m_Weapon;
 	[HideInInspector] private SFArmorBase m_Armor;
 
 	public State m_state = State.Normal;
@@ -91,7 +91,7 @@ public class SFCharactor : MonoBehaviour {
 	private bool onGround;
 	private float rampageStartTime;
 	private RaycastHit2D hit;
-	private int frameNum;
+	private int jumpFrame;
 	private bool hadDoubleJump = false;
 	private bool hadTrebleJump = false;
 	private float m_AirSpeedStartTime;
@@ -350,10 +350,9 @@ public class SFCharactor : MonoBehaviour {
 		if(m_state != State.BeCapture)
 		{
 			// Records the frame of the jump so a double jump cannot fire on the same frame.
-			frameNum = Time.frameCount;
+			jumpFrame = Time.frameCount;
 			hadJump = true;
-			Vector2 velocity = new Vector2(0, 12f);
-			rigidbody2D.velocity = velocity;
+			rigidbody2D.velocity = new Vector2(0, 12f);
 			if(!PlayingSpecailAnim)
 			{
 				anim.Play("Jump");
@@ -366,7 +365,7 @@ public class SFCharactor : MonoBehaviour {
 	{
 		// Needs an earlier first jump on a different frame and no double jump yet. Landing clears
 		// the flags.
-		if(Time.frameCount != frameNum && m_state != State.BeCapture && hadJump && !hadDoubleJump)
+		if(Time.frameCount != jumpFrame && m_state != State.BeCapture && hadJump && !hadDoubleJump)
 		{
 			if(!PlayingSpecailAnim)
 			{
@@ -375,16 +374,14 @@ public class SFCharactor : MonoBehaviour {
 					m_theBeauty.DoubleJump();
 			}	
 			hadDoubleJump = true;
-			Vector2 Vel = new Vector3(0, 10, 0);
-			rigidbody2D.velocity = Vel;
+			rigidbody2D.velocity = new Vector2(0, 10);
 		}
 	}
 
 	public void TrebleJump()
 	{
 		anim.Play("TrebleJump");
-		Vector2 Vel = new Vector3(0, 10, 0);
-		rigidbody2D.velocity = Vel;
+		rigidbody2D.velocity = new Vector2(0, 10);
 	}
 
 	private void TrebleClickJumpButton()
@@ -522,8 +519,7 @@ public class SFCharactor : MonoBehaviour {
 			Speed = 0;
 			m_state = State.Over;
 			health = 0;
-			Vector2 Velocity = new Vector2(-2f, 6f);
-			rigidbody2D.velocity = Velocity;
+			rigidbody2D.velocity = new Vector2(-2f, 6f);
 			// Making the collider a trigger lets the body fall through the ground after the death
 			// hop.
 			collider2D.isTrigger = true;
@@ -687,8 +683,8 @@ public class SFCharactor : MonoBehaviour {
 
 	public void HitTheTargetEffect(GameObject target, Vector3 pos)
 	{
-		if(m_Weapoon)
-			m_Weapoon.AttackEffect(target, gameObject);
+		if(m_Weapon)
+			m_Weapon.AttackEffect(target, gameObject);
 		// The extra attack is used up by this hit. E.g. ATK 9 + extra 5 + weapon 3 = 17, or 37 as
 		// Titan.
 		m_damage = ATK + ExtATK + m_WeaponATK;
@@ -941,8 +937,8 @@ public class SFCharactor : MonoBehaviour {
 
 	public void ImTheWeapon(GameObject g)
 	{
-		m_Weapoon = g.GetComponent<SFWeaponBase>();
-		m_WeaponATK = m_Weapoon.m_ATK;
+		m_Weapon = g.GetComponent<SFWeaponBase>();
+		m_WeaponATK = m_Weapon.m_ATK;
 	}
 
 	public void SetWeaponATK(int a)
