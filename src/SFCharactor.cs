@@ -296,7 +296,7 @@ public class SFCharactor : MonoBehaviour {
 				anim.Play("Rampage");
 				isRampageing = true;
 				PlayingSpecailAnim = true;
-				IsInvincible();
+				MakeInvincible();
 				SFGameManager.Manager().Rampage();
 				RampageBehaviour();
 				m_Voice.Special();
@@ -472,7 +472,7 @@ public class SFCharactor : MonoBehaviour {
 		TitanScale.y = 1.5f;
 		transform.localScale = TitanScale;
 		m_state = State.Titan;
-		IsInvincible();
+		MakeInvincible();
 		SFPopNumManager.GetManager().PopSuper(transform.position);
 	}
 
@@ -584,7 +584,7 @@ public class SFCharactor : MonoBehaviour {
 
 	public void DriveCloud()
 	{
-		IsInvincible();
+		MakeInvincible();
 		Vector3 PosPlayer = transform.position;
 		PosPlayer.x = Camera.main.transform.position.x - 1.6f;
 		PosPlayer.y = Camera.main.transform.position.y + 1.28f;
@@ -619,7 +619,7 @@ public class SFCharactor : MonoBehaviour {
 			gameObject.GetComponent<SFDriveCloud>().AutoDestroy();
 		}
 		anim.Play("Jump");
-		IsInvincible();
+		MakeInvincible();
 	}
 
 	public void NormalState()
@@ -641,7 +641,7 @@ public class SFCharactor : MonoBehaviour {
 		}
 	}
 
-	public void IsInvincible()
+	public void MakeInvincible()
 	{
 		isInvincible = true;
 	}

@@ -12,7 +12,7 @@ public class SFDriveCloud : MonoBehaviour {
 	void Awake () {
         rigidbody2D.gravityScale = 0f;
         m_Charactor = gameObject.GetComponent<SFCharactor>();
-        m_Charactor.IsInvincible();
+        m_Charactor.MakeInvincible();
         time = Time.time;
 	}
 	void Update () {

@@ -481,7 +481,7 @@ public class SFGameManager : MonoBehaviour
 		m_Player.GetComponent<SFCharactor>().AirSpeedFly();
 		m_Player.GetComponent<SFAirSpeedFly>().SetFlySpeed(dist);
 		m_Player.GetComponent<SFAirSpeedFly>().SetFlyTime(1f);
-		m_Player.GetComponent<SFCharactor>().IsInvincible();
+		m_Player.GetComponent<SFCharactor>().MakeInvincible();
 		GameObject spaceTimeDark = Camera.main.transform.FindChild("SpaceTimeDark").gameObject;
 		spaceTimeDark.SetActive(true);
 		spaceTimeDark.AddComponent<SFSpaceTime>();

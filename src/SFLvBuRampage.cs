@@ -45,7 +45,7 @@ public class SFLvBuRampage : SFRampageBase
                 m_charactorScript.anim.speed = 1.5f;
                 m_charactorScript.SetSpeed(8);
 
-                m_charactorScript.IsInvincible();
+                m_charactorScript.MakeInvincible();
 				m_charactorScript.PlayingSpecailAnim=false;
             }
         }

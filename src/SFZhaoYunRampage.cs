@@ -36,7 +36,7 @@ public class SFZhaoYunRampage : SFRampageBase
 				m_charactorScript.anim.speed = 1.5f;
 				m_charactorScript.SetSpeed(10f);
 				
-				m_charactorScript.IsInvincible();
+				m_charactorScript.MakeInvincible();
 				m_charactorScript.PlayingSpecailAnim = false;
 			}
 			
