@@ -31,31 +31,31 @@ public class SFPlayerController : SFTouchSystem
         ButtonStop = transform.FindChild("ButtonStop").collider2D;
 
         //按钮位置
-        float sreenWith = Camera.main.orthographicSize *Screen.width/Screen.height ;
-        float sreenHeight = Camera.main.orthographicSize ;
-        ButtonStop.transform.position = new Vector3(sreenWith -0.5f, sreenHeight - 0.5f, 0);
+        float halfWidth = Camera.main.orthographicSize *Screen.width/Screen.height ;
+        float halfHeight = Camera.main.orthographicSize ;
+        ButtonStop.transform.position = new Vector3(halfWidth -0.5f, halfHeight - 0.5f, 0);
         // Buttons sit one unit in from the edges: in that example jump ends at (7.89, -4), attack
         // at (-7.89, -4) and rampage at (-7.89, 1), as world positions from the origin.
-        sreenWith-=1.0f;
+        halfWidth-=1.0f;
         Vector3 posJump = ButtonJump.transform.position;
         Vector3 posAttack = ButtonAttack.transform.position;
         Vector3 posBoom = ButtonBoom.transform.position;
         Vector3 posStop = ButtonStop.transform.position;
-        sreenHeight-=1;
-        posAttack.y = posJump.y = -sreenHeight;
+        halfHeight-=1;
+        posAttack.y = posJump.y = -halfHeight;
         posBoom.y = 1.0f;
-        posJump.x = sreenWith;
-        posAttack.x = -sreenWith;
+        posJump.x = halfWidth;
+        posAttack.x = -halfWidth;
         posBoom.x = posAttack.x;
         posStop.x = posJump.x+0.5f;
-        posStop.y = sreenHeight + 0.5f;
+        posStop.y = halfHeight + 0.5f;
 
 
         ButtonJump.transform.position = posJump;
         ButtonAttack.transform.position = posAttack;
         ButtonBoom.transform.position = posBoom;
 
-        m_charactor = Player.GetComponent<SFCharactor>(); ;//获取人物控制脚本
+        m_charactor = Player.GetComponent<SFCharactor>();//获取人物控制脚本
 
         isGameStoping = false;
 
