@@ -32,7 +32,7 @@ public class SFLvBuRampage : SFRampageBase
         // Speed 20 for the first second (m_speedTime), then 8 when protection ends.
         m_charactorScript.SetSpeed(20);
     }
-    public override void SpecailBehaviour()
+    public override void SpecialBehaviour()
     {
         // After one second, a single pass restores the run animation, ends invincibility and the
         // special animation.

@@ -18,10 +18,10 @@ public class SFRampageBase : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		
-		SpecailBehaviour();
+		SpecialBehaviour();
 	}
 	
-	public virtual void SpecailBehaviour()
+	public virtual void SpecialBehaviour()
 	{
 		
 	}

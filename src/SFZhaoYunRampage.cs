@@ -24,7 +24,7 @@ public class SFZhaoYunRampage : SFRampageBase
 	
 	private SFCharactor m_charactorScript;
 
-	public override void SpecailBehaviour()
+	public override void SpecialBehaviour()
 	{
 		if (Time.time - m_startTime > m_speedTime)
 		{
