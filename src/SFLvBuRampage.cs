@@ -17,8 +17,8 @@ public class SFLvBuRampage : SFRampageBase
     SFCharactor m_charactorScript;
 
     float attackTime;
-    float time;
-    GameObject nearestOne;
+    float contactHitTime;
+    GameObject grabbedEnemy;
 
     bool gotTarget;
 
@@ -51,15 +51,15 @@ public class SFLvBuRampage : SFRampageBase
         }
         else
         {
-            if (nearestOne)
+            if (grabbedEnemy)
             {
                 // During the first second the grabbed enemy is pinned one unit ahead and hit for
                 // 180 every 0.1 seconds, each hit giving 5 energy.
-                nearestOne.transform.position = player.position + Vector3.right;
+                grabbedEnemy.transform.position = player.position + Vector3.right;
                 if (Time.time - attackTime > 0.1f)
                 {
                     attackTime = Time.time;
-					nearestOne.SendMessage("UnderAttack",180);
+					grabbedEnemy.SendMessage("UnderAttack",180);
                     m_charactorScript.SetEnergy(5);
                     print("Cao");
                 }
@@ -71,9 +71,9 @@ public class SFLvBuRampage : SFRampageBase
     {
         if (other.tag == "Enermy")
         {
-            if (Time.time - time > 0.1f)
+            if (Time.time - contactHitTime > 0.1f)
             {
-                time = Time.time;
+                contactHitTime = Time.time;
                 other.gameObject.SendMessage("UnderAttack", 20, SendMessageOptions.DontRequireReceiver);
                 SFEffectCreator.GetSingleTone().GetSmokeEffect(other.transform.position);
             }
@@ -91,7 +91,7 @@ public class SFLvBuRampage : SFRampageBase
         {
             if (other.tag == "Enermy")
             {
-                nearestOne = other.gameObject;
+                grabbedEnemy = other.gameObject;
                 gotTarget = true;
                 player.gameObject.rigidbody2D.velocity = new Vector2(0, 10);
                 m_charactorScript.anim.Play("Special");

@@ -43,9 +43,9 @@ public class SFZhaoYunRampage : SFRampageBase
 			return;
 		}
 		
-		if (nearestOne)
+		if (grabbedEnemy)
 		{
-			nearestOne.transform.position = player.position + Vector3.right;
+			grabbedEnemy.transform.position = player.position + Vector3.right;
 		}
 		
 		Vector3 newPlayerPos = transform.position;
@@ -55,17 +55,17 @@ public class SFZhaoYunRampage : SFRampageBase
 		m_charactorScript.m_Face.Angry();
 	}
 
-	private float time;
+	private float contactHitTime;
 
-	private GameObject nearestOne;
+	private GameObject grabbedEnemy;
 
 	private bool gotTarget;
 	
 	void OnTriggerStay2D(Collider2D other)
 	{
-		if (other.tag == "Enermy" && Time.time - time >0.1f)
+		if (other.tag == "Enermy" && Time.time - contactHitTime >0.1f)
 		{
-			time = Time.time;
+			contactHitTime = Time.time;
 			other.gameObject.SendMessage("UnderAttack", 20, SendMessageOptions.DontRequireReceiver);
 			SFEffectCreator.GetSingleTone().GetSmokeEffect(other.transform.position);
 		}
@@ -81,7 +81,7 @@ public class SFZhaoYunRampage : SFRampageBase
 	{
 		if (!gotTarget && other.tag == "Enermy")
 		{
-			nearestOne = other.gameObject;
+			grabbedEnemy = other.gameObject;
 			gotTarget = true;
 		}
 	}
