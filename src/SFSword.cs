@@ -10,7 +10,7 @@ using UnityEngine;
 public class SFSword : MonoBehaviour
 {
 	private Transform Player;
-	private Quaternion m_quater;
+	private Quaternion m_restRotation;
 	private float angle;
 	private int stage;
 	private float time;
@@ -19,8 +19,8 @@ public class SFSword : MonoBehaviour
 	void Start ()
 	{
 		Player = SFGameManager.Manager().GetPlayerObj().transform;
-		m_quater = Quaternion.Euler(new Vector3(0, 0, 250));
-		transform.rotation = m_quater;
+		m_restRotation = Quaternion.Euler(new Vector3(0, 0, 250));
+		transform.rotation = m_restRotation;
 	}
 
 	void Update ()
@@ -56,9 +56,9 @@ public class SFSword : MonoBehaviour
 		tempPos.x--;
 		tempPos.y += 0.5f;
 		angle += Time.deltaTime * 15;
-		float cash = Mathf.Cos(angle);
-		cash *= 0.5f;
-		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + cash,Time.deltaTime*2);
+		float bob = Mathf.Cos(angle);
+		bob *= 0.5f;
+		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + bob,Time.deltaTime*2);
 		transform.position = tempPos;
 	}
 
@@ -75,6 +75,6 @@ public class SFSword : MonoBehaviour
 	public void TurnBack()
 	{
 		stage = 0;
-		transform.rotation = m_quater;
+		transform.rotation = m_restRotation;
 	}
 }

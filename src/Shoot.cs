@@ -44,10 +44,8 @@ public class Shoot : MonoBehaviour
 		
 		float dy = ShootPoint.position.y - Player.position.y;
 		
-		float angin = Mathf.Atan2(dy,dx);
+		float radians = Mathf.Atan2(dy,dx);
 		
-		float ang = angin * 180 / Mathf.PI;
-		
-		return ang;
+		return radians * 180 / Mathf.PI;
 	}
 }
