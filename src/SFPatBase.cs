@@ -13,20 +13,20 @@ public class SFPatBase : MonoBehaviour {
 	
 	public Sprite Hungry;
 	public int m_level;
-	private int m_Energy;
+	private int m_Spirit;
 	
 	private float energy = 1;
 	
 	private float rnd;
 	
-	private Vector3 offest = Vector3.one * 0.2f;
+	private Vector3 groundRayOffset = Vector3.one * 0.2f;
 	private Vector3 forwardOffset = Vector3.right;
 	// Use this for initialization
 	void Start()
 	{
 		// Spirit read once at start; zero or less makes the pet hungry and it leaves after 5
 		// seconds.
-		m_Energy = MyInfo.GetMyPetSpirit();
+		m_Spirit = MyInfo.GetMyPetSpirit();
 		Player = SFGameManager.Manager().GetPlayerObj().transform;
 		groundCheck = transform.FindChild("GroundCheck");
 		gameObject.layer = LayerMask.NameToLayer("Pet");
@@ -45,7 +45,7 @@ public class SFPatBase : MonoBehaviour {
 		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Enermy"),LayerMask.NameToLayer("Pet"),true);
 		
 		
-		if(m_Energy <= 0)
+		if(m_Spirit <= 0)
 		{
 			SFTipeManager.GetManager().GetHungryTip(transform);
 			transform.FindChild("Mode").GetComponent<SpriteRenderer>().sprite = Hungry;
@@ -59,7 +59,7 @@ public class SFPatBase : MonoBehaviour {
 	
 	void Update()
 	{
-		if(m_Energy <= 0)
+		if(m_Spirit <= 0)
 		{
 			energy -= Time.deltaTime*0.2f;
 			
@@ -94,7 +94,7 @@ public class SFPatBase : MonoBehaviour {
 	void FixedUpdate()
 	{
 		//pet jump when player jump
-		if(Physics2D.Raycast(transform.position+offest,-Vector2.up).transform == null)
+		if(Physics2D.Raycast(transform.position+groundRayOffset,-Vector2.up).transform == null)
 		{
 			if(rigidbody2D.velocity.y <= 0)
 			{
@@ -102,10 +102,10 @@ public class SFPatBase : MonoBehaviour {
 				if(transform.position.y < Player.position.y)
 				{
 					
-					Vector2 vol = rigidbody2D.velocity;
+					Vector2 velocity = rigidbody2D.velocity;
 					
-					vol.y = 5;
-					rigidbody2D.velocity = vol;
+					velocity.y = 5;
+					rigidbody2D.velocity = velocity;
 					GetComponent<Animator>().Play("DoubleJump");
 				}
 			}
@@ -134,10 +134,10 @@ public class SFPatBase : MonoBehaviour {
 	{
 		if(!dontWantToRun && other.gameObject.layer == LayerMask.NameToLayer("Ground"))//解决宠物卡墙问题
 		{
-			Vector2 vol = rigidbody2D.velocity;
+			Vector2 velocity = rigidbody2D.velocity;
 			// Hungry pets bounce weaker as energy drains at 0.2 per second.
-			vol.y = 5*energy;
-			rigidbody2D.velocity = vol;
+			velocity.y = 5*energy;
+			rigidbody2D.velocity = velocity;
 		}
 	}
 	

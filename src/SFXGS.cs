@@ -8,7 +8,7 @@ public class SFXGS : SFPatBase {
 	private GameObject Clone;
 	
 	private bool isTitan;
-	private float TitanTime;
+	private float titanStartTime;
 	
 	// Update is called once per frame
 	void Update () {
@@ -20,9 +20,9 @@ public class SFXGS : SFPatBase {
 		if (Time.time-time>reFreshTime) {
 			Skill();
 			time=Time.time;
-			TitanTime=Time.time;
+			titanStartTime=Time.time;
 		}
-		if (Time.time-TitanTime>10 && isTitan) {
+		if (Time.time-titanStartTime>10 && isTitan) {
 			ReleaseTitan();
 		}
 	}
@@ -50,9 +50,9 @@ public class SFXGS : SFPatBase {
 	{
 		// Each ground contact bounces the pet with upward speed 5.
 		if (other.gameObject.layer==LayerMask.NameToLayer("Ground")) {
-			Vector2 v2=rigidbody2D.velocity;
-			v2.y=5;
-			rigidbody2D.velocity=v2;
+			Vector2 velocity=rigidbody2D.velocity;
+			velocity.y=5;
+			rigidbody2D.velocity=velocity;
 			if (isTitan) {
 				audio.Play();
 			}
