@@ -4,13 +4,13 @@ public class AttackButtonClick : MonoBehaviour {
 
 	public GameObject _MarketInstance;
 	private Transform mTransform;
-	private MarketInstance mi;
+	private MarketInstance market;
 	
 	// Use this for initialization
 	void Start () {
 		
 		mTransform = this.transform;
-		mi = _MarketInstance.GetComponent <MarketInstance>();
+		market = _MarketInstance.GetComponent <MarketInstance>();
 	}
 	
 	
@@ -19,19 +19,19 @@ public class AttackButtonClick : MonoBehaviour {
 		if(mTransform.name == "ChaButton")
 		{
 			MarketItem.CurrentItem = 0;
-			mi.SwitchItem();
+			market.SwitchItem();
 			this.SetPanelInfo();
 		}
 		else if(mTransform.name == "PetButton")
 		{
 			MarketItem.CurrentItem = 1;
-			mi.SwitchItem();
+			market.SwitchItem();
 			this.SetPanelInfo();
 		}
 		else if(mTransform.name == "VehicleButton")
 		{
 			MarketItem.CurrentItem = 2;
-			mi.SwitchItem();
+			market.SwitchItem();
 			this.SetPanelInfo();
 		}
 	}
@@ -58,8 +58,8 @@ public class AttackButtonClick : MonoBehaviour {
 				StaticObject.ShowPic.MakePixelPerfect();
 				if(MarketItem.PetChoice!=0)
 				{
-					string l=ClientStaticArray.PetsLevel[MarketItem.PetChoice-1].ToString();
-					StaticObject.ShowPic.transform.localScale=UpdatePetPic.GetPetScale(int.Parse(l));
+					string petLevel=ClientStaticArray.PetsLevel[MarketItem.PetChoice-1].ToString();
+					StaticObject.ShowPic.transform.localScale=UpdatePetPic.GetPetScale(int.Parse(petLevel));
 				}
 				break;
 			case 2:
@@ -72,8 +72,8 @@ public class AttackButtonClick : MonoBehaviour {
 					StaticObject.TitleName.text=SetWhenLogin.c_jd["VehicleMarket"][MarketItem.VehChoice-1]["name"].ToString();
 				}
 				StaticObject.ShowPic.gameObject.SetActive(true);
-				string VichaPicPath="VehPic/"+MarketItem.VehChoice;
-				StaticObject.ShowPic.mainTexture=LoadPic(VichaPicPath);
+				string VehPicPath="VehPic/"+MarketItem.VehChoice;
+				StaticObject.ShowPic.mainTexture=LoadPic(VehPicPath);
 				StaticObject.ShowPic.MakePixelPerfect();
 				StaticObject.ShowPic.transform.localScale=new Vector3(1f,1f,0f);
 				break;
@@ -83,7 +83,6 @@ public class AttackButtonClick : MonoBehaviour {
 
 	private Texture2D LoadPic(string path)
 	{
-		Texture2D tx=Resources.Load(path,typeof(Texture2D))as Texture2D;
-		return tx;
+		return Resources.Load(path,typeof(Texture2D))as Texture2D;
 	}
 }
