@@ -10,9 +10,9 @@ public class SFHeiSeHuaJi : SFWeaponBase
 	{
 		if(Random.Range(0,99) < 25)//25% percentage
 		{
-			SFCharactor m_Char = Owner.GetComponent<SFCharactor>();
+			SFCharactor charactor = Owner.GetComponent<SFCharactor>();
 			// Random.Range(2,3) on ints always returns 2, so a damage of 40 gives 80 extra.
-			m_Char.SetExtraATK(m_Char.GetDamage() * Random.Range(2,3));
+			charactor.SetExtraATK(charactor.GetDamage() * Random.Range(2,3));
 		}
 	}
 }

@@ -8,14 +8,14 @@ public class SFLiangYinQiang : SFWeaponBase {
 	/// <summary>
 	/// Starting at -5 lets any attack after time 0 fire at once.
 	/// </summary>
-	float time = -5;
+	float lastBoltTime = -5;
 
 	public override void AttackEffect(GameObject Target, GameObject Owner)
 	{
-		if(Time.time - time > 5)
+		if(Time.time - lastBoltTime > 5)
 		{
 			SFEffectCreator.GetSingleTone().GetElectricityBolt(Target.transform.position).rigidbody2D.velocity = new Vector2(8,0);
-			time = Time.time;
+			lastBoltTime = Time.time;
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class SFTomadoCore : MonoBehaviour
 {
     private int m_Level;
     int damage;
-    float time;
+    float lastTickTime;
     int addUpPower;
     void Start()
     {
@@ -34,10 +34,10 @@ public class SFTomadoCore : MonoBehaviour
         if (other.tag == "Enermy")
         {
             // One timer for all enemies, so only one enemy is hit per half second.
-            if (Time.time - time > 0.5f)
+            if (Time.time - lastTickTime > 0.5f)
             {
                 other.SendMessage("UnderAttack", damage);
-                time = Time.time;
+                lastTickTime = Time.time;
                 addUpPower += damage;
             }
         }

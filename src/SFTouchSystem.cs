@@ -23,13 +23,13 @@ public class SFTouchSystem : MonoBehaviour {
 		return false;
 	}
     bool hadClick =false;
-    float time;
+    float lastClickTime;
     /// <summary>
     /// Each call counts as a click; two calls within 0.25 seconds return true once and reset.
     /// </summary>
     public  bool isDoubleClick()
     {
-        if (Time.time - time < 0.25f && hadClick)
+        if (Time.time - lastClickTime < 0.25f && hadClick)
         {
             hadClick = false;
             return true;
@@ -37,7 +37,7 @@ public class SFTouchSystem : MonoBehaviour {
         else
         {
             hadClick = true;
-            time = Time.time;
+            lastClickTime = Time.time;
             return false;
         }
     }

@@ -14,9 +14,9 @@ public class SFXueShiFu : SFArmorBase {
 
 	public override void ArmorEffect(GameObject Target, GameObject Owner)
 	{
-		SFCharactor Charctor=Owner.GetComponent<SFCharactor>();
+		SFCharactor charactor=Owner.GetComponent<SFCharactor>();
 		// 20 extra attack per level, plus animation speed raised to 1.25.
-		Charctor.SetExtraATK(Charctor.m_Level*20);
-		Charctor.anim.speed=1.25f;
+		charactor.SetExtraATK(charactor.m_Level*20);
+		charactor.anim.speed=1.25f;
 	}
 }

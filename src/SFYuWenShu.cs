@@ -11,10 +11,10 @@ public class SFYuWenShu : SFWeaponBase {
 	public override void AttackEffect(GameObject Target, GameObject Owner)
 	{
 		m_Energy += 2;
-		int m_Level = Owner.GetComponent<SFCharactor>().m_Level;
+		int level = Owner.GetComponent<SFCharactor>().m_Level;
 		SFGameManager.Manager().SetEnergy(1);
 		Owner.GetComponent<SFCharactor>().SetExtraATK(m_Energy);
-		if(m_Energy >= m_Level * 5)
+		if(m_Energy >= level * 5)
 		{
 			Owner.GetComponent<SFCharactor>().SetExtraATK(m_Energy);
 			m_Energy = 0;
