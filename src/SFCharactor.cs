@@ -103,7 +103,7 @@ public class SFCharactor : MonoBehaviour {
 	private int ExtATK = 0;
 	private int m_damage;
 	private float beAttackStartTime;
-	private float preTime;
+	private float lastShineTime;
 	private bool changeColor;
 	private GameObject DefaultWeapon;
 	private SFDCFollow m_theBeauty;
@@ -758,13 +758,13 @@ public class SFCharactor : MonoBehaviour {
 		return true;
 	}
 
-	public void SetEnergy(int i)
+	public void SetEnergy(int amount)
 	{
-		if(i > 0)
+		if(amount > 0)
 		{
 			SFPopNumManager.GetManager().PopMP(transform.position);
 		}
-		Energy += i;
+		Energy += amount;
 		// Overflow clamps to 100 and cheers. Going below zero clamps to 0.
 		if(Energy > 100)
 		{
@@ -779,13 +779,13 @@ public class SFCharactor : MonoBehaviour {
 		SFGameManager.Manager().UpdateUIEnergy(Energy);
 	}
 
-	public void SetHealth(int i)
+	public void SetHealth(int amount)
 	{
 		// Healing that would pass maxHealth is dropped whole, not capped. E.g. 2 + 2 with max 3
 		// stays 2.
-		if(health+i <= maxHealth)
-			health += i;
-		if(i > 0)
+		if(health+amount <= maxHealth)
+			health += amount;
+		if(amount > 0)
 		{
 			SFPopNumManager.GetManager().PopHealing(transform.position);
 			Happy();
@@ -797,7 +797,7 @@ public class SFCharactor : MonoBehaviour {
 	private void Shine()
 	{
 		// Toggles the alpha between 0.5 and 1 every 0.1 seconds.
-		if(Time.time - preTime > 0.1f)
+		if(Time.time - lastShineTime > 0.1f)
 		{
 			Color color = sprite.color;
 			if(!changeColor)
@@ -811,7 +811,7 @@ public class SFCharactor : MonoBehaviour {
 				changeColor = false;
 			}
 			sprite.color = color;
-			preTime = Time.time;
+			lastShineTime = Time.time;
 		}
 	}
 	public float GetSpeed()
