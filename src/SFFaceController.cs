@@ -8,7 +8,7 @@ public class SFFaceController : MonoBehaviour {
 	public Sprite complacent;
 	public Sprite terrified;
 	
-	float time; 
+	float faceSetTime; 
 	// Use this for initialization
 	void Start () {
 		// Complacent alone re-fetches the renderer, so it can be called before Start; the other
@@ -22,7 +22,7 @@ public class SFFaceController : MonoBehaviour {
 		// is set.
 		if(render.sprite != angry)
 		{
-			if(Time.time - time> 1)
+			if(Time.time - faceSetTime> 1)
 			{
 				Normal();
 			}
@@ -41,22 +41,22 @@ public class SFFaceController : MonoBehaviour {
 			render = GetComponent<SpriteRenderer>();
 		}
 		render.sprite = complacent;
-		time = Time.time;
+		faceSetTime = Time.time;
 	}
 	public void Terrified()
 	{
 		render.sprite = terrified;
-		time = Time.time;
+		faceSetTime = Time.time;
 	}
 	public void Paint()
 	{
 		render.sprite = paint;
-		time = Time.time;
+		faceSetTime = Time.time;
 	}
 	public void Angry()
 	{
 		render.sprite = angry;
-		time = Time.time;
+		faceSetTime = Time.time;
 	}
 	public void Normal()
 	{
@@ -65,7 +65,7 @@ public class SFFaceController : MonoBehaviour {
 	public void Cry()
 	{
 		render.sprite = cry;
-		time = Time.time;
+		faceSetTime = Time.time;
 	}
 	public Sprite GetFace()
 	{

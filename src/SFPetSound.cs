@@ -67,7 +67,7 @@ public class SFPetSound : MonoBehaviour
                 DSound();
                 break;
             case 6:
-                Msound();
+                MSound();
                 break;
 
         }
@@ -103,7 +103,7 @@ public class SFPetSound : MonoBehaviour
         audio.clip = D;
         audio.Play();
     }
-    void Msound()
+    void MSound()
     {
         audio.pitch = 1f;
         audio.clip = M;

@@ -5,16 +5,16 @@
 using UnityEngine;
 
 public class SFRampageTimer : MonoBehaviour {
-    float time;
+    float startTime;
     public float effectTime = 5.0f;
     // Use this for initialization
     void Start () {
-	    time = Time.time;
+	    startTime = Time.time;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (Time.time - time > effectTime)
+        if (Time.time - startTime > effectTime)
         {
             gameObject.SendMessage("ReleaseRampage", SendMessageOptions.DontRequireReceiver);
             Destroy(this);

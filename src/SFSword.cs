@@ -13,7 +13,7 @@ public class SFSword : MonoBehaviour
 	private Quaternion m_restRotation;
 	private float angle;
 	private int stage;
-	private float time;
+	private float lastAttackTime;
 	private Transform Target;
 
 	void Start ()
@@ -64,10 +64,10 @@ public class SFSword : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.gameObject.layer == LayerMask.NameToLayer("Enermy") && Time.time - time > 5)
+		if(other.gameObject.layer == LayerMask.NameToLayer("Enermy") && Time.time - lastAttackTime > 5)
 		{
 			stage = 1;
-			time = Time.time;
+			lastAttackTime = Time.time;
 			Target = other.transform;
 		}
 	}

@@ -23,7 +23,7 @@ public class SFVSGameManager : MonoBehaviour
 	
 	}
 
-	void prepare()
+	void Prepare()
 	{
 	}
 
