@@ -659,8 +659,8 @@ public class SFCharactor : MonoBehaviour {
 			if(!anim.GetCurrentAnimatorStateInfo(0).IsName("Attack"))
 			{
 				anim.Play ("Attack");
-				GameObject pro = Instantiate(Armo, attackPos.position, Camera.main.transform.rotation) as GameObject;
-				Armmo armmo = pro.GetComponent<Armmo>();
+				GameObject projectile = Instantiate(Armo, attackPos.position, Camera.main.transform.rotation) as GameObject;
+				Armmo armmo = projectile.GetComponent<Armmo>();
 				// The shot always travels 12 faster than the hero, so it stays ahead of him.
 				armmo.SetSpeed(Speed + 12);
 				armmo.SetDistance(m_AttackRange);

@@ -55,8 +55,7 @@ public class SFVoiceBase : MonoBehaviour {
 	public void BeDa(){
 		// Random.Range with ints excludes 9, giving 0..8: m_NiMa for 6 of 9 results, m_WoLeGeCha
 		// for 3.
-		int rand = Random.Range(0,9);
-		if(rand >= 3){
+		if(Random.Range(0,9) >= 3){
 			audio.clip = m_NiMa;
 		}else{
 			audio.clip = m_WoLeGeCha;
