@@ -71,7 +71,7 @@ public class SFCharactor : MonoBehaviour {
 	
 	[HideInInspector] public SFFaceController m_Face;
 	[HideInInspector] public SFVoiceBase m_Voice;
-	[HideInInspector] private SFWeaponBase m_Weapoon;
+	[HideInInspector] private SFWeaponBase m_Weapon;
 	[HideInInspector] private SFArmorBase m_Armor;
 
 	public State m_state = State.Normal;
@@ -91,7 +91,7 @@ public class SFCharactor : MonoBehaviour {
 	private bool onGround;
 	private float rampageStartTime;
 	private RaycastHit2D hit;
-	private int frameNum;
+	private int jumpFrame;
 	private bool hadDoubleJump = false;
 	private bool hadTrebleJump = false;
 	private float m_AirSpeedStartTime;
@@ -103,7 +103,7 @@ public class SFCharactor : MonoBehaviour {
 	private int ExtATK = 0;
 	private int m_damage;
 	private float beAttackStartTime;
-	private float preTime;
+	private float lastShineTime;
 	private bool changeColor;
 	private GameObject DefaultWeapon;
 	private SFDCFollow m_theBeauty;
@@ -296,7 +296,7 @@ public class SFCharactor : MonoBehaviour {
 				anim.Play("Rampage");
 				isRampageing = true;
 				PlayingSpecailAnim = true;
-				IsInvincible();
+				MakeInvincible();
 				SFGameManager.Manager().Rampage();
 				RampageBehaviour();
 				m_Voice.Special();
@@ -350,10 +350,9 @@ public class SFCharactor : MonoBehaviour {
 		if(m_state != State.BeCapture)
 		{
 			// Records the frame of the jump so a double jump cannot fire on the same frame.
-			frameNum = Time.frameCount;
+			jumpFrame = Time.frameCount;
 			hadJump = true;
-			Vector2 velocity = new Vector2(0, 12f);
-			rigidbody2D.velocity = velocity;
+			rigidbody2D.velocity = new Vector2(0, 12f);
 			if(!PlayingSpecailAnim)
 			{
 				anim.Play("Jump");
@@ -366,7 +365,7 @@ public class SFCharactor : MonoBehaviour {
 	{
 		// Needs an earlier first jump on a different frame and no double jump yet. Landing clears
 		// the flags.
-		if(Time.frameCount != frameNum && m_state != State.BeCapture && hadJump && !hadDoubleJump)
+		if(Time.frameCount != jumpFrame && m_state != State.BeCapture && hadJump && !hadDoubleJump)
 		{
 			if(!PlayingSpecailAnim)
 			{
@@ -375,16 +374,14 @@ public class SFCharactor : MonoBehaviour {
 					m_theBeauty.DoubleJump();
 			}	
 			hadDoubleJump = true;
-			Vector2 Vel = new Vector3(0, 10, 0);
-			rigidbody2D.velocity = Vel;
+			rigidbody2D.velocity = new Vector2(0, 10);
 		}
 	}
 
 	public void TrebleJump()
 	{
 		anim.Play("TrebleJump");
-		Vector2 Vel = new Vector3(0, 10, 0);
-		rigidbody2D.velocity = Vel;
+		rigidbody2D.velocity = new Vector2(0, 10);
 	}
 
 	private void TrebleClickJumpButton()
@@ -475,7 +472,7 @@ public class SFCharactor : MonoBehaviour {
 		TitanScale.y = 1.5f;
 		transform.localScale = TitanScale;
 		m_state = State.Titan;
-		IsInvincible();
+		MakeInvincible();
 		SFPopNumManager.GetManager().PopSuper(transform.position);
 	}
 
@@ -522,8 +519,7 @@ public class SFCharactor : MonoBehaviour {
 			Speed = 0;
 			m_state = State.Over;
 			health = 0;
-			Vector2 Velocity = new Vector2(-2f, 6f);
-			rigidbody2D.velocity = Velocity;
+			rigidbody2D.velocity = new Vector2(-2f, 6f);
 			// Making the collider a trigger lets the body fall through the ground after the death
 			// hop.
 			collider2D.isTrigger = true;
@@ -588,7 +584,7 @@ public class SFCharactor : MonoBehaviour {
 
 	public void DriveCloud()
 	{
-		IsInvincible();
+		MakeInvincible();
 		Vector3 PosPlayer = transform.position;
 		PosPlayer.x = Camera.main.transform.position.x - 1.6f;
 		PosPlayer.y = Camera.main.transform.position.y + 1.28f;
@@ -623,7 +619,7 @@ public class SFCharactor : MonoBehaviour {
 			gameObject.GetComponent<SFDriveCloud>().AutoDestroy();
 		}
 		anim.Play("Jump");
-		IsInvincible();
+		MakeInvincible();
 	}
 
 	public void NormalState()
@@ -645,7 +641,7 @@ public class SFCharactor : MonoBehaviour {
 		}
 	}
 
-	public void IsInvincible()
+	public void MakeInvincible()
 	{
 		isInvincible = true;
 	}
@@ -663,8 +659,8 @@ public class SFCharactor : MonoBehaviour {
 			if(!anim.GetCurrentAnimatorStateInfo(0).IsName("Attack"))
 			{
 				anim.Play ("Attack");
-				GameObject pro = Instantiate(Armo, attackPos.position, Camera.main.transform.rotation) as GameObject;
-				Armmo armmo = pro.GetComponent<Armmo>();
+				GameObject projectile = Instantiate(Armo, attackPos.position, Camera.main.transform.rotation) as GameObject;
+				Armmo armmo = projectile.GetComponent<Armmo>();
 				// The shot always travels 12 faster than the hero, so it stays ahead of him.
 				armmo.SetSpeed(Speed + 12);
 				armmo.SetDistance(m_AttackRange);
@@ -687,8 +683,8 @@ public class SFCharactor : MonoBehaviour {
 
 	public void HitTheTargetEffect(GameObject target, Vector3 pos)
 	{
-		if(m_Weapoon)
-			m_Weapoon.AttackEffect(target, gameObject);
+		if(m_Weapon)
+			m_Weapon.AttackEffect(target, gameObject);
 		// The extra attack is used up by this hit. E.g. ATK 9 + extra 5 + weapon 3 = 17, or 37 as
 		// Titan.
 		m_damage = ATK + ExtATK + m_WeaponATK;
@@ -762,13 +758,13 @@ public class SFCharactor : MonoBehaviour {
 		return true;
 	}
 
-	public void SetEnergy(int i)
+	public void SetEnergy(int amount)
 	{
-		if(i > 0)
+		if(amount > 0)
 		{
 			SFPopNumManager.GetManager().PopMP(transform.position);
 		}
-		Energy += i;
+		Energy += amount;
 		// Overflow clamps to 100 and cheers. Going below zero clamps to 0.
 		if(Energy > 100)
 		{
@@ -783,13 +779,13 @@ public class SFCharactor : MonoBehaviour {
 		SFGameManager.Manager().UpdateUIEnergy(Energy);
 	}
 
-	public void SetHealth(int i)
+	public void SetHealth(int amount)
 	{
 		// Healing that would pass maxHealth is dropped whole, not capped. E.g. 2 + 2 with max 3
 		// stays 2.
-		if(health+i <= maxHealth)
-			health += i;
-		if(i > 0)
+		if(health+amount <= maxHealth)
+			health += amount;
+		if(amount > 0)
 		{
 			SFPopNumManager.GetManager().PopHealing(transform.position);
 			Happy();
@@ -801,7 +797,7 @@ public class SFCharactor : MonoBehaviour {
 	private void Shine()
 	{
 		// Toggles the alpha between 0.5 and 1 every 0.1 seconds.
-		if(Time.time - preTime > 0.1f)
+		if(Time.time - lastShineTime > 0.1f)
 		{
 			Color color = sprite.color;
 			if(!changeColor)
@@ -815,7 +811,7 @@ public class SFCharactor : MonoBehaviour {
 				changeColor = false;
 			}
 			sprite.color = color;
-			preTime = Time.time;
+			lastShineTime = Time.time;
 		}
 	}
 	public float GetSpeed()
@@ -941,8 +937,8 @@ public class SFCharactor : MonoBehaviour {
 
 	public void ImTheWeapon(GameObject g)
 	{
-		m_Weapoon = g.GetComponent<SFWeaponBase>();
-		m_WeaponATK = m_Weapoon.m_ATK;
+		m_Weapon = g.GetComponent<SFWeaponBase>();
+		m_WeaponATK = m_Weapon.m_ATK;
 	}
 
 	public void SetWeaponATK(int a)

@@ -10,17 +10,17 @@ using UnityEngine;
 public class SFSword : MonoBehaviour
 {
 	private Transform Player;
-	private Quaternion m_quater;
+	private Quaternion m_restRotation;
 	private float angle;
 	private int stage;
-	private float time;
+	private float lastAttackTime;
 	private Transform Target;
 
 	void Start ()
 	{
 		Player = SFGameManager.Manager().GetPlayerObj().transform;
-		m_quater = Quaternion.Euler(new Vector3(0, 0, 250));
-		transform.rotation = m_quater;
+		m_restRotation = Quaternion.Euler(new Vector3(0, 0, 250));
+		transform.rotation = m_restRotation;
 	}
 
 	void Update ()
@@ -56,18 +56,18 @@ public class SFSword : MonoBehaviour
 		tempPos.x--;
 		tempPos.y += 0.5f;
 		angle += Time.deltaTime * 15;
-		float cash = Mathf.Cos(angle);
-		cash *= 0.5f;
-		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + cash,Time.deltaTime*2);
+		float bob = Mathf.Cos(angle);
+		bob *= 0.5f;
+		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + bob,Time.deltaTime*2);
 		transform.position = tempPos;
 	}
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.gameObject.layer == LayerMask.NameToLayer("Enermy") && Time.time - time > 5)
+		if(other.gameObject.layer == LayerMask.NameToLayer("Enermy") && Time.time - lastAttackTime > 5)
 		{
 			stage = 1;
-			time = Time.time;
+			lastAttackTime = Time.time;
 			Target = other.transform;
 		}
 	}
@@ -75,6 +75,6 @@ public class SFSword : MonoBehaviour
 	public void TurnBack()
 	{
 		stage = 0;
-		transform.rotation = m_quater;
+		transform.rotation = m_restRotation;
 	}
 }
