@@ -54,8 +54,8 @@ public class SFHelperUFO : MonoBehaviour
 	{
 		// The direction (3,1,0) is not normalized, so the speed is about 5 times the square root
 		// of 10, roughly 15.8 units per second.
-		Vector3 theway = Vector3.right *3 + Vector3.up;
-		transform.Translate(theway * 5 * Time.deltaTime);
+		Vector3 direction = Vector3.right *3 + Vector3.up;
+		transform.Translate(direction * 5 * Time.deltaTime);
 		// Resets rotation so that the local-space Translate moves along world right and up.
 		transform.rotation = Quaternion.Euler(new Vector3());
 	}

@@ -33,7 +33,7 @@ public class SFPerfectTip : MonoBehaviour {
                 render[i].color = color;
                 if (color.a < 0)
                 {
-                    Destroy(gameObject); ;
+                    Destroy(gameObject);
                 }
             }
 

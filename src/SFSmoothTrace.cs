@@ -17,11 +17,10 @@ public class SFSmoothTrace : MonoBehaviour {
 	
 	float ConvertAngle()
 	{
-		float temp1=Target.position.x-2-transform.position.x;
-		float temp2=Target.position.y-transform.position.y+0.5f;
+		float dx=Target.position.x-2-transform.position.x;
+		float dy=Target.position.y-transform.position.y+0.5f;
 		// Atan2(x, y) measures from the up axis, so a target straight above gives 0 degrees.
-		float temp3=Mathf.Atan2(temp1,temp2);
-		float temp4=temp3*180/Mathf.PI;
-		return temp4;
+		float radians=Mathf.Atan2(dx,dy);
+		return radians*180/Mathf.PI;
 	}
 }

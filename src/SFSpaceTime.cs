@@ -17,9 +17,9 @@ public class SFSpaceTime : MonoBehaviour
     void Start()
     {
         render = GetComponent<SpriteRenderer>();
-        Transform playerTransfrom = SFGameManager.Manager().GetPlayerObj().transform;
-        SFEffectCreator.GetSingleTone().GetLightSpeedEffect(playerTransfrom.position);
-        spaceTimeLine = SFEffectCreator.GetSingleTone().GetSpaceTimeLineEffect(playerTransfrom.position, playerTransfrom);
+        Transform playerTransform = SFGameManager.Manager().GetPlayerObj().transform;
+        SFEffectCreator.GetSingleTone().GetLightSpeedEffect(playerTransform.position);
+        spaceTimeLine = SFEffectCreator.GetSingleTone().GetSpaceTimeLineEffect(playerTransform.position, playerTransform);
         Color color = render.color;
         color.a = 1; //恢复其alpha值
         render.color = color; //将颜色传入renderer.color属性中

@@ -27,11 +27,11 @@ public class SFToolBase : MonoBehaviour {
 
     public void TraceThePlayer()
     {
-        Vector3 trans = transform.position;
+        Vector3 pos = transform.position;
         // Halves the x gap every frame, so the speed depends on frame rate.
-        trans.x = Mathf.Lerp(trans.x, player.position.x,0.5f);
+        pos.x = Mathf.Lerp(pos.x, player.position.x,0.5f);
         
-        transform.position = trans;
+        transform.position = pos;
     }
 
    float startTime;
@@ -42,7 +42,7 @@ public class SFToolBase : MonoBehaviour {
         if (other.transform == player)
         {
             m_Target = other.gameObject;
-            MyFunction(other.gameObject);
+            ApplyEffect(other.gameObject);
             Sound();   
             SFGameManager.Manager().GetPlayerObj().GetComponent<SFCharactor>().Happy();
 			Destroy(gameObject);
@@ -58,7 +58,7 @@ public class SFToolBase : MonoBehaviour {
     /// <summary>
     /// Override to apply the pickup's effect; it runs before the pickup is destroyed.
     /// </summary>
-    public virtual void MyFunction(GameObject g)
+    public virtual void ApplyEffect(GameObject g)
     {
 	
     }

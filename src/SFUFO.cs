@@ -20,14 +20,14 @@ public class SFUFO : MonoBehaviour
 
 	void Follow()
 	{
-		Vector3 tempPos = Player.position;
-		tempPos.x--;
-		tempPos.y++;
+		Vector3 pos = Player.position;
+		pos.x--;
+		pos.y++;
 		angle += Time.deltaTime * 15;
-		float cash = Mathf.Cos(angle);
-		cash *= 0.5f;
-		tempPos.y = Mathf.Lerp(tempPos.y,tempPos.y + cash,Time.deltaTime*2);
-		transform.position = tempPos;
+		float bob = Mathf.Cos(angle);
+		bob *= 0.5f;
+		pos.y = Mathf.Lerp(pos.y,pos.y + bob,Time.deltaTime*2);
+		transform.position = pos;
 	}
 	void HelperAction()
 	{
