@@ -21,9 +21,9 @@ public class SFButtonTouchEffect : MonoBehaviour
     {
         if (!manager)
         {
-            GameObject mana = new GameObject("ButtonTouchEffect");
-            mana.AddComponent<SFButtonTouchEffect>();
-            manager = mana.GetComponent<SFButtonTouchEffect>();
+            GameObject host = new GameObject("ButtonTouchEffect");
+            host.AddComponent<SFButtonTouchEffect>();
+            manager = host.GetComponent<SFButtonTouchEffect>();
         }
         return manager;
     }

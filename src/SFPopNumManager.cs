@@ -14,7 +14,7 @@ public class SFPopNumManager : MonoBehaviour
     GameObject MP;
     GameObject Healing;
     GameObject Miss;
-    GameObject Warming;
+    GameObject Warning;
     GameObject Punch;
     GameObject Boom;
 
@@ -34,7 +34,7 @@ public class SFPopNumManager : MonoBehaviour
         MP = Resources.Load("Tip/MP") as GameObject;
         Healing = Resources.Load("Tip/Healing") as GameObject;
         Miss = Resources.Load("Tip/Miss") as GameObject;
-        Warming = Resources.Load("Tip/Warming") as GameObject;
+        Warning = Resources.Load("Tip/Warming") as GameObject;
         Punch = Resources.Load("Tip/Punch") as GameObject;
         Boom = Resources.Load("Tip/Boom") as GameObject;
     }
@@ -47,9 +47,9 @@ public class SFPopNumManager : MonoBehaviour
     {
         if (!manager)
         {
-            GameObject mana = new GameObject("PopNumManager");
-            mana.AddComponent<SFPopNumManager>();
-            manager = mana.GetComponent<SFPopNumManager>();
+            GameObject host = new GameObject("PopNumManager");
+            host.AddComponent<SFPopNumManager>();
+            manager = host.GetComponent<SFPopNumManager>();
         }
         return manager;
     }
@@ -144,8 +144,8 @@ public class SFPopNumManager : MonoBehaviour
     /// </summary>
     public void PopWarmingOverHead(Vector3 pos)
     {
-        if (!Warming) { Init(); }
-        Pop(Warming, pos);
+        if (!Warning) { Init(); }
+        Pop(Warning, pos);
     }
 
     public void GetPunchTip(Vector3 pos)

@@ -31,7 +31,7 @@ public class SFScoreManager : MonoBehaviour
 			if(SFPlayerDataManager.DataManager().GetScore() > MyInfo.MyScore)
 			{
 				MyInfo.MyScore = SFPlayerDataManager.DataManager().GetScore();
-				NewRecord.gameObject.SetActive(true) ;
+				NewRecord.SetActive(true) ;
 			}
 		}else
 		{
@@ -39,7 +39,7 @@ public class SFScoreManager : MonoBehaviour
 			if(SFPlayerDataManager.DataManager().GetScore() > SFLocalBase.GetSingle().GetScore())
 			{
 				SFLocalBase.GetSingle().SetScore(SFPlayerDataManager.DataManager().GetScore()) ;
-				NewRecord.gameObject.SetActive(true) ;
+				NewRecord.SetActive(true) ;
 			}
 		}
 

@@ -23,10 +23,10 @@ public class SFSprizeManager : MonoBehaviour {
     {
         if (!manager)
         {
-            GameObject mana = new GameObject("SprizeManager");
-            mana.AddComponent<SFSprizeManager>();
-            manager = mana.GetComponent<SFSprizeManager>();
-            DontDestroyOnLoad(mana);
+            GameObject host = new GameObject("SprizeManager");
+            host.AddComponent<SFSprizeManager>();
+            manager = host.GetComponent<SFSprizeManager>();
+            DontDestroyOnLoad(host);
         }
         return manager;
     }

@@ -10,7 +10,7 @@ using UnityEngine;
 
 public class SFSprizePoper : MonoBehaviour
 {
-	private GameObject Cashe;
+	private GameObject m_SprizePrefab;
 	public GameObject m_Light;
 	public GameObject m_Button;
 	private static SFSprizePoper m_Poper;
@@ -74,25 +74,25 @@ public class SFSprizePoper : MonoBehaviour
 				switch(type)
 				{
 				case 0:
-					Cashe = Resources.Load("Prefabs/Sprizes/Pats/"+list[index]) as GameObject;
+					m_SprizePrefab = Resources.Load("Prefabs/Sprizes/Pats/"+list[index]) as GameObject;
 					break;
 				case 1:
-					Cashe = Resources.Load("Prefabs/Sprizes/Weapons/"+list[index]) as GameObject;
+					m_SprizePrefab = Resources.Load("Prefabs/Sprizes/Weapons/"+list[index]) as GameObject;
 					break;
 				case 2:
-					Cashe = Resources.Load("Prefabs/Sprizes/Armours/"+list[index]) as GameObject;
+					m_SprizePrefab = Resources.Load("Prefabs/Sprizes/Armours/"+list[index]) as GameObject;
 					break;
 				}
 				// If the prefab is missing, nothing is shown for this call, but index still
 				// advances.
-				if(Cashe)
+				if(m_SprizePrefab)
 				{
-					m_SprizeNow = Instantiate(Cashe,this.transform.position ,this.transform.rotation) as GameObject;
-					GameObject cashe = Instantiate(m_Light,m_SprizeNow.transform.position,Quaternion.identity) as GameObject;
+					m_SprizeNow = Instantiate(m_SprizePrefab,this.transform.position ,this.transform.rotation) as GameObject;
+					GameObject sprizeLight = Instantiate(m_Light,m_SprizeNow.transform.position,Quaternion.identity) as GameObject;
 					// The button is placed 2 units below the prize. Both spawned objects are
 					// parented to the prize, so they are destroyed with it.
 					GameObject btn = Instantiate(m_Button,m_SprizeNow.transform.position - Vector3.up * 2 ,Quaternion.identity) as GameObject;
-					cashe.transform.parent = m_SprizeNow.transform;
+					sprizeLight.transform.parent = m_SprizeNow.transform;
 					btn.transform.parent = m_SprizeNow.transform;
 					m_SprizeNow.AddComponent<SFScaleToShow>();
 				}

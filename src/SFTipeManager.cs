@@ -43,9 +43,9 @@ public class SFTipeManager : MonoBehaviour {
     {
         if (!manager)
         {
-            GameObject mana = new GameObject("TipManager");
-            mana.AddComponent<SFTipeManager>();
-            manager = mana.GetComponent<SFTipeManager>();
+            GameObject host = new GameObject("TipManager");
+            host.AddComponent<SFTipeManager>();
+            manager = host.GetComponent<SFTipeManager>();
             
         }
         return manager;
@@ -82,7 +82,7 @@ public class SFTipeManager : MonoBehaviour {
     public void GetUserInfoTip(Vector3 pos)
     {
         if (!GettingUserInfo) { Init(); }
-        GameObject tip = Instantiate(GettingUserInfo, pos - Vector3.up, Quaternion.identity) as GameObject;
+        Instantiate(GettingUserInfo, pos - Vector3.up, Quaternion.identity);
     }
 
     public void GetHungryTip(Transform target)
@@ -94,9 +94,9 @@ public class SFTipeManager : MonoBehaviour {
     }
     public GameObject GetSlashTip() {
         if (!SlashTip) { Init(); }
-        Vector3 v3 = Camera.main.transform.position;
-		v3.z = 0;
-        GameObject tip = Instantiate(SlashTip, v3,Quaternion.identity)as GameObject;
+        Vector3 pos = Camera.main.transform.position;
+		pos.z = 0;
+        GameObject tip = Instantiate(SlashTip, pos,Quaternion.identity)as GameObject;
         // Parented to the camera so it stays on screen while the camera scrolls; the caller
         // receives the notice to remove it.
         tip.transform.parent = Camera.main.transform;
