@@ -209,7 +209,6 @@ public class SFNewSceneMaker : MonoBehaviour
 	
 	void ChangeTheme()
 	{
-        //ThemeIndex
 		m_ThemeIndex ++;
 
 		if(m_ThemeIndex >= m_ThemeList.Length){
@@ -324,15 +323,15 @@ public class SFNewSceneMaker : MonoBehaviour
 		// At most one boss at a time; WillCallTheBoss stays set until one is actually spawned.
 		if(!m_Boss)
 		{
-			GameObject boss_prefabs = BossList[m_ThemeIndex];
+			GameObject bossPrefab = BossList[m_ThemeIndex];
 
-			Vector3 boos_pos = pos;
+			Vector3 bossPos = pos;
 
 			// Boss appears 12 units ahead of the given position, 2 units above the camera.
-			boos_pos.x += 12;
-			boos_pos.y = Camera.main.transform.position.y + 2 ;
+			bossPos.x += 12;
+			bossPos.y = Camera.main.transform.position.y + 2 ;
 
-			m_Boss = (Instantiate(boss_prefabs , boos_pos , Quaternion.identity)) as GameObject;
+			m_Boss = (Instantiate(bossPrefab , bossPos , Quaternion.identity)) as GameObject;
 
 			WillCallTheBoss = false;
 		}
@@ -459,18 +458,18 @@ public class SFNewSceneMaker : MonoBehaviour
 	{
         for (int i = 0; i < array.Length; i++)
         {
-			string m_Object = array[i];
+			string themeName = array[i];
 
-            string boss_object = m_BossList[i];
+            string bossName = m_BossList[i];
 
 
             replaceIndex = UnityEngine.Random.Range(i, array.Length);
 
 			array[i] = array[replaceIndex];
-			array[replaceIndex] = m_Object;
+			array[replaceIndex] = themeName;
 
             m_BossList[i] = m_BossList[replaceIndex];
-            m_BossList[replaceIndex] = boss_object;
+            m_BossList[replaceIndex] = bossName;
 		}
 		return array;
 	}
@@ -478,12 +477,12 @@ public class SFNewSceneMaker : MonoBehaviour
 	GameObject[] LandStuffSerialize(GameObject[] array)
 	{
 		for(int i = 0 ; i<array.Length - 1 ; i++){
-			GameObject m_Object = array[i];
+			GameObject swap = array[i];
 
             replaceIndex = UnityEngine.Random.Range(i, array.Length - 1);
            
 			array[i] = array[replaceIndex];
-            array[replaceIndex] = m_Object;
+            array[replaceIndex] = swap;
 		}
 		return array;
 	}

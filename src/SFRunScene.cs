@@ -98,7 +98,7 @@ public class SFRunScene : MonoBehaviour {
 	public void GameStart()
 	{
 		LoadThemesAsyns();
-		CatchThemTip.gameObject.SetActive(true);
+		CatchThemTip.SetActive(true);
 	}
 	
 	GameObject SpaceTimeDoor;
@@ -205,11 +205,11 @@ public class SFRunScene : MonoBehaviour {
 		
 		for(int i=0;i<array.Length-1;i++)
 		{
-			GameObject buff =  array[i];
+			GameObject swap =  array[i];
 			replaceIndex = Random.Range(i,array.Length);
 			
 			array[i] = array[replaceIndex];
-			array[replaceIndex] = buff;
+			array[replaceIndex] = swap;
 		}
 		return array;
 	}
@@ -305,7 +305,7 @@ public class SFRunScene : MonoBehaviour {
 	{
 		Vector3 pos = transform.position;
 		pos.z = 0;
-		MonoBehaviour.Instantiate(FlySprizeBox,pos + new Vector3(14,1,0),Quaternion.identity);
+		Instantiate(FlySprizeBox,pos + new Vector3(14,1,0),Quaternion.identity);
 	}
 	
 	

@@ -115,8 +115,8 @@ public class SFTestSceneMaker : MonoBehaviour {
             // Boss test mode starts directly on the boss ground of the named theme.
             LandStuff = BossLand;
             m_DifficultyIndex = 3;
-            Vector3 bossCreatPos = transform.position;
-			bossCreatPos.z = 0;
+            Vector3 bossPos = transform.position;
+			bossPos.z = 0;
             // If no theme name matches, m_ThemeIndex stays 0.
             for (int i = 0; i < m_ThemeList.Length; i++)
             {
@@ -128,7 +128,7 @@ public class SFTestSceneMaker : MonoBehaviour {
             if (!themeTest)
             {
                 BossCashe = Resources.Load("prefabs/Boss/" +m_BossList[m_ThemeIndex] ) as GameObject;
-				CallTheBoss(bossCreatPos);
+				CallTheBoss(bossPos);
             }
         }
         // Ground arrays must be filled before UpLoadLandStuff picks one and CreateLand
@@ -281,10 +281,10 @@ public class SFTestSceneMaker : MonoBehaviour {
 	void CallTheBoss(Vector3 pos){
 		// Only one boss exists at a time; repeat calls while it lives do nothing.
 		if(!m_Boss){
-			Vector3 bossCreatPos =pos;
-            bossCreatPos.x += 12;
-            bossCreatPos.y = Camera.main.transform.position.y + 2;
-			m_Boss = Instantiate(BossCashe,bossCreatPos,Quaternion.identity) as GameObject;
+			Vector3 bossPos =pos;
+            bossPos.x += 12;
+            bossPos.y = Camera.main.transform.position.y + 2;
+			m_Boss = Instantiate(BossCashe,bossPos,Quaternion.identity) as GameObject;
 			WillCallTheBoss = false;
 		}
 	}
@@ -373,11 +373,11 @@ public class SFTestSceneMaker : MonoBehaviour {
 	/// </summary>
 	string[] RoadSerialize(string[] array){
 		for(int i=0;i<array.Length;i++){
-			string str = array[i];
+			string themeName = array[i];
 			string bossName = m_BossList[i];
 			replaceIndex = Random.Range(i,array.Length-1);
 			array[i] = array[replaceIndex];
-			array[replaceIndex] = str; 
+			array[replaceIndex] = themeName; 
 			m_BossList[i] = m_BossList[replaceIndex];
 			m_BossList[replaceIndex] = bossName;
 		}
@@ -387,10 +387,10 @@ public class SFTestSceneMaker : MonoBehaviour {
 
 	GameObject[] LandStuffSerialize(GameObject[] array){
 		for(int i=0;i<array.Length-1;i++){
-			GameObject str = array[i];
+			GameObject swap = array[i];
 			replaceIndex = Random.Range(i,array.Length);
 			array[i] = array[replaceIndex];
-			array[replaceIndex] = str; 
+			array[replaceIndex] = swap; 
 		}
 		return array;
 		
@@ -436,9 +436,9 @@ public class SFTestSceneMaker : MonoBehaviour {
 
     void SpawFlyingSprizeBox()
     {
-		Vector3 v3= transform.position;
-		v3.z = 0;
-		Instantiate(FlySprizeBox,v3+new Vector3(14,1,0),Quaternion.identity);
+		Vector3 pos= transform.position;
+		pos.z = 0;
+		Instantiate(FlySprizeBox,pos+new Vector3(14,1,0),Quaternion.identity);
     }
 	GameObject BossCashe;
     IEnumerator LoadBoss()
