@@ -36,7 +36,7 @@ public class SFGameManager : MonoBehaviour
 	SFBossLifeBar m_BossLifeBar;
 	GameObject boss;
 	bool stopGetScore;
-	System.Collections.ArrayList m_RoadList = new System.Collections.ArrayList();
+	ArrayList m_RoadList = new ArrayList();
 	GameObject Caster;
 	int[] KoList;
 	int koNum;
@@ -111,9 +111,9 @@ public class SFGameManager : MonoBehaviour
 	void CallTheTransportation()
 	{
 		string name = "Prefabs/Transportation/"+SFPlayerDataManager.DataManager().GetTransportationName();
-		GameObject obj = Resources.Load(name) as GameObject;
-		if(obj)
-			Instantiate(obj);
+		GameObject transportation = Resources.Load(name) as GameObject;
+		if(transportation)
+			Instantiate(transportation);
 	}
 	#endregion
 
@@ -156,10 +156,10 @@ public class SFGameManager : MonoBehaviour
 		}
 	}
 
-	public void GetACoin(int i)
+	public void GetACoin(int coins)
 	{
-		m_Coin += i;
-		m_Score += i;
+		m_Coin += coins;
+		m_Score += coins;
 	}
 
 	public void RecoverEnergy(int e)
@@ -213,10 +213,10 @@ public class SFGameManager : MonoBehaviour
 		m_boomButton = m_UIBoomButton.GetComponent<SFBoomButton>();
 	}
 
-	public void UpdateUItLife(int l)
+	public void UpdateUItLife(int lives)
 	{
 		if (m_UILife)
-			m_UILife.GetComponent<SFLife>().UpdateUILife(l);
+			m_UILife.GetComponent<SFLife>().UpdateUILife(lives);
 	}
 
 	public void ImTheUILife(GameObject g)
@@ -224,9 +224,9 @@ public class SFGameManager : MonoBehaviour
 		m_UILife = g;
 	}
 
-	public void IHaveLife(int i)
+	public void IHaveLife(int lives)
 	{
-		m_UILife.GetComponent<SFLife>().UpdateUILife(i);
+		m_UILife.GetComponent<SFLife>().UpdateUILife(lives);
 	}
 
 	public void ImTheBossLifeBar( GameObject g )
@@ -297,8 +297,8 @@ public class SFGameManager : MonoBehaviour
 	public void ImUnderCapture(GameObject g)
 	{
 		Caster = g;
-		GameObject m_BreakFree = Instantiate(m_BreakFreeBar,Camera.main.transform.position+Vector3.forward,transform.rotation) as GameObject;
-		m_BreakFree.GetComponent<SFBreakFree>().ImTheCaster(Caster) ;
+		GameObject breakFree = Instantiate(m_BreakFreeBar,Camera.main.transform.position+Vector3.forward,transform.rotation) as GameObject;
+		breakFree.GetComponent<SFBreakFree>().ImTheCaster(Caster) ;
 	}
 	
 	public void EnergyMeeting()
@@ -443,15 +443,15 @@ public class SFGameManager : MonoBehaviour
 
 	public void ShowDark()
 	{
-		GameObject flash = Camera.main.transform.FindChild("Dark").gameObject;
-		flash.SetActive(true);
-		flash.AddComponent<SFFadeOut>();
+		GameObject dark = Camera.main.transform.FindChild("Dark").gameObject;
+		dark.SetActive(true);
+		dark.AddComponent<SFFadeOut>();
 	}
 
 	public void HideDark()
 	{
-		GameObject flash = Camera.main.transform.FindChild("Dark").gameObject;
-		flash.SetActive(false);
+		GameObject dark = Camera.main.transform.FindChild("Dark").gameObject;
+		dark.SetActive(false);
 	}
 
 	public void DifficultSpeed()
@@ -460,7 +460,7 @@ public class SFGameManager : MonoBehaviour
 		levelSpeed = playerDifficultSpeed;
 	}
 
-	public void NoramSpeed()
+	public void NormalSpeed()
 	{
 		m_Player.GetComponent<SFCharactor>().SetLevelSpeed(playerStartSpeed);
 		levelSpeed = playerStartSpeed;
@@ -498,9 +498,9 @@ public class SFGameManager : MonoBehaviour
 		return m_UIEnergy.transform;
 	}
 
-	public void SetEnergy(int i)
+	public void SetEnergy(int energy)
 	{
-		m_Charactor.SetEnergy(i);
+		m_Charactor.SetEnergy(energy);
 	}
 
 	public void SetLevelSpeed(float s)
@@ -551,12 +551,12 @@ public class SFGameManager : MonoBehaviour
 	void InsertKOBossID(int id )
 	{
 		koNum ++ ;
-		int[] tmp = KoList;
+		int[] oldList = KoList;
 		KoList = new int[koNum];
 		KoList[koNum-1] = id;
 		for (int i = 0;i<KoList.Length-1;i++)
 		{
-			KoList[i] = tmp[i];
+			KoList[i] = oldList[i];
 		}
 	}
 

@@ -37,8 +37,8 @@ public class SFTrainingBase : SFTouchSystem {
 	private GameObject m_SlashTip;
 	
 	private GameObject PassTitle;
-	private float passtime;
-	private float passTime2;
+	private float passTitleTime;
+	private float finishTime;
 	private bool hadPass;
 	void Start () {
 		Player = SFGameManager.Manager().GetPlayerObj();
@@ -298,7 +298,7 @@ public class SFTrainingBase : SFTouchSystem {
 	}
 	
 	/// <summary>
-	/// Public and also reached every frame through stage 4; passTime2 is only set while m_SlashTip
+	/// Public and also reached every frame through stage 4; finishTime is only set while m_SlashTip
 	/// exists.
 	/// </summary>
 	public void FinishedTrain(){
@@ -308,7 +308,7 @@ public class SFTrainingBase : SFTouchSystem {
 		SFKickBoss.isTraining = false;
 		
 		if(m_SlashTip){
-			passTime2 = Time.time;
+			finishTime = Time.time;
 			
 			SFKickBoss.GetSingle().AutoDestroy();
 			
@@ -317,9 +317,9 @@ public class SFTrainingBase : SFTouchSystem {
 			m_charactor.Happy();
 		}
 		
-		// The pass banner shows 1 s after passTime2, and the menu loads 2 s after the banner;
+		// The pass banner shows 1 s after finishTime, and the menu loads 2 s after the banner;
 		// hadPass keeps the banner from spawning twice.
-		if(Time.time - passTime2 >= 1f){
+		if(Time.time - finishTime >= 1f){
 			if(hadPass == false){
 				if(!PassTitle){
 					
@@ -335,10 +335,10 @@ public class SFTrainingBase : SFTouchSystem {
 					m_charactor.SetLevelSpeed(8f);
 				}
 				
-				passtime = Time.time;
+				passTitleTime = Time.time;
 				hadPass = true;
 			}else{
-				if(Time.time - passtime >= 2f){
+				if(Time.time - passTitleTime >= 2f){
 					
 					m_charactor.Happy();
 					
