@@ -82,9 +82,9 @@ public class SFEffectCreator : MonoBehaviour {
 	/// Parenting makes the effect move with the target, and it is destroyed with it.
 	/// </summary>
 	public void GetHitEffectFollow(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(HitEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(HitEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 	}
 	
 	public void GetExplosionEffect(Vector3 pos){
@@ -96,40 +96,40 @@ public class SFEffectCreator : MonoBehaviour {
 	}
 	
 	public void GetFlashEffect(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(FlashEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(FlashEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 	}
 	
 	public void GetFinalSkillEffect(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(FinalSkillLight,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(FinalSkillLight,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 	}
 	
 	public void GetSFBoomEffect(Vector3 pos,Transform target){
 		// Only this spawner checks that its prefab loaded.
 		if(SFBoomEffect){
-			GameObject obj = Instantiate(SFBoomEffect,pos,Quaternion.identity) as GameObject;
-			obj.transform.parent = target;
+			GameObject effect = Instantiate(SFBoomEffect,pos,Quaternion.identity) as GameObject;
+			effect.transform.parent = target;
 		}
 	}
 	
 	public GameObject GetCloud(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(CloudEffect,pos,target.rotation) as GameObject;
+		GameObject effect = Instantiate(CloudEffect,pos,target.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 		
-		return obj;
+		return effect;
 	}
 	
 	public GameObject GetAirSpeedEffect(Vector3 pos,Transform target){
 		
-		GameObject obj = Instantiate(SpeedEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(SpeedEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 		
-		return obj;
+		return effect;
 	}
 	
 	public GameObject GetSpaceTimeLineEffect(Vector3 pos,Transform target){
@@ -137,11 +137,11 @@ public class SFEffectCreator : MonoBehaviour {
 		// Placed 3 units ahead of the given position.
 		pos += Vector3.right * 3f;
 		
-		GameObject obj = Instantiate(SpaceTimeLineEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(SpaceTimeLineEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 		
-		return obj;
+		return effect;
 	}
 	
 	public void GetLightSpeedEffect(Vector3 pos){
@@ -161,15 +161,11 @@ public class SFEffectCreator : MonoBehaviour {
 	}
 	
 	public GameObject GetSpaceTimeDoor(Vector3 pos){
-		GameObject obj = Instantiate(SpaceTimeDoor,pos,Camera.main.transform.rotation) as GameObject;
-		
-		return obj;
+		return Instantiate(SpaceTimeDoor,pos,Camera.main.transform.rotation) as GameObject;
 	}
 	
 	public GameObject GetElectricityBolt(Vector3 pos){
-		GameObject obj = Instantiate(ElectricityBolt,pos,Camera.main.transform.rotation) as GameObject;
-		
-		return obj;
+		return Instantiate(ElectricityBolt,pos,Camera.main.transform.rotation) as GameObject;
 	}
 	
 	public void GetXiaoYAttackEffect(Vector3 pos){
@@ -177,24 +173,24 @@ public class SFEffectCreator : MonoBehaviour {
 	}
 	
 	public void GetXiaoYAttackEffectFollow(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(XiaoYEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(XiaoYEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 	}
 	
 	public void GetHealthRecoverEffect(Vector3 pos,Transform target){
-		GameObject obj = Instantiate(HealthRecoverEffect,pos,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(HealthRecoverEffect,pos,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = target;
+		effect.transform.parent = target;
 	}
 	
 	public void GetKOEffect(){
 		// One unit forward of the camera so it renders in front; it is removed after 1 second.
-		GameObject obj = Instantiate(KOEffect,Camera.main.transform.position + Vector3.forward,Camera.main.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(KOEffect,Camera.main.transform.position + Vector3.forward,Camera.main.transform.rotation) as GameObject;
 		
-		obj.transform.parent = Camera.main.transform;
+		effect.transform.parent = Camera.main.transform;
 		
-		Destroy(obj,1f);
+		Destroy(effect,1f);
 	}
 	
 	public void GetBombBoom(Vector3 pos){
@@ -202,8 +198,8 @@ public class SFEffectCreator : MonoBehaviour {
 	}
 	
 	public void GetSlashEffect(Transform target){
-		GameObject obj = Instantiate(SlashEffect,target.position,Quaternion.identity) as GameObject;
-		obj.transform.parent = target;
+		GameObject effect = Instantiate(SlashEffect,target.position,Quaternion.identity) as GameObject;
+		effect.transform.parent = target;
 	}
 	
 }
