@@ -12,9 +12,6 @@ public class MarketViewInit : MonoBehaviour {
 
     UIGrid uigrid;
 
-    static Dictionary<string, int> fi;
-    static Dictionary<string, int> fj;
-
     void Start()
     {
         uigrid = Grid.GetComponent<UIGrid>();

@@ -34,7 +34,7 @@ public class SFEnermy : MonoBehaviour {
 	bool readyToAttck;
 	
 	/// <summary>
-	/// Shield doubling runs after StartSpecail, so a subclass that sets health there still gets
+	/// Shield doubling runs after StartSpecial, so a subclass that sets health there still gets
 	/// doubled, e.g. 10 becomes 20.
 	/// </summary>
 	private void Start()
@@ -46,7 +46,7 @@ public class SFEnermy : MonoBehaviour {
 		
 		player = SFGameManager.Manager().GetPlayerObj().transform;
 		
-		StartSpecail();
+		StartSpecial();
 		if(m_Type == Type.Shield)
 		{
 			m_Health *= 2;
@@ -68,13 +68,13 @@ public class SFEnermy : MonoBehaviour {
 		default:
 				break;
 		}
-		SpecailBehaviour();
+		SpecialBehaviour();
 	}
-	public virtual void SpecailBehaviour()
+	public virtual void SpecialBehaviour()
 	{
 		
 	}
-	public virtual void StartSpecail()
+	public virtual void StartSpecial()
 	{
 		
 	}

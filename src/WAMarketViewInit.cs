@@ -22,9 +22,6 @@ public class WAMarketViewInit : MonoBehaviour {
   /// </summary>
   private bool firstload = true;
 
-  private static Dictionary<string, int> fr;
-  private static Dictionary<string, int> fs;
-
   void Start () {
     // VGrid is the UIGrid on Grid; new rows are parented to its transform.
     VGrid = Grid.GetComponent<UIGrid>();
