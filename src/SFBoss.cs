@@ -197,7 +197,7 @@ public class SFBoss : SFHealth {
         transform.Translate(Vector3.right * Time.deltaTime * 14f);//往前走 
         if(Player.position.x - transform.position.x < 6f)
         {
-            SoundPlayer.GetSoundPlayer().PlayWarmingSound();
+            SoundPlayer.GetSoundPlayer().PlayWarningSound();
         }
     }
     void PlayerShowTime()

@@ -25,7 +25,7 @@ public class SFPendulum : MonoBehaviour
 			
 			if (dis < 6f)
 			{
-				SoundPlayer.GetSoundPlayer().PlayWarmingSound();
+				SoundPlayer.GetSoundPlayer().PlayWarningSound();
 			}
 			
 			if (dis < 3)

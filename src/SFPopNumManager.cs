@@ -142,7 +142,7 @@ public class SFPopNumManager : MonoBehaviour
     /// <summary>
     /// The caller already places it over the danger, so the position is used as it is.
     /// </summary>
-    public void PopWarmingOverHead(Vector3 pos)
+    public void PopWarningOverHead(Vector3 pos)
     {
         if (!Warning) { Init(); }
         Pop(Warning, pos);

@@ -35,7 +35,7 @@ public class SFShark : MonoBehaviour
 			{
 				if (dis < 4f)
 				{
-					SFPopNumManager.GetManager().PopWarmingOverHead(transform.position + Vector3.up * 4f);
+					SFPopNumManager.GetManager().PopWarningOverHead(transform.position + Vector3.up * 4f);
 					hadTip = true;
 				}
 			}

@@ -15,7 +15,7 @@ public class SoundPlayer : MonoBehaviour
     private AudioClip Jump;
     private AudioClip Slice;
     private AudioClip Spine;
-    private AudioClip Warming;
+    private AudioClip Warning;
     private AudioClip StepOnEnermy;
     private AudioClip Cheer;
     private AudioClip HolyShit;
@@ -34,7 +34,7 @@ public class SoundPlayer : MonoBehaviour
         Jump = Resources.Load("Sound/Effect/Jump") as AudioClip;
         Slice = Resources.Load("Sound/Effect/Slice") as AudioClip;
         Spine = Resources.Load("Sound/Effect/Spine") as AudioClip;
-        Warming = Resources.Load("Sound/Effect/Warming") as AudioClip;
+        Warning = Resources.Load("Sound/Effect/Warming") as AudioClip;
         StepOnEnermy = Resources.Load("Sound/Effect/StepOnEnermy") as AudioClip;
         Cheer = Resources.Load("Sound/Voice/Cheer") as AudioClip;
         HolyShit = Resources.Load("Sound/Voice/HolyShit") as AudioClip;
@@ -134,10 +134,10 @@ public class SoundPlayer : MonoBehaviour
         PlayClip(Spine, 1f);
     }
 
-    public void PlayWarmingSound()
+    public void PlayWarningSound()
     {
         CheckClips();
-        PlayClip(Warming, 1f);
+        PlayClip(Warning, 1f);
     }
 
     public void PlayStepOnEnermySound()
